@@ -1,0 +1,45 @@
+using System.Drawing;
+
+namespace PaperManagementApplication
+{
+    /// <summary>
+    /// Instance-property copy of values in Constants. Each class hardcodes its own literals, so
+    /// both must be changed together.
+    /// </summary>
+    sealed class BindConstants
+    {
+        public BindConstants() { }
+
+        public Color ColorHdLightBlue
+        {
+            get { return Color.FromArgb(192, 192, 192); }
+        }
+
+        /// <summary>
+        /// Same limit as Constants.MAX_NUM_TYPE_BYTES (19), but written as a literal.
+        /// </summary>
+        public int MAX_NUM_COLOR_BYTES { get { return 19; } }
+    }
+
+    public class Constants
+    {
+        public const int MAX_NUM_TYPE_BYTES = 19;
+        public const int MAX_NUM_WEIGHT_CHARS = 3;
+        public const int MAX_NUM_NAME_BYTES = 31;
+        public const int MAX_NUM_SIZENAME_CHARS = 31;
+        public const int MAX_NUM_SIZENAMEDIMENSIONS_CHARS = 55;
+
+        public static Color ColorHdLightBlue
+        {
+            get { return Color.FromArgb(192, 192, 192); }
+        }
+
+        /// <summary>
+        /// The colour limit shares the type limit of 19 bytes.
+        /// </summary>
+        public static int MAX_NUM_COLOR_BYTES
+        {
+            get { return MAX_NUM_TYPE_BYTES; }
+        }
+    }
+}

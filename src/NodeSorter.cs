@@ -1,0 +1,80 @@
+using System;
+using System.Collections.Generic;
+using Win_PMA_Utils;
+
+namespace PaperManagementApplication
+{
+    /// <summary>
+    /// Orders catalogue tree nodes. Children of "Weight (gsm)" sort numerically; all other nodes
+    /// sort by culture-sensitive text comparison.
+    /// </summary>
+    public class NodeSorter : System.Collections.IComparer
+    {
+        string lAppName = "";
+        string lCatalogName = "";
+
+        public NodeSorter(string AppName, string CatalogName)
+        {
+            lAppName = AppName;
+            lCatalogName = CatalogName;
+
+        }
+        public int Compare(object x, object y)
+        {
+            System.Windows.Forms.TreeNode tx;
+            System.Windows.Forms.TreeNode ty;
+
+            tx = x as System.Windows.Forms.TreeNode;
+            ty = y as System.Windows.Forms.TreeNode;
+
+            //case of root
+            if (tx.Parent == null)
+            {
+                // A node with no parent always sorts after y, whatever y is.
+                return 1;
+            }
+
+            //WEIGHT
+            if ((tx.Parent.Text == "Weight (gsm)") && (tx.Text.ToString() != "*") && (ty.Text.ToString() != "*"))
+            {
+                // "*" entries skip numeric parsing and fall through to text comparison.
+                // Numerically 80 sorts before 100; as text, "100" would sort first.
+                try
+                {
+                    int dx = int.Parse(tx.Text.ToString());
+                    int dy = int.Parse(ty.Text.ToString());
+
+                    if (dx > dy) return 1;
+                    else if (dx < dy) return -1;
+                    else return 0;
+                }
+                catch
+                {
+                    // A non-numeric weight is treated as a catalogue access error. The -1 fills %d
+                    // in the message, and the process then exits.
+                    int i = -1;
+                    string message0 = StrResource.GetMessage("msg_PaperCatalogAccessError");
+                    string message = message0.Replace("%d", i.ToString());
+
+                    message = message + "\n" + lCatalogName;
+
+                    MessageManager.instance.ShowWarningMessage(message);
+
+                    MessageManager.instance.ShowWarningMessage(StrResource.GetMessage("msg_AppTerminating"));
+                    Environment.Exit(0);
+                    return 0; //we will never reach this line, it's only to be syntatically correct
+                }
+            }
+
+            else    
+            {
+                string xText = tx.Text;
+                string yText = ty.Text;
+
+                // String.Compare(string, string) uses the current culture.
+                return String.Compare(xText, yText);
+            }
+        }
+        
+    }
+}
