@@ -682,7 +682,7 @@ namespace PaperManagementApplication
         /// </summary>
         private void AutoSizeDataGrid_DragDrop(object sender, DragEventArgs e)
 		{
-			HitTestInfo hitTestResult = this.HitTest(this.PointToClient(new Point(e.X, e.Y)));
+			HitTestInfo hitTestResult = this.HitTest(this.PointToClient(new System.Drawing.Point(e.X, e.Y)));
 
 			DataRow newRow = newTable.NewRow();
 
@@ -744,7 +744,7 @@ namespace PaperManagementApplication
 		{
 			if ( e.Action == DragAction.Continue )
 			{
-				Point newPoint = PointToClient(new Point(global::System.Windows.Forms.Control.MousePosition.X,
+				System.Drawing.Point newPoint = PointToClient(new System.Drawing.Point(global::System.Windows.Forms.Control.MousePosition.X,
 					global::System.Windows.Forms.Control.MousePosition.Y));
 
 				// if below the bottom of grid
@@ -976,7 +976,7 @@ namespace PaperManagementApplication
 					if (this.IsSelected(dndMouseDownRow) )
 					{
                         // If the mouse moves outside the rectangle, start the drag.
-							HitTestInfo ht = this.HitTest(new Point(e.X,e.Y));
+							HitTestInfo ht = this.HitTest(new System.Drawing.Point(e.X,e.Y));
 
                         if (dragBoxFromMouseDown != Rectangle.Empty && !dragBoxFromMouseDown.Contains(e.X, e.Y))
                         {

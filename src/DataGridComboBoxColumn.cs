@@ -224,7 +224,7 @@ namespace PaperManagementApplication
             int noShowLoc = this.DataGridTableStyle.DataGrid.DisplayRectangle.Right;
             // The probe sits 5 pixels left of the right edge and 75 above the bottom. For a
             // display area whose right is 600 and bottom is 400, it is (595, 325).
-            Point FifthToTheBottomRight = new Point(this.DataGridTableStyle.DataGrid.DisplayRectangle.Right - 5, this.DataGridTableStyle.DataGrid.DisplayRectangle.Bottom - 75);
+            System.Drawing.Point FifthToTheBottomRight = new System.Drawing.Point(this.DataGridTableStyle.DataGrid.DisplayRectangle.Right - 5, this.DataGridTableStyle.DataGrid.DisplayRectangle.Bottom - 75);
             //get the child control at the in question spot
             Control middle = null;
             middle = this.DataGridTableStyle.DataGrid.GetChildAtPoint(FifthToTheBottomRight);

@@ -88,7 +88,7 @@ namespace PaperManagementApplication
             btnOk.Anchor = AnchorStyles.Bottom;
             btnOk.BackColor = SystemColors.Control;
             btnOk.DialogResult = DialogResult.OK;
-            btnOk.Location = new Point(536, 433);
+            btnOk.Location = new System.Drawing.Point(536, 433);
             btnOk.Name = "btnOk";
             btnOk.Size = new Size(92, 23);
             btnOk.TabIndex = 1;
@@ -102,7 +102,7 @@ namespace PaperManagementApplication
             btnCancel.BackColor = SystemColors.Control;
             btnCancel.CausesValidation = false;
             btnCancel.DialogResult = DialogResult.Cancel;
-            btnCancel.Location = new Point(634, 433);
+            btnCancel.Location = new System.Drawing.Point(634, 433);
             btnCancel.Name = "btnCancel";
             btnCancel.Size = new Size(92, 23);
             btnCancel.TabIndex = 2;
@@ -115,7 +115,7 @@ namespace PaperManagementApplication
             tabControlPreferences.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             tabControlPreferences.Controls.Add(tabpageGeneral);
             tabControlPreferences.ItemSize = new Size(46, 18);
-            tabControlPreferences.Location = new Point(0, 0);
+            tabControlPreferences.Location = new System.Drawing.Point(0, 0);
             tabControlPreferences.Name = "tabControlPreferences";
             tabControlPreferences.SelectedIndex = 0;
             tabControlPreferences.Size = new Size(738, 425);
@@ -124,7 +124,7 @@ namespace PaperManagementApplication
             // tabpageGeneral
             // 
             tabpageGeneral.Controls.Add(grpboxDevices);
-            tabpageGeneral.Location = new Point(4, 22);
+            tabpageGeneral.Location = new System.Drawing.Point(4, 22);
             tabpageGeneral.Name = "tabpageGeneral";
             tabpageGeneral.Padding = new Padding(20);
             tabpageGeneral.Size = new Size(730, 399);
@@ -136,7 +136,7 @@ namespace PaperManagementApplication
             // 
             grpboxDevices.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             grpboxDevices.Controls.Add(chkboxMonochrome);
-            grpboxDevices.Location = new Point(23, 23);
+            grpboxDevices.Location = new System.Drawing.Point(23, 23);
             grpboxDevices.Name = "grpboxDevices";
             grpboxDevices.Padding = new Padding(10);
             grpboxDevices.Size = new Size(684, 79);
@@ -148,7 +148,7 @@ namespace PaperManagementApplication
             // 
             chkboxMonochrome.AutoCheck = false;
             chkboxMonochrome.AutoSize = true;
-            chkboxMonochrome.Location = new Point(13, 26);
+            chkboxMonochrome.Location = new System.Drawing.Point(13, 26);
             chkboxMonochrome.Name = "chkboxMonochrome";
             chkboxMonochrome.Size = new Size(121, 17);
             chkboxMonochrome.TabIndex = 1;

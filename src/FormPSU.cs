@@ -40,7 +40,7 @@ namespace PaperManagementApplication
 
             // The file name is only chosen here. Whether the file exists and holds sizes is
             // checked in FormPSU_Load.
-            if (PaperManagementApplication.Properties.Preferences.Default.Monochrome_Startup_PsuStartupMode == PSU_Startup_Mode.UseMostRecent)
+            if (PaperManagementApplication.Properties.Preferences.Default.Monochrome_Startup_PsuStartupMode == PSU_Startup_Mode.LastOpenedFile)
                 ppdFileName = PaperManagementApplication.Properties.Settings.Default.PsuLastOpenedFile;
             else if (PaperManagementApplication.Properties.Preferences.Default.Monochrome_Startup_PsuStartupMode == PSU_Startup_Mode.UseDefaultFile)
                 ppdFileName = PaperManagementApplication.Properties.Preferences.Default.Monochrome_Startup_PsuUserDefFile;
@@ -463,7 +463,7 @@ namespace PaperManagementApplication
             this.FormBorderStyle = FormBorderStyle.None;
 
             if (PaperManagementApplication.Properties.Preferences.Default.Monochrome_Startup_PsuStartupMode ==
-                    PSU_Startup_Mode.UseMostRecent)
+                    PSU_Startup_Mode.LastOpenedFile)
             {
                 // A missing startup file is not opened. Only a flag is set, and the error is shown
                 // from Shown once the form is visible.
@@ -618,7 +618,7 @@ namespace PaperManagementApplication
                 // The new path is remembered for startup only in most-recent mode. In default-file
                 // mode the user's chosen startup file is left alone.
                 if (PaperManagementApplication.Properties.Preferences.Default.Monochrome_Startup_PsuStartupMode ==
-                         PSU_Startup_Mode.UseMostRecent)
+                         PSU_Startup_Mode.LastOpenedFile)
                 {
                     PaperManagementApplication.Properties.Settings.Default.PsuLastOpenedFile = saveFileDialogCasUtils.FileName;
                     PaperManagementApplication.Properties.Settings.Default.Save();

@@ -9,9 +9,7 @@ using System.IO;
 using System.Resources;
 
 using DevcapsLib;
-using PaperManagementApplication.Settings;
 
-using VelnetoForms.Utility.Data;
 
 namespace PaperManagementApplication
 {
@@ -453,7 +451,7 @@ namespace PaperManagementApplication
             InitDevcapsFileList();
             // The devcaps file and its schemas must be put in place before OpenInitialDevcaps
             // runs, because the installed path may be the file that gets parsed.
-            bool Success = FileUtil.InstallFiles(lfpDevcaps);
+            bool Success = Win_PMA_Utils.FileUtil.InstallFiles(lfpDevcaps);
 
             if (!Success)
             {
@@ -546,7 +544,7 @@ namespace PaperManagementApplication
             {
                 DevcapsInitFile = Properties.Preferences.Default.MSeries_Startup_UserDefFile;
             }
-            else if (Properties.Preferences.Default.MSeries_Startup_SubstrateCatalogStartupMode == SubstrateCatalog_Startup_Mode.UseInstalledFile)
+            else if (Properties.Preferences.Default.MSeries_Startup_SubstrateCatalogStartupMode == SubstrateCatalog_Startup_Mode.LastOpenedFile)
             {
                 if (!string.IsNullOrEmpty(Properties.Settings.Default.MSeriesLastOpenedFile))
                 {

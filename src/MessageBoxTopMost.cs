@@ -14,19 +14,12 @@ namespace PaperManagementApplication
             /// </summary>
             public delegate void ComboValueAdded(object newValue);
 
-            public delegate void CopyToClipBrdDelegate(Object from, EventArgs args);
 
-            public delegate void CutToClipBrdDelegate(Object from, EventArgs args);
 
-            public delegate void mergeCatSizesEventHandler(Object from, MergeCatSizesEventArgs e);
 
-            public delegate void mergePPDSizesEventHandler(Object from, MergePPDSizesEventArgs e);
 
-            public delegate void paperCatChangedEventHandler(Object from, PaperCatChangedEventArgs e);
 
-            public delegate void PasteFromClipBrdDelegate(Object from, EventArgs args);
 
-            public delegate void PPDChangedEventHandler(Object from, PPDChangedEventArgs e);
 
             /// <summary>
             /// modified tells whether the grid now has unsaved changes.

@@ -345,7 +345,7 @@ namespace PaperManagementApplication
             // Every result except AuthRequired returns false at once. AuthRequired asks for
             // credentials again after each failed try, until a connection succeeds or the user
             // cancels.
-            while (result != Device.ConnectionResult.Success)
+            while (result != Device.ConnectionResult.OK)
             {
                 if (result == Device.ConnectionResult.DevcapNotFound)
                 {
@@ -367,7 +367,7 @@ namespace PaperManagementApplication
                     if (dlgauth.ShowDialog() == DialogResult.OK)
                     {
                         result = deviceIn.TryConnect(dlgauth.UserName, dlgauth.Password);
-                        if (result == Device.ConnectionResult.Success)
+                        if (result == Device.ConnectionResult.OK)
                         {
                             // Credentials are stored on the device only after they have worked, so
                             // a failed try never leaves a wrong user name or password on it.
@@ -409,7 +409,7 @@ namespace PaperManagementApplication
 
                 // Same retry rules as OkToAddDevice: only AuthRequired asks for credentials again,
                 // and Cancel rejects the change.
-                while (result != Device.ConnectionResult.Success)
+                while (result != Device.ConnectionResult.OK)
                 {
                     if (result == Device.ConnectionResult.DevcapNotFound)
                     {
@@ -431,7 +431,7 @@ namespace PaperManagementApplication
                         if (dlgauth.ShowDialog() == DialogResult.OK)
                         {
                             result = deviceIn.TryConnect(dlgauth.UserName, dlgauth.Password);
-                            if (result == Device.ConnectionResult.Success)
+                            if (result == Device.ConnectionResult.OK)
                             {
                                 deviceIn.UserName = dlgauth.UserName;
                                 deviceIn.Password = dlgauth.Password;

@@ -159,7 +159,7 @@ namespace PaperManagementApplication
             get 
             {
                 if (string.IsNullOrEmpty(this.sName))
-                    return this.Width.ToString().TrimEnd(',', '.', '0') + " x " + this.Length.ToString().TrimEnd(',', '.', '0');
+                    return this.Width.ToString("0.##") + " x " + this.Length.ToString("0.##");
                 else
                     return sName; 
             }

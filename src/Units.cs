@@ -392,12 +392,10 @@ namespace PaperManagementApplication
 	    /// <returns>A string representing the underlying value.</returns>
         public override string ToString()
         {
-            // Remove trailing 0s, and remove decimal character if it is the last remaining character
-            string resultTrimmed = this._value.ToString().TrimEnd('0');
-            // decimal.ToString() keeps the scale: 12.50m prints "12.50" and becomes "12.5", while
-            // 12.0m becomes "12." and then "12". The separator comes from the current culture
-            // because decimal.ToString() uses it too.
-            return resultTrimmed.TrimEnd(System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator.ToCharArray());
+            // Trailing 0s of the fraction are dropped, and the decimal character with them when
+            // nothing is left after it: 12.50m prints "12.5", 720.0m and 720m print "720". The
+            // separator comes from the current culture.
+            return this._value.ToString("0.############################");
         }
 
 	    /// <summary>
