@@ -1,4 +1,5 @@
 using System;
+using System.Windows.Forms;
 using Xunit;
 using PaperManagementApplication;
 
@@ -8,5 +9,15 @@ public class UnitTests
     public void PointToStringKeepsWholeNumbers()
     {
         Assert.Equal("720", new PaperManagementApplication.Point(720m).ToString());
+    }
+}
+public class UITests
+{
+    [Fact]
+    public void AnswersMessageBox()
+    {
+        var seen = UI.Answer("No");
+        var r = MessageBox.Show("hello there", "t", MessageBoxButtons.YesNo);
+        Assert.Equal(DialogResult.No, r);
     }
 }
