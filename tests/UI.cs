@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 
@@ -11,6 +12,29 @@ using System.Windows.Forms;
 /// </summary>
 public static class UI
 {
+    /// <summary>
+    /// A fresh folder for the program's settings and installed files, so that tests never touch
+    /// the user's own (Mono takes both folders from these variables).
+    /// </summary>
+    public static readonly string Home = Path.Combine(Path.GetTempPath(), "pmu-tests-" + Guid.NewGuid().ToString("N"));
+
+    static UI()
+    {
+        Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Home, "config"));
+        Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Home, "data"));
+    }
+
+    /// <summary>
+    /// Builds the main window as Main does and shows it, with its tools.
+    /// </summary>
+    public static PaperManagementApplication.FormMain StartMain()
+    {
+        var main = new PaperManagementApplication.FormMain();
+        main.Show();
+        Pump();
+        return main;
+    }
+
     public static void Pump(int times = 20)
     {
         for (int i = 0; i < times; i++) Application.DoEvents();
@@ -25,22 +49,35 @@ public static class UI
         var seen = new List<string>();
         var queue = new Queue<string>(buttons);
         var known = new HashSet<Form>(Application.OpenForms.Cast<Form>());
-        var timer = new Timer { Interval = 50 };
-        timer.Tick += (s, e) =>
+        // A thread timer, since the dialog may run on another UI thread (the splash's) while
+        // the test's thread waits for it.
+        System.Threading.Timer timer = null;
+        timer = new System.Threading.Timer(_ =>
         {
-            if (queue.Count == 0) { timer.Stop(); timer.Dispose(); return; }
-            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+            lock (queue)
             {
-                if (known.Contains(f) || !f.Visible || !f.Modal) continue;
-                Button b = Buttons(f).FirstOrDefault(x => x.Text.Replace("&", "") == queue.Peek());
-                if (b == null) continue;
-                seen.Add(string.Join("\n", Texts(f)));
-                queue.Dequeue();
-                b.PerformClick();
-                return;
+                if (queue.Count == 0) { timer.Dispose(); return; }
+                Form[] open;
+                try { open = Application.OpenForms.Cast<Form>().ToArray(); }
+                catch (InvalidOperationException) { return; }
+                foreach (Form f in open)
+                {
+                    // Only the flags are read here: a call into another thread's form could
+                    // wait on a thread that itself waits for the dialog.
+                    if (known.Contains(f) || f.IsDisposed || !f.IsHandleCreated || !f.Modal || !f.Visible) continue;
+                    Button b = Buttons(f).FirstOrDefault(x => x.Text.Replace("&", "") == queue.Peek());
+                    if (b == null) continue;
+                    known.Add(f);
+                    seen.Add(string.Join("\n", Texts(f)));
+                    queue.Dequeue();
+                    try
+                    {
+                        f.BeginInvoke((MethodInvoker)b.PerformClick);
+                    }
+                    catch (Exception) { }
+                }
             }
-        };
-        timer.Start();
+        }, null, 100, 100);
         return seen;
     }
 
