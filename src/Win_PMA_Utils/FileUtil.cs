@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Windows.Forms;
 using PaperManagementApplication;
 
 namespace Win_PMA_Utils
@@ -27,7 +26,7 @@ namespace Win_PMA_Utils
                     if (!dest.Exists)
                     {
                         dest.Directory.Create();
-                        File.Copy(Path.Combine(Application.StartupPath, pair.Source.ToString()), dest.FullName);
+                        File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, pair.Source.ToString()), dest.FullName);
                     }
                 }
                 catch (Exception)
