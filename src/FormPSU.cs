@@ -241,9 +241,9 @@ namespace PaperManagementApplication
                     // order matching the grid's row order, which holds only while the grid is
                     // unsorted.
                     this.lpapsizePpd.RemoveAt(etRow.Index);
-                    // Removing a bound grid row deletes its DataRow, which raises
-                    // dataTablePaperSize_RowDeleting. That handler records the pending deletion.
-                    dgvPaperSizes.Rows.Remove(etRow);
+                    // Deleting the row's bound DataRow raises dataTablePaperSize_RowDeleting, which
+                    // records the pending deletion, and removes the grid row.
+                    ((DataRowView)etRow.DataBoundItem).Delete();
                 }
 
                 // Listeners are told the resulting size list once, after all selected rows have
