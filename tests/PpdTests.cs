@@ -58,11 +58,16 @@ public class PpdTests
     /// </summary>
     static FormPSU StartAndOpen(string path)
     {
-        UI.Answer("OK", "OK", "OK"); // TEMP
         FormMain main = UI.StartMain();
         FormPSU psu = main.formPsu;
-        Get<ToolStripButton>(psu, "tsbPsu").PerformClick();
+        // A mouse click on the button raises both its Click and its toolbar's ItemClicked, which
+        // PerformClick alone does not under Mono.
+        ToolStripButton button = Get<ToolStripButton>(psu, "tsbPsu");
+        button.PerformClick();
+        typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.NonPublic | BindingFlags.Instance)
+            .Invoke(button.Owner, new object[] { new ToolStripItemClickedEventArgs(button) });
         UI.Pump();
+        Assert.Same(psu, main.ActiveMdiChild);
         Open(psu, path);
         return psu;
     }
