@@ -62,7 +62,8 @@ static size_t conv(const char *to, const char *from, const char *in, size_t inLe
     iconv_t cd = iconv_open(to, from);
     if (cd != (iconv_t)-1) {
         while (inLen > 0 && iconv(cd, &i, &inLen, &o, &oLeft) == (size_t)-1 && errno != E2BIG && oLeft >= unit) {
-            do { i++; inLen--; } while (inLen > 0 && !strcmp(from, "UTF-8") && (*i & 0xC0) == 0x80);
+            size_t step = strncmp(from, "UTF-16", 6) ? 1 : 2;
+            do { i += step; inLen -= step; } while (inLen > 0 && !strcmp(from, "UTF-8") && (*i & 0xC0) == 0x80);
             uint16_t q = '?';
             if (unit == 1) *o = '?'; else memcpy(o, &q, 2);
             o += unit; oLeft -= unit;
