@@ -132,6 +132,10 @@ namespace PaperManagementApplication
             return new Millimeter(value);
         }
 
+        /// <summary>
+        /// The value set from code while its text is shown unchanged; otherwise the typed number in
+        /// the shown unit, or null when it is not a number or lies outside min and max.
+        /// </summary>
         private Unit ValueOf(TextBox box, string shown, Unit valueSet, Unit min, Unit max)
         {
             decimal number;
