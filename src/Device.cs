@@ -126,7 +126,7 @@ namespace PaperManagementApplication
                     return ConnectionResult.Failed;
                 }
             }
-            catch (PingException)
+            catch (Exception e) when (e is PingException || e is System.Net.Sockets.SocketException)
             {
                 return ConnectionResult.Failed;
             }

@@ -1,0 +1,280 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using PaperManagementApplication;
+using Win_PMA_Utils;
+using Xunit;
+
+/// <summary>
+/// The sync tool (FormSync) and the press page of Preferences (MseriesPreferences), with the
+/// stand-in press on 127.0.0.1.
+/// </summary>
+public class SyncTests
+{
+    static readonly string Dir = Directory.CreateDirectory(Path.Combine(UI.Home, "sync")).FullName;
+    static readonly string Installed = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "devcaps.xml");
+
+    static string Data(string name, string copy)
+    {
+        string path = Path.Combine(Dir, copy);
+        File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "tests", "data", name), path, true);
+        return path;
+    }
+
+    static T Get<T>(object o, string field)
+    {
+        return (T)o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+    }
+
+    static void Click(object o, string item)
+    {
+        Get<ToolStripItem>(o, item).PerformClick();
+    }
+
+    /// <summary>Clicks the tool's toolbar button and returns the tool.</summary>
+    static T Tool<T>(FormMain main) where T : Form
+    {
+        ToolStripItem button = main.tstripPma.Items.Cast<ToolStripItem>().First(b => b.Tag is T);
+        button.PerformClick();
+        UI.Pump();
+        return (T)button.Tag;
+    }
+
+    static IEnumerable<Control> All(Control c)
+    {
+        foreach (Control x in c.Controls)
+        {
+            yield return x;
+            foreach (Control y in All(x)) yield return y;
+        }
+    }
+
+    /// <summary>
+    /// Answers the next file dialogs in order: a path is typed and Open or Save clicked, null
+    /// clicks Cancel.
+    /// </summary>
+    static void PickFile(params string[] paths)
+    {
+        Queue<string> queue = new Queue<string>(paths);
+        Timer timer = new Timer { Interval = 100 };
+        timer.Tick += delegate
+        {
+            Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Modal && x.Visible && x.GetType().FullName.StartsWith("System.Windows.Forms.CommonDialog"));
+            if (f == null) return;
+            string path = queue.Dequeue();
+            if (queue.Count == 0) timer.Dispose();
+            if (path != null)
+                All(f).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+            All(f).OfType<Button>().First(b => path == null ? b.Text == "Cancel" : (b.Text == "Open" || b.Text == "Save")).PerformClick();
+        };
+        timer.Start();
+    }
+
+    static string[] Media(FormSync sync)
+    {
+        return Get<DataGridView>(sync, "dgvPaperSize").Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["Name"].Value).ToArray();
+    }
+
+    static FormSync OpenCatalog(FormMain main, params string[] paths)
+    {
+        FormSync sync = Tool<FormSync>(main);
+        PickFile(paths);
+        Click(sync, "tsmiOpen");
+        return sync;
+    }
+
+    [Fact]
+    public void OpensCatalogAndSavesItAs()
+    {
+        FormMain main = UI.StartMain();
+        try
+        {
+            FormSync sync = OpenCatalog(main, Data("catalog.xml", "open.xml"));
+            Assert.Equal(new[] { "Bond B5", "Silk SRA3" }, Media(sync));
+            Assert.Equal("B5 (176 x 250mm)", Get<DataGridView>(sync, "dgvPaperSize").Rows[0].Cells["Size"].Value);
+
+            string copy = Path.Combine(Dir, "saved" + Guid.NewGuid().ToString("N") + ".xml");
+            PickFile(copy);
+            Click(sync, "tsmiSaveAs");
+            Assert.True(File.Exists(copy));
+            OpenCatalog(main, Installed);
+            Assert.Equal(4, Media(sync).Length);
+            OpenCatalog(main, copy);
+            Assert.Equal(copy, Get<TextBox>(sync, "txtboxCatalogPath").Text);
+            Assert.Equal(new[] { "Bond B5", "Silk SRA3" }, Media(sync));
+        }
+        finally { main.Close(); }
+    }
+
+    [Fact]
+    public void InvalidCatalogIsRefused()
+    {
+        FormMain main = UI.StartMain();
+        try
+        {
+            string open = Data("catalog.xml", "kept.xml");
+            FormSync sync = OpenCatalog(main, open);
+            string bad = Path.Combine(Dir, "bad.xml");
+            File.WriteAllText(bad, "<html />");
+            List<string> seen = UI.Answer("OK");
+            OpenCatalog(main, bad, null);
+            Assert.Contains(StrResource.GetMessage("eMessage_18031"), seen[0]);
+            Assert.Equal(open, Get<TextBox>(sync, "txtboxCatalogPath").Text);
+            Assert.Equal(new[] { "Bond B5", "Silk SRA3" }, Media(sync));
+        }
+        finally { main.Close(); }
+    }
+
+    /// <summary>
+    /// Opens Preferences from the File menu, shows its press page and runs the script on it
+    /// while the dialog is open.
+    /// </summary>
+    static void InPreferences(FormMain main, Action<MseriesPreferences> script)
+    {
+        Exception failure = null;
+        Timer timer = new Timer { Interval = 100 };
+        timer.Tick += delegate
+        {
+            FormNewPreferences prefs = Application.OpenForms.OfType<FormNewPreferences>().FirstOrDefault(f => f.Visible);
+            if (prefs == null) return;
+            timer.Dispose();
+            try
+            {
+                Get<TabControl>(prefs, "tabControlPreferences").SelectedTab = Get<TabPage>(prefs, "tabpageMseries");
+                MseriesPreferences page = Get<MseriesPreferences>(prefs, "mseriespref");
+                Get<TabControl>(page, "tabControlMseries").SelectedTab = Get<TabPage>(page, "tabpgDeviceSetup");
+                UI.Pump();
+                script(page);
+            }
+            catch (Exception e) { failure = e; }
+            Get<Button>(prefs, "btnOk").PerformClick();
+        };
+        timer.Start();
+        Click(main, "tsmiPreferences");
+        if (failure != null) throw new Exception("In Preferences", failure);
+    }
+
+    static void Edit(MseriesPreferences page, string button, string name, string host, int row = -1)
+    {
+        DataGridView grid = Get<DataGridView>(page, "dgvDevice");
+        if (row >= 0)
+        {
+            grid.CurrentCell = grid.Rows[row].Cells[0];
+            grid.Rows[row].Selected = true;
+        }
+        Get<TextBox>(page, "txtboxName").Text = name;
+        Get<TextBox>(page, "txtboxHost").Text = host;
+        Get<Button>(page, button).PerformClick();
+        UI.Pump();
+    }
+
+    static string[] Devices(MseriesPreferences page)
+    {
+        return Get<DataGridView>(page, "dgvDevice").Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Name"].Value + "@" + r.Cells["Address"].Value).ToArray();
+    }
+
+    [Fact]
+    public void PreferencesAddModifyAndDeletePresses()
+    {
+        FormMain main = UI.StartMain();
+        Press.PressServer press = new Press.PressServer(Installed);
+        try
+        {
+            List<string> seen = UI.Answer("OK", "OK");
+            InPreferences(main, page =>
+            {
+                Edit(page, "btnAdd", "Press 1", "127.0.0.1");     // no press answers yet
+                Assert.Empty(Devices(page));
+                press.Start();
+                Edit(page, "btnAdd", "Press 1", "127.0.0.1");
+                Edit(page, "btnAdd", "Press 1", "127.0.0.1");     // the same name again
+                Edit(page, "btnAdd", "Press 2", "127.0.0.1");
+                Assert.Equal(new[] { "Press 1@127.0.0.1", "Press 2@127.0.0.1" }, Devices(page));
+                Edit(page, "btnModify", "Press A", "127.0.0.1", 0);
+                Edit(page, "btnDelete", "", "", 1);
+                Assert.Equal(new[] { "Press A@127.0.0.1" }, Devices(page));
+            });
+            Assert.Contains(StrResource.GetMessage("eMessage_18032"), seen[0]);
+            Assert.Contains(StrResource.GetMessage("eMessage_18034"), seen[1]);
+
+            PaperManagementApplication.Properties.Preferences.Default.Reload();
+            Assert.Equal("Press A", PaperManagementApplication.Properties.Preferences.Default.MSeries_DeviceSetup_DeviceList.Single().Name);
+            FormSync sync = Tool<FormSync>(main);
+            Assert.Equal("Press A", Get<ComboBox>(sync, "cboxDevices").Text);
+        }
+        finally { press.Stop(); main.Close(); }
+    }
+
+    [Fact]
+    public void PressWithoutValidCatalogIsRefused()
+    {
+        FormMain main = UI.StartMain();
+        string served = Path.Combine(Dir, "served.xml");
+        File.Delete(served);
+        Press.PressServer press = new Press.PressServer(served);
+        press.Start();
+        try
+        {
+            List<string> seen = UI.Answer("OK", "OK", "OK");
+            InPreferences(main, page =>
+            {
+                Edit(page, "btnAdd", "No catalog", "127.0.0.1");
+                File.WriteAllText(served, "<html />");
+                Edit(page, "btnAdd", "Bad catalog", "127.0.0.1");
+                Edit(page, "btnAdd", "No such press", "nosuchpress.invalid");
+                Assert.Empty(Devices(page));
+            });
+            Assert.Contains(StrResource.GetMessage("eMessage_18032"), seen[0]);
+            Assert.Contains(StrResource.GetMessage("eMessage_18033"), seen[1]);
+            Assert.Contains(StrResource.GetMessage("eMessage_18032"), seen[2]);
+        }
+        finally { press.Stop(); main.Close(); }
+    }
+
+    [Fact]
+    public void DownloadsCatalogFromPressIntoOpenFile()
+    {
+        PaperManagementApplication.Properties.Preferences.Default.MSeries_DeviceSetup_DeviceList = new List<Device> { new Device("Press", "127.0.0.1") };
+        FormMain main = UI.StartMain();
+        Press.PressServer press = new Press.PressServer(Installed);
+        press.Start();
+        try
+        {
+            string open = Data("catalog.xml", "download.xml");
+            FormSync sync = OpenCatalog(main, open);
+            UI.Answer("OK");
+            Get<Button>(sync, "btnDownload").PerformClick();
+            Assert.Equal(File.ReadAllText(Installed), File.ReadAllText(open));
+            Assert.Equal(new[] { "Plain A4", "Gloss A4", "Plain Letter", "Cover A3" }, Media(sync));
+        }
+        finally { press.Stop(); main.Close(); }
+    }
+
+    [Fact]
+    public void SynchronizesPpdWithCatalogSizes()
+    {
+        FormMain main = UI.StartMain();
+        try
+        {
+            string ppd = Data("color.ppd", "sync.ppd");
+            FormSync sync = OpenCatalog(main, Data("catalog.xml", "sync.xml"));
+            PickFile(ppd);
+            Get<Button>(sync, "btnSelectPpdPath").PerformClick();
+            UI.Answer("OK");
+            Get<Button>(sync, "btnSynchronize").PerformClick();
+
+            FormPSU psu = Tool<FormPSU>(main);
+            PickFile(ppd);
+            Click(psu, "tsmiOpen");
+            string[] sizes = Get<DataGridView>(psu, "dgvPaperSizes").Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Size Name"].Value + " "
+                + Math.Round((decimal)r.Cells["Width (points)"].Value) + "x" + Math.Round((decimal)r.Cells["Length (points)"].Value)).ToArray();
+            Assert.Contains("B5 499x709", sizes);
+            Assert.Contains("SRA3 907x1276", sizes);
+            Assert.DoesNotContain(sizes, s => s.StartsWith("Legal"));
+        }
+        finally { main.Close(); }
+    }
+}
