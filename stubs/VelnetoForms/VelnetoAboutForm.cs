@@ -37,7 +37,7 @@ namespace VelnetoForms
                 y += 30;
                 Controls.Add(label);
             }
-            linkEula.LinkClicked += delegate { Process.Start(EulaFile); };
+            linkEula.LinkClicked += delegate { OpenEulaFile(); };
             buttonOK.Text = "OK";
             buttonOK.DialogResult = DialogResult.OK;
             buttonOK.SetBounds(305, 210, 75, 25);
@@ -76,5 +76,22 @@ namespace VelnetoForms
         }
 
         public string EulaFile { get; set; }
+
+        /// <summary>
+        /// Opens EulaFile in the program the desktop has for it. Mono's shell start of a document
+        /// does not find that program, so outside Windows it goes to xdg-open, with the Windows
+        /// path separators the caller writes mapped.
+        /// </summary>
+        private void OpenEulaFile()
+        {
+            if (Environment.OSVersion.Platform != PlatformID.Unix)
+            {
+                Process.Start(EulaFile);
+                return;
+            }
+            ProcessStartInfo psi = new ProcessStartInfo("xdg-open", "\"" + EulaFile.Replace('\\', '/') + "\"");
+            psi.UseShellExecute = false;
+            Process.Start(psi);
+        }
     }
 }
