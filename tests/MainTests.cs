@@ -1,0 +1,462 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+using PaperManagementApplication;
+using PaperManagementApplication.Properties;
+using VelnetoForms;
+
+/// <summary>
+/// The main window as Main builds it: start, the toolbar, Preferences, the Edit and Help menus,
+/// About and Exit. Steps inside a modal dialog run on a worker thread while the test's thread
+/// waits in the dialog.
+/// </summary>
+public class MainTests
+{
+    static readonly string Data = Path.Combine(Path.GetDirectoryName(typeof(MainTests).Assembly.Location), "..", "..", "tests", "data");
+
+    internal static T Field<T>(object o, string name)
+    {
+        for (Type t = o.GetType(); t != null; t = t.BaseType)
+        {
+            FieldInfo f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+            if (f != null) return (T)f.GetValue(o);
+        }
+        throw new MissingFieldException(o.GetType().Name, name);
+    }
+
+    /// <summary>A mouse click through the control's window procedure, so that focus moves and
+    /// validation runs as for a user (PerformClick skips both).</summary>
+    internal static void Click(Control c)
+    {
+        MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
+        foreach (int msg in new[] { 0x201, 0x202 })
+            wndProc.Invoke(c, new object[] { Message.Create(c.Handle, msg, (IntPtr)(msg == 0x201 ? 1 : 0), (IntPtr)0x50005) });
+    }
+
+    internal static T Wait<T>(Func<T> get) where T : class
+    {
+        for (int i = 0; i < 200; i++)
+        {
+            T t = get();
+            if (t != null) return t;
+            Thread.Sleep(50);
+        }
+        throw new TimeoutException();
+    }
+
+    internal static void WaitFor(Func<bool> done) { Wait(() => done() ? "" : null); }
+
+    internal static Form Modal(Func<Form, bool> match)
+    {
+        return Wait(() => { try { return Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible && f.IsHandleCreated && match(f)); } catch (InvalidOperationException) { return null; } });
+    }
+
+    internal static void On(Control c, Action a) { c.Invoke((MethodInvoker)delegate { a(); }); }
+
+    /// <summary>Opens a modal dialog on this thread and takes the user's steps in it from a
+    /// worker thread; a failed step closes the open dialogs and is thrown here.</summary>
+    internal static void InDialog(Action open, Action steps)
+    {
+        Exception failed = null;
+        Thread t = new Thread(() =>
+        {
+            try { steps(); }
+            catch (Exception e)
+            {
+                failed = e;
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+                    f.BeginInvoke((MethodInvoker)f.Close);
+            }
+        });
+        t.Start();
+        open();
+        t.Join();
+        if (failed != null) throw new Exception("step failed", failed);
+    }
+
+    /// <summary>Types a path into the file dialog that opens next and opens it.</summary>
+    internal static void OpenFile(string path)
+    {
+        Form dialog = Modal(f => f.GetType().FullName.StartsWith("System.Windows.Forms"));
+        List<string> seen = UI.Answer("Open");
+        On(dialog, () => Controls(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path);
+        WaitFor(() => seen.Count == 1 && !dialog.Visible);
+    }
+
+    static IEnumerable<Control> Controls(Control c)
+    {
+        foreach (Control x in c.Controls)
+        {
+            yield return x;
+            foreach (Control y in Controls(x)) yield return y;
+        }
+    }
+
+    static void Menu(FormMain main, string item)
+    {
+        Field<ToolStripMenuItem>(main, item).PerformClick();
+        UI.Pump();
+    }
+
+    /// <summary>Opens the Edit menu, as that sets which items are enabled, then clicks one.</summary>
+    static void Edit(FormMain main, string item)
+    {
+        ToolStripMenuItem edit = Field<ToolStripMenuItem>(main, "tsmiEdit");
+        edit.ShowDropDown();
+        UI.Pump();
+        ToolStripMenuItem it = Field<ToolStripMenuItem>(main, item);
+        Assert.True(it.Enabled, item);
+        it.PerformClick();
+        edit.HideDropDown();
+        UI.Pump();
+    }
+
+    /// <summary>A fresh copy of the shipped catalog (with its .cat.atr and .def) and of the test PPD.</summary>
+    static string[] Files()
+    {
+        string dir = Path.Combine(UI.Home, "main-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        string exeDir = Path.GetDirectoryName(typeof(FormMain).Assembly.Location);
+        foreach (string ext in new[] { ".cat", ".cat.atr", ".def" })
+            File.Copy(Path.Combine(exeDir, "ekdm91c1_en" + ext), Path.Combine(dir, "start" + ext));
+        File.Copy(Path.Combine(Data, "sample.ppd"), Path.Combine(dir, "start.ppd"));
+        return new[] { Path.Combine(dir, "start.cat"), Path.Combine(dir, "start.ppd") };
+    }
+
+    /// <summary>Runs a test and then puts the preferences and last opened files back as they were.</summary>
+    static void KeepingPreferences(Action test)
+    {
+        Preferences before = new Preferences();
+        before.CloneFrom(Preferences.Default);
+        string[] last = { Settings.Default.PcuLastOpenedFile, Settings.Default.PsuLastOpenedFile };
+        try { test(); }
+        finally
+        {
+            Preferences.Default.CloneFrom(before);
+            Preferences.Default.Save();
+            Settings.Default.PcuLastOpenedFile = last[0];
+            Settings.Default.PsuLastOpenedFile = last[1];
+            Settings.Default.Save();
+        }
+    }
+
+    static List<Type> Tools(FormMain main)
+    {
+        return main.tstripPma.Items.Cast<ToolStripItem>().Select(i => i.Tag.GetType()).ToList();
+    }
+
+    [Fact]
+    public void StartShowsSplashThenMainWindowWithAButtonPerTool()
+    {
+        bool splashSeen = false, started = false;
+        Thread poll = new Thread(() => { while (!started) { splashSeen |= VelnetoSplashForm.Instance != null; Thread.Sleep(5); } });
+        poll.Start();
+        FormMain main = UI.StartMain();
+        started = true;
+        poll.Join();
+        Assert.True(splashSeen);
+        Assert.Null(VelnetoSplashForm.Instance);
+        Assert.Equal(Brand.Default.FormalAppName, main.Text);
+        Assert.Equal(new[] { typeof(FormPCU), typeof(FormPSU), typeof(FormMERGETOOL), typeof(FormSync) }, Tools(main));
+        Assert.IsType<FormPCU>(main.ActiveMdiChild);
+        foreach (ToolStripButton b in main.tstripPma.Items.Cast<ToolStripButton>().Reverse())
+        {
+            b.PerformClick();
+            UI.Pump();
+            Assert.Same(b.Tag, main.ActiveMdiChild);
+            Assert.Equal(new[] { b }, main.tstripPma.Items.Cast<ToolStripButton>().Where(x => x.Checked));
+        }
+        main.Close();
+    }
+
+    [Fact]
+    public void PreferencesKeepStartupFilesForTheNextStart()
+    {
+        KeepingPreferences(() =>
+        {
+            string[] files = Files();
+            FormMain main = UI.StartMain();
+            InDialog(() => Menu(main, "tsmiPreferences"), () =>
+            {
+                FormNewPreferences p = (FormNewPreferences)Modal(f => f is FormNewPreferences);
+                MonoPreferences mono = Field<MonoPreferences>(p, "monopref");
+                On(p, () => Field<TabControl>(p, "tabControlPreferences").SelectedTab = Field<TabPage>(p, "tabpageMonochrome"));
+                On(p, () => Click(Field<RadioButton>(mono, "radbtnPcuDefFile")));
+                Field<Button>(mono, "btnPCUFileBrowse").BeginInvoke((MethodInvoker)Field<Button>(mono, "btnPCUFileBrowse").PerformClick);
+                OpenFile(files[0]);
+                // "Use default startup file" with no file: OK is refused with a message.
+                On(p, () => Click(Field<RadioButton>(mono, "radbtnPsuDefFile")));
+                List<string> seen = UI.Answer("OK");
+                On(p, () => Click(Field<Button>(p, "btnOk")));
+                WaitFor(() => seen.Count == 1);
+                Assert.True(p.Visible);
+                Field<Button>(mono, "buttonPSUFileBrowse").BeginInvoke((MethodInvoker)Field<Button>(mono, "buttonPSUFileBrowse").PerformClick);
+                OpenFile(files[1]);
+                On(p, () => Click(Field<Button>(p, "btnOk")));
+            });
+            Assert.True(main.Visible);
+            main.Close();
+            Preferences.Default.Reload();
+            Assert.Equal(files[0], Preferences.Default.Monochrome_Startup_PcuUserDefFile);
+            Assert.Equal(files[1], Preferences.Default.Monochrome_Startup_PsuUserDefFile);
+            main = UI.StartMain();
+            Assert.Equal(files[0], main.PaperCatalogFileName);
+            Assert.Equal(files[1], main.PpdFileName);
+            main.Close();
+        });
+    }
+
+    [Fact]
+    public void StartupModesLastOpenedAndNone()
+    {
+        KeepingPreferences(() =>
+        {
+            string[] files = Files();
+            Settings.Default.PcuLastOpenedFile = files[0];
+            Settings.Default.PsuLastOpenedFile = files[1];
+            foreach (string mode in new[] { "radbtnPSULastFile", "radbtnPSUNoStartFile" })
+            {
+                FormMain main = UI.StartMain();
+                InDialog(() => Menu(main, "tsmiPreferences"), () =>
+                {
+                    FormNewPreferences p = (FormNewPreferences)Modal(f => f is FormNewPreferences);
+                    On(p, () => Field<TabControl>(p, "tabControlPreferences").SelectedTab = Field<TabPage>(p, "tabpageMonochrome"));
+                    On(p, () => Click(Field<RadioButton>(Field<MonoPreferences>(p, "monopref"), mode)));
+                    On(p, () => Click(Field<Button>(p, "btnOk")));
+                });
+                main.Close();
+                main = UI.StartMain();
+                Assert.Equal(files[0], main.PaperCatalogFileName);
+                Assert.Equal(mode == "radbtnPSULastFile" ? files[1] : "", main.PpdFileName);
+                main.Close();
+            }
+        });
+    }
+
+    [Fact]
+    public void TheLastDeviceTypeCannotBeTurnedOff()
+    {
+        KeepingPreferences(() =>
+        {
+            Preferences.Default.General_MseriesEnabled = false;
+            Preferences.Default.Save();
+            FormMain main = UI.StartMain();
+            Assert.DoesNotContain(typeof(FormSync), Tools(main));
+            List<string> seen = null;
+            InDialog(() => Menu(main, "tsmiPreferences"), () =>
+            {
+                FormNewPreferences p = (FormNewPreferences)Modal(f => f is FormNewPreferences);
+                CheckBox mono = Field<CheckBox>(p, "chkboxMonochrome");
+                seen = UI.Answer("OK");
+                On(p, () => Click(mono));
+                WaitFor(() => seen.Count == 1);
+                Assert.True(mono.Checked);
+                Assert.True(p.prefsTemp.General_MonochromeEnabled);
+                On(p, () => Click(Field<Button>(p, "btnCancel")));
+            });
+            main.Close();
+        });
+    }
+
+    [Fact]
+    public void EditMenuCutsCopiesAndPastes()
+    {
+        KeepingPreferences(() =>
+        {
+            Settings.Default.PsuLastOpenedFile = Files()[1];
+            Preferences.Default.Monochrome_Startup_PsuStartupMode = PSU_Startup_Mode.LastOpenedFile;
+            FormMain main = UI.StartMain();
+            FormPCU pcu = Field<FormPCU>(main, "formPcu");
+            TextBox box = Field<TextBox>(pcu, "textBoxMediaColor");
+            box.Focus();
+            box.Text = "Teal";
+            box.SelectAll();
+            Edit(main, "tsmiCut");
+            Assert.Equal("", box.Text);
+            Assert.Equal("Teal", Clipboard.GetText());
+            Edit(main, "tsmiPaste");
+            Assert.Equal("Teal", box.Text);
+            box.Select(1, 2);
+            Edit(main, "tsmiCopy");
+            Assert.Equal("ea", Clipboard.GetText());
+
+            TreeView tree = Field<TreeView>(pcu, "treeviewAttributeChoices");
+            tree.Focus();
+            tree.SelectedNode = tree.Nodes[0].Nodes[0];
+            Edit(main, "tsmiCopy");
+            Assert.Equal(tree.Nodes[0].Nodes[0].Text, Clipboard.GetText());
+
+            DataGrid grid = Field<DataGrid>(pcu, "dataGridPaperCatalog");
+            grid.Focus();
+            grid.Select(0);
+            Edit(main, "tsmiCopy");
+            Assert.Equal(string.Join("\t", ((System.Data.DataView)grid.DataSource).Table.Rows[0].ItemArray), Clipboard.GetText());
+
+            main.tstripPma.Items[1].PerformClick();
+            DataGridView sizes = Field<DataGridView>(main.formPsu, "dgvPaperSizes");
+            sizes.Focus();
+            sizes.ClearSelection();
+            sizes.Rows[0].Selected = true;
+            Edit(main, "tsmiCopy");
+            Assert.Contains((string)sizes.Rows[0].Cells[0].FormattedValue, Clipboard.GetText());
+            main.Close();
+        });
+    }
+
+    [Fact]
+    public void HelpTopicsOpensTheHelpFile()
+    {
+        string exeDir = Path.GetDirectoryName(typeof(FormMain).Assembly.Location);
+        byte[] chm = File.ReadAllBytes(Path.Combine(exeDir, "Paper_Management_Utility.chm"));
+        Assert.Equal("ITSF", System.Text.Encoding.ASCII.GetString(chm, 0, 4));
+        // A viewer that records the file it is given.
+        string viewer = Path.Combine(UI.Home, "viewer.sh"), log = viewer + ".log";
+        Directory.CreateDirectory(UI.Home);
+        File.WriteAllText(viewer, "#!/bin/sh\necho \"$1\" > \"" + log + ".tmp\" && mv \"" + log + ".tmp\" \"" + log + "\"\n");
+        System.Diagnostics.Process.Start("chmod", "+x " + viewer).WaitForExit();
+        Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", viewer);
+        FormMain main = UI.StartMain();
+        Menu(main, "tsmiHelpTopics");
+        WaitFor(() => File.Exists(log));
+        Assert.Equal(Application.StartupPath + "/Paper_Management_Utility.chm", File.ReadAllText(log).Trim());
+        main.Close();
+    }
+
+    [Fact]
+    public void AboutShowsTheBrandedAboutBox()
+    {
+        FormMain main = UI.StartMain();
+        List<string> seen = UI.Answer("OK");
+        Menu(main, "tsmiAbout");
+        string about = Assert.Single(seen);
+        foreach (string s in new[] { AssemblyInfo.Product, AssemblyInfo.Version, Brand.Default.EulaStatement, Brand.Default.EulaLinkText, AssemblyInfo.Copyright + "  " + AssemblyInfo.Trademark })
+            Assert.Contains(s, about);
+        main.Close();
+    }
+
+    [Fact]
+    public void ExitAsksToSaveEachToolFirst()
+    {
+        KeepingPreferences(() =>
+        {
+            Settings.Default.PsuLastOpenedFile = Files()[1];
+            Preferences.Default.Monochrome_Startup_PsuStartupMode = PSU_Startup_Mode.LastOpenedFile;
+            FormMain main = UI.StartMain();
+            Field<Button>(Field<FormPCU>(main, "formPcu"), "buttonAddPaper").PerformClick();
+            main.tstripPma.Items[1].PerformClick();
+            DataGridView sizes = Field<DataGridView>(main.formPsu, "dgvPaperSizes");
+            sizes.ClearSelection();
+            sizes.Rows[0].Selected = true;
+            Field<Button>(main.formPsu, "buttonDeleteSize").PerformClick();
+            UI.Pump();
+            List<string> seen = UI.Answer("Cancel");
+            Menu(main, "tsmiExit");
+            Assert.Single(seen);
+            Assert.False(main.IsDisposed);
+            seen = UI.Answer("No", "No");
+            Menu(main, "tsmiExit");
+            Assert.Equal(2, seen.Count);
+            Assert.True(main.IsDisposed);
+        });
+    }
+
+    /// <summary>
+    /// Another brand is read from the exe's config, which Mono finds beside the entry assembly:
+    /// so the program runs from a copy of the build with a changed config, by its own Main, in
+    /// an application domain of its own (which also keeps its forced preferences out of this one).
+    /// </summary>
+    [Fact]
+    public void AnotherBrandHasTheMonochromeToolsOldPreferencesAndPlainAbout()
+    {
+        string dir = Path.Combine(UI.Home, "brand-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        foreach (string f in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory))
+            File.Copy(f, Path.Combine(dir, Path.GetFileName(f)));
+        string config = Path.Combine(dir, "PaperManagementApplication.exe.config");
+        File.WriteAllText(config, File.ReadAllText(config).Replace("<value>Velneto</value>", "<value>Acme</value>"));
+        KeepingPreferences(() => RunOtherBrand(dir));
+    }
+
+    static void RunOtherBrand(string dir)
+    {
+        string[] env = { Environment.GetEnvironmentVariable("XDG_CONFIG_HOME"), Environment.GetEnvironmentVariable("XDG_DATA_HOME") };
+        AppDomain domain = AppDomain.CreateDomain("brand", null, new AppDomainSetup { ApplicationBase = dir });
+        string[] facts;
+        try
+        {
+            OtherBrand run = (OtherBrand)domain.CreateInstanceAndUnwrap(typeof(OtherBrand).Assembly.FullName, typeof(OtherBrand).FullName);
+            facts = run.Run(Path.Combine(dir, "PaperManagementApplication.exe"));
+        }
+        finally
+        {
+            AppDomain.Unload(domain);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", env[0]);
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", env[1]);
+        }
+        Assert.False(facts.Length > 7, facts.Last());
+        Assert.Equal(new[] { "Acme", Brand.Default.FormalAppName, "FormPCU FormPSU FormMERGETOOL", "refused", "LastOpenedFile", "closed" }, facts.Take(6));
+        string about = facts[6];
+        Assert.Contains(AssemblyInfo.Product, about);
+        Assert.Contains(AssemblyInfo.Copyright, about);
+        Assert.DoesNotContain(Brand.Default.EulaStatement, about);
+    }
+}
+
+/// <summary>Runs Main in the other brand's domain and takes the user's steps from a worker thread.</summary>
+public class OtherBrand : MarshalByRefObject
+{
+    public string[] Run(string exe)
+    {
+        List<string> facts = new List<string>(), about = null;
+        Exception failed = null;
+        Thread steps = new Thread(() =>
+        {
+            try
+            {
+                FormMain main = MainTests.Wait(() => Application.OpenForms.OfType<FormMain>().FirstOrDefault(f => f.ActiveMdiChild != null));
+                MainTests.On(main, () =>
+                {
+                    facts.Add(Brand.Default.CompanyName);
+                    facts.Add(main.Text);
+                    facts.Add(string.Join(" ", main.tstripPma.Items.Cast<ToolStripItem>().Select(i => i.Tag.GetType().Name)));
+                });
+                main.BeginInvoke((MethodInvoker)MainTests.Field<ToolStripMenuItem>(main, "tsmiPreferences").PerformClick);
+                Form p = MainTests.Modal(f => f is FormOldPreferences);
+                MonoPreferences mono = MainTests.Field<MonoPreferences>(p, "monopref");
+                List<string> seen = UI.Answer("OK");
+                MainTests.On(p, () => MainTests.Click(MainTests.Field<RadioButton>(mono, "radbtnPcuDefFile")));
+                MainTests.On(p, () => MainTests.Click(MainTests.Field<Button>(p, "btnOk")));
+                MainTests.WaitFor(() => seen.Count == 1);
+                facts.Add(p.Visible ? "refused" : "closed");
+                MainTests.On(p, () => MainTests.Click(MainTests.Field<RadioButton>(mono, "radbtnPCULastFile")));
+                MainTests.On(p, () => MainTests.Click(MainTests.Field<RadioButton>(mono, "radbtnPSULastFile")));
+                MainTests.On(p, () => MainTests.Click(MainTests.Field<Button>(p, "btnOk")));
+                MainTests.WaitFor(() => !p.Visible);
+                Preferences.Default.Reload();
+                facts.Add(Preferences.Default.Monochrome_Startup_PsuStartupMode.ToString());
+                about = UI.Answer("OK");
+                main.BeginInvoke((MethodInvoker)MainTests.Field<ToolStripMenuItem>(main, "tsmiAbout").PerformClick);
+                MainTests.WaitFor(() => about.Count == 1);
+                main.BeginInvoke((MethodInvoker)MainTests.Field<ToolStripMenuItem>(main, "tsmiExit").PerformClick);
+            }
+            catch (Exception e)
+            {
+                failed = e;
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+                    f.BeginInvoke((MethodInvoker)f.Close);
+            }
+        });
+        steps.Start();
+        AppDomain.CurrentDomain.ExecuteAssembly(exe);
+        steps.Join();
+        facts.Add("closed");
+        facts.Add(about == null ? "" : string.Join("\n", about));
+        if (failed != null) facts.Add(failed.ToString());
+        return facts.ToArray();
+    }
+}
