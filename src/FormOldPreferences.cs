@@ -91,7 +91,6 @@ namespace PaperManagementApplication
             MaximizeBox = false;
             MinimizeBox = false;
             Name = "FormOldPreferences";
-            ShowInTaskbar = false;
             StartPosition = FormStartPosition.CenterParent;
             Text = "Preferences";
             VisibleChanged += new EventHandler(FormOldPreferences_VisibleChanged);

@@ -79,13 +79,17 @@ public class MainTests
         if (failed != null) throw new Exception("step failed", failed);
     }
 
-    /// <summary>Types a path into the file dialog that opens next and opens it.</summary>
+    /// <summary>Types a path into the file dialog that opens next and clicks its Open button
+    /// (UI.Answer cannot type, and answers only dialogs that open after it is called).</summary>
     internal static void OpenFile(string path)
     {
         Form dialog = Modal(f => f.GetType().FullName.StartsWith("System.Windows.Forms"));
-        List<string> seen = UI.Answer("Open");
-        On(dialog, () => Controls(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path);
-        WaitFor(() => seen.Count == 1 && !dialog.Visible);
+        On(dialog, () =>
+        {
+            Controls(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+            Controls(dialog).OfType<Button>().First(b => b.Text.Replace("&", "") == "Open").PerformClick();
+        });
+        WaitFor(() => !dialog.Visible);
     }
 
     static IEnumerable<Control> Controls(Control c)
