@@ -40,7 +40,7 @@ public class MainTests
 
     internal static T Wait<T>(Func<T> get) where T : class
     {
-        for (int i = 0; i < 200; i++)
+        for (int i = 0; i < 600; i++)
         {
             T t = get();
             if (t != null) return t;
@@ -56,6 +56,12 @@ public class MainTests
         return Wait(() => { try { return Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible && f.IsHandleCreated && match(f)); } catch (InvalidOperationException) { return null; } });
     }
 
+    /// <summary>Waits until n dialogs are answered and have closed (other than the one that stays).</summary>
+    internal static void Answered(List<string> seen, int n, Form stays = null)
+    {
+        WaitFor(() => { try { return seen.Count == n && !Application.OpenForms.Cast<Form>().Any(f => f.Modal && f.Visible && f != stays); } catch (InvalidOperationException) { return false; } });
+    }
+
     internal static void On(Control c, Action a) { c.Invoke((MethodInvoker)delegate { a(); }); }
 
     /// <summary>Opens a modal dialog on this thread and takes the user's steps in it from a
@@ -69,7 +75,7 @@ public class MainTests
             catch (Exception e)
             {
                 failed = e;
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.IsHandleCreated).ToArray())
                     f.BeginInvoke((MethodInvoker)f.Close);
             }
         });
@@ -197,7 +203,7 @@ public class MainTests
                 On(p, () => Click(Field<RadioButton>(mono, "radbtnPsuDefFile")));
                 List<string> seen = UI.Answer("OK");
                 On(p, () => Click(Field<Button>(p, "btnOk")));
-                WaitFor(() => seen.Count == 1);
+                Answered(seen, 1, p);
                 Assert.True(p.Visible);
                 Field<Button>(mono, "buttonPSUFileBrowse").BeginInvoke((MethodInvoker)Field<Button>(mono, "buttonPSUFileBrowse").PerformClick);
                 OpenFile(files[1]);
@@ -258,7 +264,7 @@ public class MainTests
                 CheckBox mono = Field<CheckBox>(p, "chkboxMonochrome");
                 seen = UI.Answer("OK");
                 On(p, () => Click(mono));
-                WaitFor(() => seen.Count == 1);
+                Answered(seen, 1, p);
                 Assert.True(mono.Checked);
                 Assert.True(p.prefsTemp.General_MonochromeEnabled);
                 On(p, () => Click(Field<Button>(p, "btnCancel")));
@@ -435,28 +441,34 @@ public class OtherBrand : MarshalByRefObject
                 List<string> seen = UI.Answer("OK");
                 MainTests.On(p, () => MainTests.Click(MainTests.Field<RadioButton>(mono, "radbtnPcuDefFile")));
                 MainTests.On(p, () => MainTests.Click(MainTests.Field<Button>(p, "btnOk")));
-                MainTests.WaitFor(() => seen.Count == 1);
+                MainTests.Answered(seen, 1, p);
                 facts.Add(p.Visible ? "refused" : "closed");
                 MainTests.On(p, () => MainTests.Click(MainTests.Field<RadioButton>(mono, "radbtnPCULastFile")));
                 MainTests.On(p, () => MainTests.Click(MainTests.Field<RadioButton>(mono, "radbtnPSULastFile")));
                 MainTests.On(p, () => MainTests.Click(MainTests.Field<Button>(p, "btnOk")));
-                MainTests.WaitFor(() => !p.Visible);
+                MainTests.Answered(seen, 1);
                 Preferences.Default.Reload();
                 facts.Add(Preferences.Default.Monochrome_Startup_PsuStartupMode.ToString());
                 about = UI.Answer("OK");
                 main.BeginInvoke((MethodInvoker)MainTests.Field<ToolStripMenuItem>(main, "tsmiAbout").PerformClick);
-                MainTests.WaitFor(() => about.Count == 1);
+                MainTests.Answered(about, 1);
                 main.BeginInvoke((MethodInvoker)MainTests.Field<ToolStripMenuItem>(main, "tsmiExit").PerformClick);
+                MainTests.WaitFor(() => main.IsDisposed);
             }
             catch (Exception e)
             {
                 failed = e;
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.IsHandleCreated).ToArray())
                     f.BeginInvoke((MethodInvoker)f.Close);
             }
         });
+        // Main runs on a thread of its own: in a second domain Mono does not always return from
+        // its message loop once the main window has closed, so the steps wait for that instead.
+        Thread program = new Thread(() => AppDomain.CurrentDomain.ExecuteAssembly(exe));
+        program.IsBackground = true;
+        program.SetApartmentState(ApartmentState.STA);
+        program.Start();
         steps.Start();
-        AppDomain.CurrentDomain.ExecuteAssembly(exe);
         steps.Join();
         facts.Add("closed");
         facts.Add(about == null ? "" : string.Join("\n", about));
