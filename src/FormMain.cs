@@ -442,6 +442,7 @@ namespace PaperManagementApplication
         {
             //When the basic components are loaded, this will open the first tool
             tstripPma.Items[0].PerformClick();
+            (tstripPma.Items[0].Tag as Form).Activate(); // Mono's PerformClick raises the item's Click only, not the toolbar's ItemClicked
             if (PaperManagementApplication.Properties.Brand.Default.CompanyName == "Velneto")
             {
                 VelnetoForms.VelnetoSplashForm.Instance.LoadStatus = "";

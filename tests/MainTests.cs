@@ -31,11 +31,20 @@ public class MainTests
 
     /// <summary>A mouse click through the control's window procedure, so that focus moves and
     /// validation runs as for a user (PerformClick skips both).</summary>
-    internal static void Click(Control c)
+    internal static void Click(Control c, int x = 5, int y = 5)
     {
         MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
-        foreach (int msg in new[] { 0x201, 0x202 })
-            wndProc.Invoke(c, new object[] { Message.Create(c.Handle, msg, (IntPtr)(msg == 0x201 ? 1 : 0), (IntPtr)0x50005) });
+        foreach (int msg in new[] { 0x200, 0x201, 0x202 })
+            wndProc.Invoke(c, new object[] { Message.Create(c.Handle, msg, (IntPtr)(msg == 0x201 ? 1 : 0), (IntPtr)((y << 16) | x)) });
+    }
+
+    /// <summary>Clicks a tool's toolbar button (Mono's PerformClick does not raise the toolbar's
+    /// ItemClicked, which brings the tool forward).</summary>
+    static void Tool(FormMain main, int i)
+    {
+        System.Drawing.Rectangle r = main.tstripPma.Items[i].Bounds;
+        Click(main.tstripPma, r.X + r.Width / 2, r.Y + r.Height / 2);
+        UI.Pump();
     }
 
     internal static T Wait<T>(Func<T> get) where T : class
@@ -174,10 +183,10 @@ public class MainTests
         Assert.Equal(Brand.Default.FormalAppName, main.Text);
         Assert.Equal(new[] { typeof(FormPCU), typeof(FormPSU), typeof(FormMERGETOOL), typeof(FormSync) }, Tools(main));
         Assert.IsType<FormPCU>(main.ActiveMdiChild);
-        foreach (ToolStripButton b in main.tstripPma.Items.Cast<ToolStripButton>().Reverse())
+        for (int i = 3; i >= 0; i--)
         {
-            b.PerformClick();
-            UI.Pump();
+            ToolStripButton b = (ToolStripButton)main.tstripPma.Items[i];
+            Tool(main, i);
             Assert.Same(b.Tag, main.ActiveMdiChild);
             Assert.Equal(new[] { b }, main.tstripPma.Items.Cast<ToolStripButton>().Where(x => x.Checked));
         }
@@ -307,7 +316,7 @@ public class MainTests
             Edit(main, "tsmiCopy");
             Assert.Equal(string.Join("\t", ((System.Data.DataView)grid.DataSource).Table.Rows[0].ItemArray), Clipboard.GetText());
 
-            main.tstripPma.Items[1].PerformClick();
+            Tool(main, 1);
             DataGridView sizes = Field<DataGridView>(main.formPsu, "dgvPaperSizes");
             sizes.Focus();
             sizes.ClearSelection();
@@ -358,7 +367,7 @@ public class MainTests
             Preferences.Default.Monochrome_Startup_PsuStartupMode = PSU_Startup_Mode.LastOpenedFile;
             FormMain main = UI.StartMain();
             Field<Button>(Field<FormPCU>(main, "formPcu"), "buttonAddPaper").PerformClick();
-            main.tstripPma.Items[1].PerformClick();
+            Tool(main, 1);
             DataGridView sizes = Field<DataGridView>(main.formPsu, "dgvPaperSizes");
             sizes.ClearSelection();
             sizes.Rows[0].Selected = true;
