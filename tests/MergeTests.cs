@@ -1,0 +1,163 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+using PaperManagementApplication;
+using Win_PMA_Utils;
+
+/// <summary>
+/// The merge tool as FormMain builds it: the installed catalog opens at start, and the PPD tool
+/// opens a fresh copy of tests/data/sample.ppd as its last opened file.
+/// </summary>
+public class MergeTests
+{
+    static FormMain Start()
+    {
+        // The multicast events are static, so the tools of earlier tests would still answer them.
+        foreach (FieldInfo f in typeof(MultiCastEventIssuer).GetFields(BindingFlags.NonPublic | BindingFlags.Static))
+            f.SetValue(null, null);
+        string ppd = Path.Combine(UI.Home, "merge-" + Guid.NewGuid().ToString("N") + ".ppd");
+        Directory.CreateDirectory(UI.Home);
+        File.Copy(Path.Combine(Path.GetDirectoryName(typeof(MergeTests).Assembly.Location), "..", "..", "tests", "data", "sample.ppd"), ppd);
+        PaperManagementApplication.Properties.Settings.Default.PsuLastOpenedFile = ppd;
+        FormMain main = UI.StartMain();
+        Click(main, 2);
+        return main;
+    }
+
+    static T Field<T>(object o, string name)
+    {
+        return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+    }
+
+    // Clicks a tool's toolbar button: 0 catalog, 1 PPD, 2 merge.
+    static void Click(FormMain main, int tool)
+    {
+        main.tstripPma.Items[tool].PerformClick();
+        UI.Pump();
+    }
+
+    static void Press(FormMERGETOOL merge, string button)
+    {
+        Field<Button>(merge, button).PerformClick();
+        UI.Pump();
+    }
+
+    static List<string> Names(DataGridView grid)
+    {
+        return grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[0].Value).ToList();
+    }
+
+    static void Pick(FormMERGETOOL merge, string grid, params string[] names)
+    {
+        DataGridView g = Field<DataGridView>(merge, grid);
+        g.ClearSelection();
+        foreach (DataGridViewRow r in g.Rows)
+            r.Selected = names.Contains((string)r.Cells[0].Value);
+        UI.Pump(2);
+    }
+
+    static List<PaperSize> Cat(FormMain main)
+    {
+        return Field<List<PaperSize>>(Field<FormPCU>(main, "formPcu"), "lpapsizeCat");
+    }
+
+    static List<PaperSize> Ppd(FormMain main)
+    {
+        return Field<List<PaperSize>>(main.formPsu, "lpapsizePpd");
+    }
+
+    static List<string> CatSizes(FormMain main) { return Cat(main).Select(s => s.Name).ToList(); }
+
+    static List<string> PpdSizes(FormMain main) { return Ppd(main).Select(s => s.Name).ToList(); }
+
+    // The name of the first size of one side that the other side has not, by name or size.
+    static string NewTo(List<PaperSize> from, List<PaperSize> to)
+    {
+        return from.First(s => !to.Any(t => t.IsEqualTo(s, PMA_SizeCheckType.SizeOrName))).Name;
+    }
+
+    [Fact]
+    public void MovesSizesEachWayDeletesAndApplies()
+    {
+        FormMain main = Start();
+        FormMERGETOOL merge = main.formMergeTool;
+        Assert.Same(merge, main.ActiveMdiChild);
+        Assert.Equal(CatSizes(main), Names(Field<DataGridView>(merge, "dgvCatSizes")));
+        Assert.Equal(PpdSizes(main), Names(Field<DataGridView>(merge, "dgvPpdSizes")));
+
+        string toCat = NewTo(Ppd(main), Cat(main));
+        string toPpd = NewTo(Cat(main), Ppd(main));
+        string gone = PpdSizes(main).First(n => n != toCat);
+        Pick(merge, "dgvPpdSizes", toCat);
+        Press(merge, "buttonAddToCat");
+        Pick(merge, "dgvCatSizes", toPpd);
+        Press(merge, "buttonAddToPpd");
+        Pick(merge, "dgvPpdSizes", gone);
+        Press(merge, "buttonDeletePpd");
+        Assert.True(merge.HasIncompleteMerges);
+        Assert.DoesNotContain(toCat, CatSizes(main));
+
+        Press(merge, "buttonApply");
+        Assert.False(merge.HasIncompleteMerges);
+        Assert.Contains(toCat, CatSizes(main));
+        Assert.Contains(toPpd, PpdSizes(main));
+        Assert.DoesNotContain(gone, PpdSizes(main));
+        Assert.Equal(CatSizes(main), Names(Field<DataGridView>(merge, "dgvCatSizes")));
+        Assert.Equal(PpdSizes(main), Names(Field<DataGridView>(merge, "dgvPpdSizes")));
+        // Each tool's own Save writes the merge.
+        Assert.True(main.formPsu.PaperSizesChanged);
+        Assert.True(Field<FormPCU>(main, "formPcu").paperCatalogModified);
+
+        // Leaving with a pick waiting asks first; Yes applies it and goes on to the catalog tool.
+        Pick(merge, "dgvPpdSizes", toPpd);
+        Press(merge, "buttonDeletePpd");
+        List<string> seen = UI.Answer("Yes");
+        Click(main, 0);
+        UI.Pump(50);
+        Assert.Equal(new[] { StrResource.GetMessage("msg_IncompleteMerges") }, seen);
+        Assert.DoesNotContain(toPpd, PpdSizes(main));
+        Assert.IsType<FormPCU>(main.ActiveMdiChild);
+        main.Close();
+    }
+
+    [Fact]
+    public void RefusesDuplicatesKeepsOnePpdSizeAndPromptAnswers()
+    {
+        FormMain main = Start();
+        FormMERGETOOL merge = main.formMergeTool;
+
+        // A size whose name or size the other side has is refused.
+        string both = Ppd(main).First(s => Cat(main).Any(c => c.IsEqualTo(s, PMA_SizeCheckType.SizeOrName))).Name;
+        Pick(merge, "dgvPpdSizes", both);
+        List<string> seen = UI.Answer("OK");
+        Press(merge, "buttonAddToCat");
+        Assert.Equal(new[] { StrResource.GetMessage("msg_SizeAlreadyExists") }, seen);
+        Assert.False(merge.HasIncompleteMerges);
+
+        // Deleting every PPD size keeps the last one.
+        List<string> ppd = PpdSizes(main);
+        Pick(merge, "dgvPpdSizes", ppd.ToArray());
+        seen = UI.Answer("OK");
+        Press(merge, "buttonDeletePpd");
+        Assert.Equal(new[] { StrResource.GetMessage("msg_PPDMustHaveOneEntry") }, seen);
+        Assert.Equal(ppd.Count - 1, Field<List<PaperSize>>(merge, "lpapsizePpdToDelete").Count);
+
+        // Cancel keeps the picks and the merge tool in front; No drops them and goes on.
+        UI.Answer("Cancel");
+        Click(main, 1);
+        UI.Pump(50);
+        Assert.True(merge.HasIncompleteMerges);
+        Assert.Same(merge, main.ActiveMdiChild);
+        UI.Answer("No");
+        Click(main, 1);
+        UI.Pump(50);
+        Assert.False(merge.HasIncompleteMerges);
+        Assert.Same(main.formPsu, main.ActiveMdiChild);
+        Assert.Equal(ppd, PpdSizes(main));
+        main.Close();
+    }
+}
