@@ -24,6 +24,7 @@ public class MergeTests
         File.Copy(Path.Combine(Path.GetDirectoryName(typeof(MergeTests).Assembly.Location), "..", "..", "tests", "data", "sample.ppd"), ppd);
         PaperManagementApplication.Properties.Settings.Default.PsuLastOpenedFile = ppd;
         FormMain main = UI.StartMain();
+        PaperManagementApplication.Properties.Settings.Default.PsuLastOpenedFile = "";
         Click(main, 2);
         return main;
     }
@@ -33,10 +34,14 @@ public class MergeTests
         return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
     }
 
-    // Clicks a tool's toolbar button: 0 catalog, 1 PPD, 2 merge.
+    // Clicks a tool's toolbar button (0 catalog, 1 PPD, 2 merge) as the mouse does, raising both
+    // its Click and the toolbar's ItemClicked (PerformClick alone gives only the first under Mono).
     static void Click(FormMain main, int tool)
     {
-        main.tstripPma.Items[tool].PerformClick();
+        ToolStripItem button = main.tstripPma.Items[tool];
+        button.PerformClick();
+        typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.NonPublic | BindingFlags.Instance)
+            .Invoke(main.tstripPma, new object[] { new ToolStripItemClickedEventArgs(button) });
         UI.Pump();
     }
 
