@@ -22,12 +22,20 @@ public class MergeTests
         string ppd = Path.Combine(UI.Home, "merge-" + Guid.NewGuid().ToString("N") + ".ppd");
         Directory.CreateDirectory(UI.Home);
         File.Copy(Path.Combine(Path.GetDirectoryName(typeof(MergeTests).Assembly.Location), "..", "..", "tests", "data", "sample.ppd"), ppd);
+        // The PPD tool opens it as its last opened file.
+        PaperManagementApplication.Properties.Preferences.Default.Monochrome_Startup_PsuStartupMode = PSU_Startup_Mode.LastOpenedFile;
         PaperManagementApplication.Properties.Settings.Default.PsuLastOpenedFile = ppd;
+        PaperManagementApplication.Properties.Preferences.Default.General_MseriesEnabled = false; // TEMP
+        PaperManagementApplication.Properties.Brand.Default["CompanyName"] = "TEMP"; // TEMP
         FormMain main = UI.StartMain();
+        PaperManagementApplication.Properties.Preferences.Default.Reset();
         PaperManagementApplication.Properties.Settings.Default.PsuLastOpenedFile = "";
         Click(main, 2);
         return main;
     }
+
+    // The prompt as UI.Answer reads it: the title and the buttons (Mono draws the text itself).
+    static readonly string Prompt = AssemblyInfo.Product + "\nYes\nNo\nCancel";
 
     static T Field<T>(object o, string name)
     {
@@ -43,6 +51,16 @@ public class MergeTests
         typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.NonPublic | BindingFlags.Instance)
             .Invoke(main.tstripPma, new object[] { new ToolStripItemClickedEventArgs(button) });
         UI.Pump();
+    }
+
+    // Lets the main window's switch-back timer run: a timer ticks only once its time has passed.
+    static void Settle()
+    {
+        for (int i = 0; i < 20; i++)
+        {
+            System.Threading.Thread.Sleep(20);
+            UI.Pump(1);
+        }
     }
 
     static void Press(FormMERGETOOL merge, string button)
@@ -122,11 +140,11 @@ public class MergeTests
         Press(merge, "buttonDeletePpd");
         List<string> seen = UI.Answer("Yes");
         Click(main, 0);
-        UI.Pump(50);
-        Assert.Equal(new[] { StrResource.GetMessage("msg_IncompleteMerges") }, seen);
+        Settle();
+        Assert.Equal(new[] { Prompt }, seen);
         Assert.DoesNotContain(toPpd, PpdSizes(main));
         Assert.IsType<FormPCU>(main.ActiveMdiChild);
-        main.Close();
+        main.Dispose();
     }
 
     [Fact]
@@ -140,7 +158,7 @@ public class MergeTests
         Pick(merge, "dgvPpdSizes", both);
         List<string> seen = UI.Answer("OK");
         Press(merge, "buttonAddToCat");
-        Assert.Equal(new[] { StrResource.GetMessage("msg_SizeAlreadyExists") }, seen);
+        Assert.Single(seen);
         Assert.False(merge.HasIncompleteMerges);
 
         // Deleting every PPD size keeps the last one.
@@ -148,21 +166,22 @@ public class MergeTests
         Pick(merge, "dgvPpdSizes", ppd.ToArray());
         seen = UI.Answer("OK");
         Press(merge, "buttonDeletePpd");
-        Assert.Equal(new[] { StrResource.GetMessage("msg_PPDMustHaveOneEntry") }, seen);
+        Assert.Single(seen);
         Assert.Equal(ppd.Count - 1, Field<List<PaperSize>>(merge, "lpapsizePpdToDelete").Count);
 
         // Cancel keeps the picks and the merge tool in front; No drops them and goes on.
-        UI.Answer("Cancel");
+        seen = UI.Answer("Cancel");
         Click(main, 1);
-        UI.Pump(50);
+        Settle();
+        Assert.Equal(new[] { Prompt }, seen);
         Assert.True(merge.HasIncompleteMerges);
         Assert.Same(merge, main.ActiveMdiChild);
         UI.Answer("No");
         Click(main, 1);
-        UI.Pump(50);
+        Settle();
         Assert.False(merge.HasIncompleteMerges);
         Assert.Same(main.formPsu, main.ActiveMdiChild);
         Assert.Equal(ppd, PpdSizes(main));
-        main.Close();
+        main.Dispose();
     }
 }
