@@ -243,8 +243,8 @@ namespace PaperManagementApplication
         }
 
         /// <summary>
-        /// Shows the file names and both lists: each tool's sizes, those picked for deletion struck
-        /// out, then the sizes picked to be added to it in blue.
+        /// Shows the file names and both lists: each tool's sizes, those picked for deletion in red
+        /// and struck out, then the sizes picked to be added to it in blue.
         /// </summary>
         private void RefreshView()
         {
@@ -262,7 +262,10 @@ namespace PaperManagementApplication
             {
                 DataGridViewRow row = AddSizeRow(grid, etSize);
                 if (toDelete.Contains(etSize))
+                {
+                    row.DefaultCellStyle.ForeColor = Color.Red;
                     row.DefaultCellStyle.Font = new Font(grid.Font, FontStyle.Strikeout);
+                }
             }
             foreach (PaperSize etSize in toAdd)
                 AddSizeRow(grid, etSize).DefaultCellStyle.ForeColor = Color.Blue;
