@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -93,6 +94,9 @@ public static class UI
     static IEnumerable<string> Texts(Control c)
     {
         yield return c.Text;
+        // Mono's message box draws its text itself, from a private field.
+        var field = c.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+        if (field != null) yield return (string)field.GetValue(c);
         foreach (Control x in c.Controls)
             foreach (string t in Texts(x)) yield return t;
     }
