@@ -130,10 +130,11 @@ public class SyncTests
 
     /// <summary>
     /// Opens Preferences from the File menu, shows its press page and runs the script on it
-    /// while the dialog is open.
+    /// while the dialog is open; the messages on the way are answered with OK and returned.
     /// </summary>
-    static void InPreferences(FormMain main, Action<MseriesPreferences> script)
+    static List<string> InPreferences(FormMain main, int messages, Action<MseriesPreferences> script)
     {
+        List<string> seen = null;
         Exception failure = null;
         Timer timer = new Timer { Interval = 100 };
         timer.Tick += delegate
@@ -147,6 +148,7 @@ public class SyncTests
                 MseriesPreferences page = Get<MseriesPreferences>(prefs, "mseriespref");
                 Get<TabControl>(page, "tabControlMseries").SelectedTab = Get<TabPage>(page, "tabpgDeviceSetup");
                 UI.Pump();
+                seen = UI.Answer(Enumerable.Repeat("OK", messages).ToArray());
                 script(page);
             }
             catch (Exception e) { failure = e; }
@@ -155,6 +157,7 @@ public class SyncTests
         timer.Start();
         Click(main, "tsmiPreferences");
         if (failure != null) throw new Exception("In Preferences", failure);
+        return seen;
     }
 
     static void Edit(MseriesPreferences page, string button, string name, string host, int row = -1)
@@ -183,8 +186,7 @@ public class SyncTests
         Press.PressServer press = new Press.PressServer(Installed);
         try
         {
-            List<string> seen = UI.Answer("OK", "OK");
-            InPreferences(main, page =>
+            List<string> seen = InPreferences(main, 2, page =>
             {
                 Edit(page, "btnAdd", "Press 1", "127.0.0.1");     // no press answers yet
                 Assert.Empty(Devices(page));
@@ -218,8 +220,7 @@ public class SyncTests
         press.Start();
         try
         {
-            List<string> seen = UI.Answer("OK", "OK", "OK");
-            InPreferences(main, page =>
+            List<string> seen = InPreferences(main, 3, page =>
             {
                 Edit(page, "btnAdd", "No catalog", "127.0.0.1");
                 File.WriteAllText(served, "<html />");
