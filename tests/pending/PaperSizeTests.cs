@@ -126,4 +126,55 @@ public class PaperSizeTests
     /// name. UI.Answer cannot type, and its look at the dialog races any typing, so each showing
     /// is typed in and its OK clicked here; the warning is answered by UI.Answer.
     /// </summary>
+    [Fact]
+    public void SizeFromTheGridsDialogIsAskedAgainOnADuplicate()
+    {
+        FormPCU pcu = StartPcu();
+        DataGrid grid = Get<AutoSizeDataGrid>(pcu, "dataGridPaperCatalog");
+        var column = (DataGridPaperSizeComboBoxColumn)grid.TableStyles[0].GridColumnStyles["Size"];
+        int sizeColumn = grid.TableStyles[0].GridColumnStyles.IndexOf(column);
+        string existing = new PaperSize(SizeNode(pcu, "mm").Text).Name;
+        string expected = null, keptName = null;
+        DialogBoxPaperSize dialog = null;
+        int shown = 0, typed = 0;
+
+        var timer = new Timer { Interval = 10 };
+        timer.Tick += (s, e) =>
+        {
+            if (dialog == null)
+            {
+                dialog = Application.OpenForms.OfType<DialogBoxPaperSize>().FirstOrDefault(f => f.Visible);
+                if (dialog == null) return;
+                shown = 1;
+                dialog.VisibleChanged += (a, b) => shown += dialog.Visible ? 1 : 0;
+            }
+            if (typed == shown) return;
+            UserControlPaperSize entry = Get<UserControlPaperSize>(dialog, "userControlPaperSize");
+            bool inch = entry.TypeOfUnit == typeof(Inch);
+            if (++typed == 2)
+                keptName = entry.SizeName;
+            string name = (typed == 1) ? existing : "Flyer";
+            Button ok = Get<Button>(dialog, "buttonOK");
+            Type(entry, ok, name, inch ? "8" : "200", inch ? "12" : "300");
+            expected = name + (inch ? " (8.00 x 12.00\")" : " (200.00 x 300.00mm)");
+            ok.PerformClick();
+        };
+        var seen = UI.Answer("OK");
+        timer.Start();
+        grid.Focus();
+        grid.CurrentCell = new DataGridCell(0, sizeColumn);
+        UI.Pump();
+        // Under Mono the first entry into a size cell binds the cell's list, which selects its
+        // first entry and so opens the dialog already; otherwise the user picks the entry.
+        if (typed == 0)
+            column.ColumnComboBox.SelectedIndex = 0;
+        UI.Pump();
+        timer.Stop();
+
+        Assert.Equal(2, typed);
+        Assert.Single(seen);
+        Assert.Equal(existing, keptName);
+        Assert.Contains(expected, SizeList(pcu));
+        Assert.Equal(expected, grid[0, sizeColumn]);
+    }
 }
