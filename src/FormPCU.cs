@@ -191,7 +191,7 @@ namespace PaperManagementApplication
 				bool areAllFilesInstalled = FileUtil.InstallFiles(lfpCat);
 				if (!areAllFilesInstalled)
 				{
-					MessageManager.instance.ShowErrorMessage(StrResource.GetMessage("msg_InstalledFileProblem"));
+					MessageManager.instance.ShowErrorMessage(StrResource.GetMessage("msg_InstalledFileProblem").Replace("%s", pathInstalledCat));
 				}
 			}
 			else
@@ -212,7 +212,7 @@ namespace PaperManagementApplication
 				bool areAllFilesInstalled = FileUtil.InstallFiles(lfpCat);
 				if (!areAllFilesInstalled)
 				{
-					MessageManager.instance.ShowErrorMessage(StrResource.GetMessage("msg_InstalledFileProblem"));
+					MessageManager.instance.ShowErrorMessage(StrResource.GetMessage("msg_InstalledFileProblem").Replace("%s", pathInstalledCat));
 				}
 			}
 			// Startup mode 0 reopens the last opened file, and only if it still exists. Any other

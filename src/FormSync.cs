@@ -455,7 +455,7 @@ namespace PaperManagementApplication
 
             if (!Success)
             {
-                MessageManager.instance.ShowErrorMessage(Win_PMA_Utils.StrResource.GetMessage("msg_InstalledFileProblem"));
+                MessageManager.instance.ShowErrorMessage(Win_PMA_Utils.StrResource.GetMessage("msg_InstalledFileProblem").Replace("%s", fiInstalledDevcaps.FullName));
             }
 
             // The columns are created as strings and switched to int here, before any rows exist,

@@ -23,14 +23,28 @@ public static class UI
     {
         Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Home, "config"));
         Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Home, "data"));
+        // Mono ends the message loop on an exception in a handler that nothing handles, and with
+        // it the rest of the run: keep it for Pump to throw in the test that caused it.
+        Application.SetUnhandledExceptionMode(UnhandledExceptionMode.CatchException);
+        Application.ThreadException += (s, e) => { if (pending == null) pending = e.Exception; };
     }
+
+    static Exception pending;
+    static PaperManagementApplication.FormMain current;
 
     /// <summary>
     /// Builds the main window as Main does and shows it, with its tools.
     /// </summary>
     public static PaperManagementApplication.FormMain StartMain()
     {
-        var main = new PaperManagementApplication.FormMain();
+        // One program per test: the last one's windows go, and so do their handlers of the
+        // shared static events, which one program start never has to clear.
+        if (current != null && !current.IsDisposed) current.Dispose();
+        foreach (Form f in Application.OpenForms.Cast<Form>().ToArray()) f.Dispose();
+        foreach (FieldInfo f in typeof(PaperManagementApplication.MultiCastEventIssuer).GetFields(BindingFlags.NonPublic | BindingFlags.Static))
+            f.SetValue(null, null);
+        pending = null;
+        var main = current = new PaperManagementApplication.FormMain();
         main.Show();
         Pump();
         return main;
@@ -39,6 +53,9 @@ public static class UI
     public static void Pump(int times = 20)
     {
         for (int i = 0; i < times; i++) Application.DoEvents();
+        Exception e = pending;
+        pending = null;
+        if (e != null) throw new Exception("The program failed: " + e.Message, e);
     }
 
     /// <summary>

@@ -2,14 +2,13 @@
 // plain splash screen, written from the program's calls (FormMain, MessageManager).
 using System;
 using System.Drawing;
-using System.Threading;
 using System.Windows.Forms;
 
 namespace VelnetoForms
 {
     /// <summary>
-    /// A splash screen that runs on a UI thread of its own, so that it stays responsive while the
-    /// program builds its windows. Instance is set while it shows and null once it closes.
+    /// A splash screen shown while the program builds its windows. Instance is set while it shows
+    /// and null once it closes.
     /// </summary>
     public class VelnetoSplashForm : Form
     {
@@ -45,26 +44,20 @@ namespace VelnetoForms
         }
 
         /// <summary>
-        /// Shows the splash on its own thread and returns once it is shown and Instance is set.
+        /// Shows the splash on the calling thread and returns once it is painted and Instance is
+        /// set. (Mono's Windows Forms is not safe with a second UI thread building windows.)
         /// </summary>
         public static void ShowSplash(string version, string copyright, string status, Image background)
         {
-            ManualResetEvent shown = new ManualResetEvent(false);
-            Thread thread = new Thread(delegate ()
-            {
-                VelnetoSplashForm splash = new VelnetoSplashForm(version, copyright, status, background);
-                splash.Shown += delegate { instance = splash; shown.Set(); };
-                Application.Run(splash);
-            });
-            thread.IsBackground = true;
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            shown.WaitOne();
+            VelnetoSplashForm splash = new VelnetoSplashForm(version, copyright, status, background);
+            splash.Show();
+            splash.Refresh();
+            instance = splash;
         }
 
         public string LoadStatus
         {
-            set { BeginInvoke((MethodInvoker)delegate { labelStatus.Text = value; }); }
+            set { labelStatus.Text = value; }
         }
 
         /// <summary>
@@ -77,7 +70,7 @@ namespace VelnetoForms
                 if (value)
                 {
                     instance = null;
-                    BeginInvoke((MethodInvoker)Close);
+                    Close();
                 }
             }
         }
