@@ -12,6 +12,8 @@ using Xunit;
 /// </summary>
 public class PpdTests
 {
+    static PpdTests() { SyncTests.RemoveInstalledCatalog(); }
+
     static readonly string Sample = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "tests", "data", "sample.ppd");
 
     static T Get<T>(object o, string name)

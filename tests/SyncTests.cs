@@ -10,12 +10,37 @@ using Xunit;
 
 /// <summary>
 /// The sync tool (FormSync) and the press page of Preferences (MseriesPreferences), with the
-/// stand-in press on 127.0.0.1.
+/// stand-in press on 127.0.0.1, one for the class.
 /// </summary>
-public class SyncTests
+public class SyncTests : IClassFixture<SyncTests.PressFixture>
 {
     static readonly string Dir = Directory.CreateDirectory(Path.Combine(UI.Home, "sync")).FullName;
-    static readonly string Installed = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "devcaps.xml");
+    static readonly string Shipped = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "devcaps.xml");
+
+    public class PressFixture : IDisposable
+    {
+        public readonly Press.PressServer Server = new Press.PressServer(Shipped);
+        public PressFixture() { RemoveInstalledCatalog(); Server.Start(); }
+        public void Dispose() { Server.Stop(); }
+    }
+
+    readonly Press.PressServer press;
+    public SyncTests(PressFixture fixture) { press = fixture.Server; press.CatalogFile = Shipped; }
+
+    /// <summary>
+    /// FormSync installs its catalog into the machine's shared data folder once; an earlier run's
+    /// files there go, so that the program installs them afresh.
+    /// </summary>
+    internal static void RemoveInstalledCatalog()
+    {
+        if (FormSync.fiInstalledDevcaps.Directory.Exists) FormSync.fiInstalledDevcaps.Directory.Delete(true);
+    }
+
+    static void SetPresses(params Device[] devices)
+    {
+        PaperManagementApplication.Properties.Preferences.Default.MSeries_DeviceSetup_DeviceList = devices.ToList();
+        PaperManagementApplication.Properties.Preferences.Default.Save();
+    }
 
     static string Data(string name, string copy)
     {
@@ -34,11 +59,16 @@ public class SyncTests
         Get<ToolStripItem>(o, item).PerformClick();
     }
 
-    /// <summary>Clicks the tool's toolbar button and returns the tool.</summary>
+    /// <summary>
+    /// Clicks the tool's toolbar button and returns the tool. A mouse click raises both the
+    /// button's Click and its toolbar's ItemClicked, which PerformClick alone does not under Mono.
+    /// </summary>
     static T Tool<T>(FormMain main) where T : Form
     {
         ToolStripItem button = main.tstripPma.Items.Cast<ToolStripItem>().First(b => b.Tag is T);
         button.PerformClick();
+        typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.NonPublic | BindingFlags.Instance)
+            .Invoke(main.tstripPma, new object[] { new ToolStripItemClickedEventArgs(button) });
         UI.Pump();
         return (T)button.Tag;
     }
@@ -100,7 +130,7 @@ public class SyncTests
             PickFile(copy);
             Click(sync, "tsmiSaveAs");
             Assert.True(File.Exists(copy));
-            OpenCatalog(main, Installed);
+            OpenCatalog(main, Shipped);
             Assert.Equal(4, Media(sync).Length);
             OpenCatalog(main, copy);
             Assert.Equal(copy, Get<TextBox>(sync, "txtboxCatalogPath").Text);
@@ -182,15 +212,12 @@ public class SyncTests
     [Fact]
     public void PreferencesAddModifyAndDeletePresses()
     {
+        SetPresses();
         FormMain main = UI.StartMain();
-        Press.PressServer press = new Press.PressServer(Installed);
         try
         {
-            List<string> seen = InPreferences(main, 2, page =>
+            List<string> seen = InPreferences(main, 1, page =>
             {
-                Edit(page, "btnAdd", "Press 1", "127.0.0.1");     // no press answers yet
-                Assert.Empty(Devices(page));
-                press.Start();
                 Edit(page, "btnAdd", "Press 1", "127.0.0.1");
                 Edit(page, "btnAdd", "Press 1", "127.0.0.1");     // the same name again
                 Edit(page, "btnAdd", "Press 2", "127.0.0.1");
@@ -199,15 +226,14 @@ public class SyncTests
                 Edit(page, "btnDelete", "", "", 1);
                 Assert.Equal(new[] { "Press A@127.0.0.1" }, Devices(page));
             });
-            Assert.Contains(StrResource.GetMessage("eMessage_18032"), seen[0]);
-            Assert.Contains(StrResource.GetMessage("eMessage_18034"), seen[1]);
+            Assert.Contains(StrResource.GetMessage("eMessage_18034"), seen.Single());
 
             PaperManagementApplication.Properties.Preferences.Default.Reload();
             Assert.Equal("Press A", PaperManagementApplication.Properties.Preferences.Default.MSeries_DeviceSetup_DeviceList.Single().Name);
             FormSync sync = Tool<FormSync>(main);
             Assert.Equal("Press A", Get<ComboBox>(sync, "cboxDevices").Text);
         }
-        finally { press.Stop(); main.Close(); }
+        finally { main.Close(); }
     }
 
     [Fact]
@@ -216,8 +242,7 @@ public class SyncTests
         FormMain main = UI.StartMain();
         string served = Path.Combine(Dir, "served.xml");
         File.Delete(served);
-        Press.PressServer press = new Press.PressServer(served);
-        press.Start();
+        press.CatalogFile = served;
         try
         {
             List<string> seen = InPreferences(main, 3, page =>
@@ -232,26 +257,24 @@ public class SyncTests
             Assert.Contains(StrResource.GetMessage("eMessage_18033"), seen[1]);
             Assert.Contains(StrResource.GetMessage("eMessage_18032"), seen[2]);
         }
-        finally { press.Stop(); main.Close(); }
+        finally { main.Close(); }
     }
 
     [Fact]
     public void DownloadsCatalogFromPressIntoOpenFile()
     {
-        PaperManagementApplication.Properties.Preferences.Default.MSeries_DeviceSetup_DeviceList = new List<Device> { new Device("Press", "127.0.0.1") };
+        SetPresses(new Device("Press", "127.0.0.1"));
         FormMain main = UI.StartMain();
-        Press.PressServer press = new Press.PressServer(Installed);
-        press.Start();
         try
         {
             string open = Data("catalog.xml", "download.xml");
             FormSync sync = OpenCatalog(main, open);
             UI.Answer("OK");
             Get<Button>(sync, "btnDownload").PerformClick();
-            Assert.Equal(File.ReadAllText(Installed), File.ReadAllText(open));
+            Assert.Equal(File.ReadAllText(Shipped), File.ReadAllText(open));
             Assert.Equal(new[] { "Plain A4", "Gloss A4", "Plain Letter", "Cover A3" }, Media(sync));
         }
-        finally { press.Stop(); main.Close(); }
+        finally { main.Close(); }
     }
 
     [Fact]
