@@ -591,6 +591,7 @@ namespace PaperManagementApplication
                 // The grid is detached while rows are added, so it rebinds once at the end instead
                 // of refreshing for every row.
                 dgvPaperSize.DataSource = null;
+                lpapsizeUnique.Clear();
 
                 SystemMediumDefaults SMD = null;
 
@@ -635,8 +636,7 @@ namespace PaperManagementApplication
                         // Add the current user paper size to our list
                         PaperSize papsizeCur = new PaperSize(BMD.SubstrateSizeName, new Millimeter(Convert.ToDecimal(PSWidth)), new Millimeter(Convert.ToDecimal(PSLength)));
                         // A size counts as a duplicate if either its name or its exact width and
-                        // length match one already collected. Sizes from every catalog loaded
-                        // during the session keep piling up, because this list is never cleared.
+                        // length match one already collected from this catalog.
                         bool papsizeAlreadyExists = lpapsizeUnique.Exists(papsizeInList =>
                             (papsizeInList.Name.Equals(papsizeCur.Name)) ||
                             (papsizeInList.Width.Equals(papsizeCur.Width) && papsizeInList.Length.Equals(papsizeCur.Length)));

@@ -295,9 +295,8 @@ public class SyncTests : IClassFixture<SyncTests.PressFixture>
             Click(psu, "tsmiOpen");
             string[] sizes = Get<DataGridView>(psu, "dgvPaperSizes").Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Size Name"].Value + " "
                 + Math.Round((decimal)r.Cells["Width (points)"].Value) + "x" + Math.Round((decimal)r.Cells["Length (points)"].Value)).ToArray();
-            Assert.Contains("B5 499x709", sizes);
-            Assert.Contains("SRA3 907x1276", sizes);
-            Assert.DoesNotContain(sizes, s => s.StartsWith("Legal"));
+            // The catalog's sizes only: none of the PPD's, none of the catalog open at the start.
+            Assert.Equal(new[] { "B5 499x709", "SRA3 907x1276" }, sizes);
         }
         finally { main.Close(); }
     }
