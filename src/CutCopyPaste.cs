@@ -19,6 +19,11 @@ namespace PaperManagementApplication
             {
                 activeControl = ((Form)cc).ActiveMdiChild.ActiveControl;
             }
+            // Mono leaves the focus in a data grid's hidden cell editor once a row is selected.
+            if (activeControl is DataGridTextBox && !activeControl.Visible)
+            {
+                activeControl = activeControl.Parent;
+            }
             if (activeControl is ContainerControl)
             {
                 activeControl = GetActualActiveControl((ContainerControl)activeControl);
@@ -178,7 +183,9 @@ namespace PaperManagementApplication
             bool canPaste = false;
             // Pasting needs text on the clipboard and a text box target; every other control
             // reports false.
-            if (Clipboard.GetDataObject().GetDataPresent(DataFormats.Text))
+            // Mono gives no data object at all while the clipboard is empty.
+            IDataObject data = Clipboard.GetDataObject();
+            if (data != null && data.GetDataPresent(DataFormats.Text))
             {
                 if (control is TextBoxBase)
                 {

@@ -16,17 +16,12 @@ public class MergeTests
 {
     static FormMain Start()
     {
-        // The multicast events are static, so the tools of earlier tests would still answer them.
-        foreach (FieldInfo f in typeof(MultiCastEventIssuer).GetFields(BindingFlags.NonPublic | BindingFlags.Static))
-            f.SetValue(null, null);
         string ppd = Path.Combine(UI.Home, "merge-" + Guid.NewGuid().ToString("N") + ".ppd");
         Directory.CreateDirectory(UI.Home);
         File.Copy(Path.Combine(Path.GetDirectoryName(typeof(MergeTests).Assembly.Location), "..", "..", "tests", "data", "sample.ppd"), ppd);
         // The PPD tool opens it as its last opened file.
         PaperManagementApplication.Properties.Preferences.Default.Monochrome_Startup_PsuStartupMode = PSU_Startup_Mode.LastOpenedFile;
         PaperManagementApplication.Properties.Settings.Default.PsuLastOpenedFile = ppd;
-        PaperManagementApplication.Properties.Preferences.Default.General_MseriesEnabled = false; // TEMP
-        PaperManagementApplication.Properties.Brand.Default["CompanyName"] = "TEMP"; // TEMP
         FormMain main = UI.StartMain();
         PaperManagementApplication.Properties.Preferences.Default.Reset();
         PaperManagementApplication.Properties.Settings.Default.PsuLastOpenedFile = "";
@@ -34,8 +29,8 @@ public class MergeTests
         return main;
     }
 
-    // The prompt as UI.Answer reads it: the title and the buttons (Mono draws the text itself).
-    static readonly string Prompt = AssemblyInfo.Product + "\nYes\nNo\nCancel";
+    // The prompt as UI.Answer reads it: the title, the text and the buttons.
+    static readonly string Prompt = AssemblyInfo.Product + "\n" + StrResource.GetMessage("msg_IncompleteMerges") + "\nYes\nNo\nCancel";
 
     static T Field<T>(object o, string name)
     {

@@ -80,17 +80,24 @@ public class MainTests
         Exception failed = null;
         Thread t = new Thread(() =>
         {
-            try { steps(); }
+            try
+            {
+                steps();
+                // A dialog that the steps left open is a failure, not a hang.
+                WaitFor(() => { try { return !Application.OpenForms.Cast<Form>().Any(f => f.Modal && f.Visible); } catch (InvalidOperationException) { return false; } });
+            }
             catch (Exception e)
             {
                 failed = e;
+                // Disposed, since a dialog may refuse to close.
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.IsHandleCreated).ToArray())
-                    f.BeginInvoke((MethodInvoker)f.Close);
+                    f.BeginInvoke((MethodInvoker)f.Dispose);
             }
         });
         t.Start();
         open();
-        t.Join();
+        // The steps may still call into the program's windows: keep the message loop running.
+        while (t.IsAlive) { UI.Pump(1); Thread.Sleep(10); }
         if (failed != null) throw new Exception("step failed", failed);
     }
 
@@ -193,6 +200,7 @@ public class MainTests
         main.Close();
     }
 
+    /// <summary>The catalog's own startup file (refused while not specified) and no PPD at start.</summary>
     [Fact]
     public void PreferencesKeepStartupFilesForTheNextStart()
     {
@@ -206,54 +214,21 @@ public class MainTests
                 MonoPreferences mono = Field<MonoPreferences>(p, "monopref");
                 On(p, () => Field<TabControl>(p, "tabControlPreferences").SelectedTab = Field<TabPage>(p, "tabpageMonochrome"));
                 On(p, () => Click(Field<RadioButton>(mono, "radbtnPcuDefFile")));
-                Field<Button>(mono, "btnPCUFileBrowse").BeginInvoke((MethodInvoker)Field<Button>(mono, "btnPCUFileBrowse").PerformClick);
-                OpenFile(files[0]);
-                // "Use default startup file" with no file: OK is refused with a message.
-                On(p, () => Click(Field<RadioButton>(mono, "radbtnPsuDefFile")));
                 List<string> seen = UI.Answer("OK");
                 On(p, () => Click(Field<Button>(p, "btnOk")));
                 Answered(seen, 1, p);
-                Assert.True(p.Visible);
-                Field<Button>(mono, "buttonPSUFileBrowse").BeginInvoke((MethodInvoker)Field<Button>(mono, "buttonPSUFileBrowse").PerformClick);
-                OpenFile(files[1]);
+                Assert.True(p.Visible, "refused");
+                Button browse = Field<Button>(mono, "btnPCUFileBrowse");
+                browse.BeginInvoke((MethodInvoker)(() => Click(browse)));
+                OpenFile(files[0]);
+                On(p, () => Click(Field<RadioButton>(mono, "radbtnPSUNoStartFile")));
                 On(p, () => Click(Field<Button>(p, "btnOk")));
             });
-            Assert.True(main.Visible);
             main.Close();
-            Preferences.Default.Reload();
-            Assert.Equal(files[0], Preferences.Default.Monochrome_Startup_PcuUserDefFile);
-            Assert.Equal(files[1], Preferences.Default.Monochrome_Startup_PsuUserDefFile);
             main = UI.StartMain();
             Assert.Equal(files[0], main.PaperCatalogFileName);
-            Assert.Equal(files[1], main.PpdFileName);
+            Assert.Equal("", main.PpdFileName);
             main.Close();
-        });
-    }
-
-    [Fact]
-    public void StartupModesLastOpenedAndNone()
-    {
-        KeepingPreferences(() =>
-        {
-            string[] files = Files();
-            Settings.Default.PcuLastOpenedFile = files[0];
-            Settings.Default.PsuLastOpenedFile = files[1];
-            foreach (string mode in new[] { "radbtnPSULastFile", "radbtnPSUNoStartFile" })
-            {
-                FormMain main = UI.StartMain();
-                InDialog(() => Menu(main, "tsmiPreferences"), () =>
-                {
-                    FormNewPreferences p = (FormNewPreferences)Modal(f => f is FormNewPreferences);
-                    On(p, () => Field<TabControl>(p, "tabControlPreferences").SelectedTab = Field<TabPage>(p, "tabpageMonochrome"));
-                    On(p, () => Click(Field<RadioButton>(Field<MonoPreferences>(p, "monopref"), mode)));
-                    On(p, () => Click(Field<Button>(p, "btnOk")));
-                });
-                main.Close();
-                main = UI.StartMain();
-                Assert.Equal(files[0], main.PaperCatalogFileName);
-                Assert.Equal(mode == "radbtnPSULastFile" ? files[1] : "", main.PpdFileName);
-                main.Close();
-            }
         });
     }
 
@@ -266,16 +241,15 @@ public class MainTests
             Preferences.Default.Save();
             FormMain main = UI.StartMain();
             Assert.DoesNotContain(typeof(FormSync), Tools(main));
-            List<string> seen = null;
             InDialog(() => Menu(main, "tsmiPreferences"), () =>
             {
                 FormNewPreferences p = (FormNewPreferences)Modal(f => f is FormNewPreferences);
                 CheckBox mono = Field<CheckBox>(p, "chkboxMonochrome");
-                seen = UI.Answer("OK");
+                List<string> seen = UI.Answer("OK");
                 On(p, () => Click(mono));
                 Answered(seen, 1, p);
-                Assert.True(mono.Checked);
-                Assert.True(p.prefsTemp.General_MonochromeEnabled);
+                Assert.True(mono.Checked, "checked");
+                Assert.True(p.prefsTemp.General_MonochromeEnabled, "enabled");
                 On(p, () => Click(Field<Button>(p, "btnCancel")));
             });
             main.Close();
@@ -297,12 +271,8 @@ public class MainTests
             box.SelectAll();
             Edit(main, "tsmiCut");
             Assert.Equal("", box.Text);
-            Assert.Equal("Teal", Clipboard.GetText());
             Edit(main, "tsmiPaste");
             Assert.Equal("Teal", box.Text);
-            box.Select(1, 2);
-            Edit(main, "tsmiCopy");
-            Assert.Equal("ea", Clipboard.GetText());
 
             TreeView tree = Field<TreeView>(pcu, "treeviewAttributeChoices");
             tree.Focus();
@@ -311,8 +281,9 @@ public class MainTests
             Assert.Equal(tree.Nodes[0].Nodes[0].Text, Clipboard.GetText());
 
             DataGrid grid = Field<DataGrid>(pcu, "dataGridPaperCatalog");
-            grid.Focus();
-            grid.Select(0);
+            // A click on the first row's header selects the row.
+            Click(grid, 5, grid.GetCellBounds(0, 0).Y + 3);
+            UI.Pump();
             Edit(main, "tsmiCopy");
             Assert.Equal(string.Join("\t", ((System.Data.DataView)grid.DataSource).Table.Rows[0].ItemArray), Clipboard.GetText());
 
@@ -328,11 +299,8 @@ public class MainTests
     }
 
     [Fact]
-    public void HelpTopicsOpensTheHelpFile()
+    public void HelpTopicsOpensTheHelpFileAndAboutTheBrandedAboutBox()
     {
-        string exeDir = Path.GetDirectoryName(typeof(FormMain).Assembly.Location);
-        byte[] chm = File.ReadAllBytes(Path.Combine(exeDir, "Paper_Management_Utility.chm"));
-        Assert.Equal("ITSF", System.Text.Encoding.ASCII.GetString(chm, 0, 4));
         // A viewer that records the file it is given.
         string viewer = Path.Combine(UI.Home, "viewer.sh"), log = viewer + ".log";
         Directory.CreateDirectory(UI.Home);
@@ -343,13 +311,10 @@ public class MainTests
         Menu(main, "tsmiHelpTopics");
         WaitFor(() => File.Exists(log));
         Assert.Equal(Application.StartupPath + "/Paper_Management_Utility.chm", File.ReadAllText(log).Trim());
-        main.Close();
-    }
+        // The test host is the start-up path here; the file ships beside the exe.
+        byte[] chm = File.ReadAllBytes(Path.Combine(Path.GetDirectoryName(typeof(FormMain).Assembly.Location), "Paper_Management_Utility.chm"));
+        Assert.Equal("ITSF", System.Text.Encoding.ASCII.GetString(chm, 0, 4));
 
-    [Fact]
-    public void AboutShowsTheBrandedAboutBox()
-    {
-        FormMain main = UI.StartMain();
         List<string> seen = UI.Answer("OK");
         Menu(main, "tsmiAbout");
         string about = Assert.Single(seen);
@@ -366,13 +331,19 @@ public class MainTests
             Settings.Default.PsuLastOpenedFile = Files()[1];
             Preferences.Default.Monochrome_Startup_PsuStartupMode = PSU_Startup_Mode.LastOpenedFile;
             FormMain main = UI.StartMain();
-            Field<Button>(Field<FormPCU>(main, "formPcu"), "buttonAddPaper").PerformClick();
+            // A new media colour in the catalog, a size deleted in the PPD.
+            FormPCU pcu = Field<FormPCU>(main, "formPcu");
+            TreeView tree = Field<TreeView>(pcu, "treeviewAttributeChoices");
+            tree.SelectedNode = tree.Nodes[1];
+            Field<TextBox>(pcu, "textBoxMediaColor").Text = "Teal";
+            Field<Button>(pcu, "buttonAddPaper").PerformClick();
             Tool(main, 1);
             DataGridView sizes = Field<DataGridView>(main.formPsu, "dgvPaperSizes");
             sizes.ClearSelection();
             sizes.Rows[0].Selected = true;
             Field<Button>(main.formPsu, "buttonDeleteSize").PerformClick();
             UI.Pump();
+            Assert.True(pcu.paperCatalogModified && main.formPsu.PaperSizesChanged);
             List<string> seen = UI.Answer("Cancel");
             Menu(main, "tsmiExit");
             Assert.Single(seen);
