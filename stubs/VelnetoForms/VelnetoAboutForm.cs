@@ -32,7 +32,6 @@ namespace VelnetoForms
             int y = 20;
             foreach (Label label in new Label[] { labelSubBrand, labelVersion, labelLegal, labelEula, linkEula })
             {
-                label.BackColor = Color.Transparent;
                 label.SetBounds(20, y, 360, 20);
                 y += 30;
                 Controls.Add(label);
