@@ -317,8 +317,10 @@ namespace PaperManagementApplication
 								if (dataGridPaperCatalog.CurrentRowIndex == i)
 								{
 									// Moving the current cell to column 0 of the same row ends any
-									// edit in progress before the row is deleted.
+									// edit in progress before the row is deleted. Mono starts an edit
+									// in the new cell, and its grid deletes no row while editing.
 									dataGridPaperCatalog.CurrentCell = new DataGridCell(dataGridPaperCatalog.CurrentRowIndex,0);
+									dataGridPaperCatalog.EndEdit(dataGridPaperCatalog.TableStyles[0].GridColumnStyles[0], i, true);
 								}
 							}
 						}
@@ -981,6 +983,7 @@ namespace PaperManagementApplication
 		private void ShowTreeViewAttributeChoices()
 		{
 			this.treeviewAttributeChoices.BeginUpdate();
+			this.treeviewAttributeChoices.TreeViewNodeSorter = null;	// Mono sorts every Add while a sorter is set, so a reload would mix up the roots
 			
 			string treeNodeType = StrResource.GetLabel("ePaperSizeLabel").TrimEnd(':');
 			treeviewAttributeChoices.Nodes.Add(treeNodeType);

@@ -39,8 +39,13 @@ public class CatalogTests : IDisposable
     /// Starts the program with the catalog as the last one opened ("" for a first start) and
     /// switches to the catalog tool as a toolbar click does.
     /// </summary>
+    static void T(string m) { File.AppendAllText("/tmp/pcu-trace.txt", DateTime.Now.ToString("HH:mm:ss.fff ") + m + "\n"); }
+    static System.Threading.Timer dog = new System.Threading.Timer(_ => {
+        try { foreach (Form f in Application.OpenForms.Cast<Form>().ToArray()) T("  open: " + f.GetType().Name + " '" + f.Text + "' modal=" + f.Modal + " vis=" + f.Visible + " " + string.Join("|", f.Controls.Cast<Control>().Select(c => c.Text))); } catch (Exception e) { T("dog " + e.Message); }
+    }, null, 20000, 20000);
     FormPCU Start(string catalog)
     {
+        T("start " + catalog);
         PaperManagementApplication.Properties.Preferences.Default.Monochrome_Startup_PcuStartupMode = 0;
         PaperManagementApplication.Properties.Settings.Default.PcuLastOpenedFile = catalog;
         FormMain main = UI.StartMain();
@@ -163,18 +168,23 @@ public class CatalogTests : IDisposable
     /// </summary>
     static void Press(Control c, int message, int key)
     {
+        T("Press " + new System.Diagnostics.StackTrace().GetFrame(1).GetMethod().Name);
         for (Control x = c; x != null && !c.Focused; x = x.Controls.Cast<Control>().FirstOrDefault(y => y.ContainsFocus))
             c = x;
         Message m = Message.Create(c.Handle, message, (IntPtr)key, IntPtr.Zero);
         if (c.PreProcessControlMessage(ref m) != PreProcessControlState.MessageProcessed)
-        {
-            Type xplat = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI");
-            Type msg = typeof(Control).Assembly.GetType("System.Windows.Forms.Msg");
-            xplat.GetMethod("PostMessage", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public, null,
-                            new[] { typeof(IntPtr), msg, typeof(IntPtr), typeof(IntPtr) }, null)
-                 .Invoke(null, new object[] { c.Handle, Enum.ToObject(msg, message), (IntPtr)key, IntPtr.Zero });
-        }
+            Post(c, message, key, 0);
         UI.Pump();
+    }
+
+    /// <summary>Posts a message to the control's window, as the window system does.</summary>
+    static void Post(Control c, int message, int wParam, int lParam)
+    {
+        Type xplat = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI");
+        Type msg = typeof(Control).Assembly.GetType("System.Windows.Forms.Msg");
+        xplat.GetMethod("PostMessage", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public, null,
+                        new[] { typeof(IntPtr), msg, typeof(IntPtr), typeof(IntPtr) }, null)
+             .Invoke(null, new object[] { c.Handle, Enum.ToObject(msg, message), (IntPtr)wParam, (IntPtr)lParam });
     }
 
     static void Type(Control c, string text)
@@ -201,6 +211,7 @@ public class CatalogTests : IDisposable
     /// <summary>Moves the grid's current cell, as a click on the cell does.</summary>
     static void Cell(FormPCU pcu, int row, string column)
     {
+        T("Cell " + new System.Diagnostics.StackTrace().GetFrame(1).GetMethod().Name);
         DataGrid grid = Grid(pcu);
         grid.Focus();
         grid.CurrentCell = new DataGridCell(row, grid.TableStyles[0].GridColumnStyles.IndexOf(grid.TableStyles[0].GridColumnStyles[column]));
@@ -217,12 +228,14 @@ public class CatalogTests : IDisposable
         Cell(pcu, row, "Name");
     }
 
-    /// <summary>Selects the row alone, as a click on its header does.</summary>
+    /// <summary>Selects the row alone by a click on its header.</summary>
     static void SelectRow(FormPCU pcu, int row)
     {
-        Cell(pcu, row, "Name");
-        for (int i = 0; i < View(pcu).Count; i++) Grid(pcu).UnSelect(i);
-        Grid(pcu).Select(row);
+        DataGrid grid = Grid(pcu);
+        System.Drawing.Rectangle cell = grid.GetCellBounds(row, 1);
+        int at = ((cell.Y + cell.Height / 2) << 16) | (grid.RowHeaderWidth / 2);
+        Post(grid, 0x201, 1, at);   // WM_LBUTTONDOWN
+        Post(grid, 0x202, 0, at);
         UI.Pump();
     }
 
@@ -237,12 +250,14 @@ public class CatalogTests : IDisposable
 
     static void Click(FormPCU pcu, string button)
     {
+        T("Click " + new System.Diagnostics.StackTrace().GetFrame(1).GetMethod().Name);
         Get<Button>(pcu, button).PerformClick();
         UI.Pump();
     }
 
     static void Menu(FormPCU pcu, string item)
     {
+        T("Menu " + new System.Diagnostics.StackTrace().GetFrame(1).GetMethod().Name);
         Get<ToolStripMenuItem>(pcu, item).PerformClick();
         UI.Pump();
     }
@@ -310,7 +325,9 @@ public class CatalogTests : IDisposable
 
         var seen = UI.Answer("Yes", "OK", "No");
         SelectRow(pcu, 2);
+        T("before: editing=" + typeof(DataGrid).GetField("is_editing", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Grid(pcu)) + " focused=" + Grid(pcu).Focused + " child=" + string.Join(",", Grid(pcu).Controls.Cast<Control>().Select(c => c.GetType().Name + ":" + c.Focused + ":" + c.Visible)) + " focus=" + Grid(pcu).ContainsFocus + " sel=" + Grid(pcu).IsSelected(Grid(pcu).CurrentRowIndex) + " cur=" + Grid(pcu).CurrentRowIndex);
         Press(Grid(pcu), 0x100, (int)Keys.Delete);      // WM_KEYDOWN; confirmed
+        T("after: editing=" + typeof(DataGrid).GetField("is_editing", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Grid(pcu)) + " cell=" + Grid(pcu).CurrentCell + " seen=" + string.Join("/", seen) + " names=" + string.Join(",", Column(pcu, "Name")));
         SelectRow(pcu, 0);
         Press(Grid(pcu), 0x100, (int)Keys.Delete);      // the default paper: refused
         SelectRow(pcu, 1);
