@@ -36,6 +36,9 @@ namespace PaperManagementApplication
         {
             if (ColumnComboBox.SelectedIndex == 0)
             {
+                // The first Edit gives the box a parent, which binds its list and selects entry 0
+                // before the box has the focus; only a pick in the box asks for a size.
+                if (!ColumnComboBox.ContainsFocus) return;
                 DialogBoxPaperSize dlgPaperSize = new DialogBoxPaperSize();
                 DialogResult result;
                 bool SizeNameDup = true;
@@ -57,6 +60,8 @@ namespace PaperManagementApplication
                     // The new entry is announced before the cell value is set and the edit
                     // restarted, so the combo list already contains it.
                     _newComboEntryAdded(dlgPaperSize.papersizeEntered.ToString());
+                    // Mono's ResumeBinding does not fill the box again from the list; Refresh does.
+                    ((CurrencyManager)ColumnComboBox.BindingContext[ColumnComboBox.DataSource]).Refresh();
 
                     this.SetColumnValueAtRow(_source, _rowNum, dlgPaperSize.papersizeEntered.ToString());
                     _isEditing = false;

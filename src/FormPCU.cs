@@ -2134,7 +2134,7 @@ namespace PaperManagementApplication
 										break;
 									}
 								}
-								this.treeviewAttributeChoices.Nodes.Remove(treeNode);
+								treeNode.Remove();		// the node sits under a root; Mono removes only direct children by collection
 
 								// issue event to cause all controls on all forms to be updated
 								PaperCatChangedEventArgs issueArgs = new PaperCatChangedEventArgs ();
@@ -2169,7 +2169,7 @@ namespace PaperManagementApplication
 								// combo list did not hold the value. Only the combo removal sets
 								// the modified flag.
 								DeleteAttributeFromJSE(JSE_PropertyValues.printerMediaColor, treeNode.Text);
-								this.treeviewAttributeChoices.Nodes.Remove(treeNode);
+								treeNode.Remove();
 							}
 							break;
 						case 3:
@@ -2195,7 +2195,7 @@ namespace PaperManagementApplication
 									SetSaveCatalogState(true);
 								}
 								DeleteAttributeFromJSE(JSE_PropertyValues.printerMediaType, treeNode.Text);
-								this.treeviewAttributeChoices.Nodes.Remove(treeNode);
+								treeNode.Remove();
 							}
 							break;					
 						case 2:
@@ -2223,7 +2223,7 @@ namespace PaperManagementApplication
 									SetSaveCatalogState(true);
 								}
 								DeleteAttributeFromJSE(JSE_PropertyValues.printerMediaWeight, treeNode.Text);
-								this.treeviewAttributeChoices.Nodes.Remove(treeNode);
+								treeNode.Remove();
 
 							}
 						break;

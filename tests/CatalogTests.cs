@@ -39,13 +39,8 @@ public class CatalogTests : IDisposable
     /// Starts the program with the catalog as the last one opened ("" for a first start) and
     /// switches to the catalog tool as a toolbar click does.
     /// </summary>
-    static void T(string m) { File.AppendAllText("/tmp/pcu-trace.txt", DateTime.Now.ToString("HH:mm:ss.fff ") + m + "\n"); }
-    static System.Threading.Timer dog = new System.Threading.Timer(_ => {
-        try { foreach (Form f in Application.OpenForms.Cast<Form>().ToArray()) T("  open: " + f.GetType().Name + " '" + f.Text + "' modal=" + f.Modal + " vis=" + f.Visible + " " + string.Join("|", f.Controls.Cast<Control>().Select(c => c.Text))); } catch (Exception e) { T("dog " + e.Message); }
-    }, null, 20000, 20000);
     FormPCU Start(string catalog)
     {
-        T("start " + catalog);
         PaperManagementApplication.Properties.Preferences.Default.Monochrome_Startup_PcuStartupMode = 0;
         PaperManagementApplication.Properties.Settings.Default.PcuLastOpenedFile = catalog;
         FormMain main = UI.StartMain();
@@ -98,6 +93,7 @@ public class CatalogTests : IDisposable
     /// <summary>
     /// Answers the next size dialog by typing the size into its entry and pressing OK; a dialog
     /// without an entry is closed after a few seconds, so that a test fails rather than hangs.
+    /// Millimetres are typed rounded to whole ones.
     /// </summary>
     static void AnswerSizeDialog(string name, decimal widthInch, decimal lengthInch)
     {
@@ -118,8 +114,8 @@ public class CatalogTests : IDisposable
                 {
                     if (entry == null) { f.Close(); return; }
                     bool mm = entry.TypeOfUnit != typeof(Inch);
-                    TypeSize(entry, name, (mm ? widthInch * 25.4m : widthInch).ToString("0.##"),
-                             (mm ? lengthInch * 25.4m : lengthInch).ToString("0.##"), (Button)f.AcceptButton);
+                    TypeSize(entry, name, (mm ? Math.Round(widthInch * 25.4m) : widthInch).ToString("0.##"),
+                             (mm ? Math.Round(lengthInch * 25.4m) : lengthInch).ToString("0.##"), (Button)f.AcceptButton);
                     ((Button)f.AcceptButton).PerformClick();
                 }));
                 return;
@@ -168,7 +164,6 @@ public class CatalogTests : IDisposable
     /// </summary>
     static void Press(Control c, int message, int key)
     {
-        T("Press " + new System.Diagnostics.StackTrace().GetFrame(1).GetMethod().Name);
         for (Control x = c; x != null && !c.Focused; x = x.Controls.Cast<Control>().FirstOrDefault(y => y.ContainsFocus))
             c = x;
         Message m = Message.Create(c.Handle, message, (IntPtr)key, IntPtr.Zero);
@@ -211,7 +206,6 @@ public class CatalogTests : IDisposable
     /// <summary>Moves the grid's current cell, as a click on the cell does.</summary>
     static void Cell(FormPCU pcu, int row, string column)
     {
-        T("Cell " + new System.Diagnostics.StackTrace().GetFrame(1).GetMethod().Name);
         DataGrid grid = Grid(pcu);
         grid.Focus();
         grid.CurrentCell = new DataGridCell(row, grid.TableStyles[0].GridColumnStyles.IndexOf(grid.TableStyles[0].GridColumnStyles[column]));
@@ -250,14 +244,12 @@ public class CatalogTests : IDisposable
 
     static void Click(FormPCU pcu, string button)
     {
-        T("Click " + new System.Diagnostics.StackTrace().GetFrame(1).GetMethod().Name);
         Get<Button>(pcu, button).PerformClick();
         UI.Pump();
     }
 
     static void Menu(FormPCU pcu, string item)
     {
-        T("Menu " + new System.Diagnostics.StackTrace().GetFrame(1).GetMethod().Name);
         Get<ToolStripMenuItem>(pcu, item).PerformClick();
         UI.Pump();
     }
@@ -302,14 +294,14 @@ public class CatalogTests : IDisposable
         FormPCU pcu = Start(path);
         var seen = UI.Answer("OK");
         Open(pcu, CopyOf(Data, "broken"));
-        Assert.Equal(1, seen.Count);
+        Assert.Single(seen);
         Assert.Equal(path, pcu.PaperCatalogFileName);
         Assert.Equal(8, View(pcu).Count);
 
         // A paper name twice: the second is reported and left out.
         seen = UI.Answer("OK");
         Open(pcu, CopyOf(Data, "twice"));
-        Assert.Equal(1, seen.Count);
+        Assert.Single(seen);
         Assert.Equal(new[] { "Card" }, Column(pcu, "Name"));
         Assert.Equal("White", Column(pcu, "Color")[0]);
     }
@@ -325,9 +317,7 @@ public class CatalogTests : IDisposable
 
         var seen = UI.Answer("Yes", "OK", "No");
         SelectRow(pcu, 2);
-        T("before: editing=" + typeof(DataGrid).GetField("is_editing", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Grid(pcu)) + " focused=" + Grid(pcu).Focused + " child=" + string.Join(",", Grid(pcu).Controls.Cast<Control>().Select(c => c.GetType().Name + ":" + c.Focused + ":" + c.Visible)) + " focus=" + Grid(pcu).ContainsFocus + " sel=" + Grid(pcu).IsSelected(Grid(pcu).CurrentRowIndex) + " cur=" + Grid(pcu).CurrentRowIndex);
         Press(Grid(pcu), 0x100, (int)Keys.Delete);      // WM_KEYDOWN; confirmed
-        T("after: editing=" + typeof(DataGrid).GetField("is_editing", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Grid(pcu)) + " cell=" + Grid(pcu).CurrentCell + " seen=" + string.Join("/", seen) + " names=" + string.Join(",", Column(pcu, "Name")));
         SelectRow(pcu, 0);
         Press(Grid(pcu), 0x100, (int)Keys.Delete);      // the default paper: refused
         SelectRow(pcu, 1);
@@ -360,16 +350,17 @@ public class CatalogTests : IDisposable
         Pick(pcu, 1, "Punch", StrResource.GetLabel("eLabel_No"));
         AnswerSizeDialog("Exec", 7.25m, 10.5m);
         Pick(pcu, 2, "Size", StrResource.GetLabel("eLabel_AddSizeWithEllipsis"));
+        string exec = System.Globalization.RegionInfo.CurrentRegion.IsMetric ? "Exec (184.00 x 267.00mm)" : "Exec (7.25 x 10.50\")";
         string[] row = { "Bright", A4, "Pink", "90", "Bond", StrResource.GetLabel("eInserterLabel"), "Yes", "No" };
         string[] columns = { "Name", "Size", "Color", "Weight", "Type", "Mode", "PreCollated", "Punch" };
         Assert.Equal(row, columns.Select(c => View(pcu)[1][c].ToString()));
-        Assert.Equal("Exec (7.25 x 10.50\")", View(pcu)[2]["Size"]);
-        Assert.Contains("Exec (7.25 x 10.50\")", Nodes(pcu, 0));
+        Assert.Equal(exec, View(pcu)[2]["Size"]);
+        Assert.Contains(exec, Nodes(pcu, 0));
 
         Menu(pcu, "tsmiSave");
         Open(pcu, path);
         Assert.Equal(row, columns.Select(c => View(pcu)[1][c].ToString()));
-        Assert.Equal("Exec (7.25 x 10.50\")", View(pcu)[2]["Size"]);
+        Assert.Equal(exec, View(pcu)[2]["Size"]);
     }
 
     [Fact]
@@ -440,7 +431,7 @@ public class CatalogTests : IDisposable
         Cell(pcu, 1, "Name");
         Type(Grid(pcu), "Plain");
         Cell(pcu, 0, "Name");
-        Assert.Equal(1, seen.Count);
+        Assert.Single(seen);
         Assert.Equal("Recycled", Column(pcu, "Name")[1]);
     }
 
@@ -494,7 +485,7 @@ public class CatalogTests : IDisposable
         Pick(pcu, 0, "Color", "Blue");
         var seen = UI.Answer("No");
         Open(pcu, other);                               // changes dropped
-        Assert.Equal(1, seen.Count);
+        Assert.Single(seen);
         Assert.Equal(other, pcu.PaperCatalogFileName);
 
         Pick(pcu, 0, "PreCollated", StrResource.GetLabel("eLabel_No"));
@@ -502,12 +493,12 @@ public class CatalogTests : IDisposable
         seen = UI.Answer("Cancel");
         main.Close();
         UI.Pump();
-        Assert.Equal(1, seen.Count);
+        Assert.Single(seen);
         Assert.True(main.Visible);
         seen = UI.Answer("Yes");
         main.Close();                                   // changes saved
         UI.Pump();
-        Assert.Equal(1, seen.Count);
+        Assert.Single(seen);
         Assert.False(main.Visible);
 
         pcu = Start(other);
