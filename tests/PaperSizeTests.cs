@@ -164,10 +164,8 @@ public class PaperSizeTests
         grid.Focus();
         grid.CurrentCell = new DataGridCell(0, sizeColumn);
         UI.Pump();
-        // Under Mono the first entry into a size cell binds the cell's list, which selects its
-        // first entry and so opens the dialog already; otherwise the user picks the entry.
-        if (typed == 0)
-            column.ColumnComboBox.SelectedIndex = 0;
+        Assert.Equal(0, typed);     // entering the cell asks for no size
+        column.ColumnComboBox.SelectedIndex = 0;
         UI.Pump();
         timer.Stop();
 
