@@ -141,6 +141,10 @@ namespace PaperManagementApplication
 
                 // Copy the parent, location, and size to the editor control.
                 ColumnComboBox.Parent = this.TextBox.Parent;
+                // Mono's ResumeBinding leaves the box's items as they were: fill it again from the
+                // list, which the tool may have changed since.
+                if (ColumnComboBox.DataSource != null)
+                    ((CurrencyManager)ColumnComboBox.BindingContext[ColumnComboBox.DataSource]).Refresh();
                 ColumnComboBox.Location = this.TextBox.Location;
 
                 // Only the width follows the cell; the combo box keeps its own height.

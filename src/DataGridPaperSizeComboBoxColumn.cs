@@ -60,8 +60,6 @@ namespace PaperManagementApplication
                     // The new entry is announced before the cell value is set and the edit
                     // restarted, so the combo list already contains it.
                     _newComboEntryAdded(dlgPaperSize.papersizeEntered.ToString());
-                    // Mono's ResumeBinding does not fill the box again from the list; Refresh does.
-                    ((CurrencyManager)ColumnComboBox.BindingContext[ColumnComboBox.DataSource]).Refresh();
 
                     this.SetColumnValueAtRow(_source, _rowNum, dlgPaperSize.papersizeEntered.ToString());
                     _isEditing = false;

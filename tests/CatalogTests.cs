@@ -395,8 +395,14 @@ public class CatalogTests : IDisposable
             new[] { "*", "105", "120", "200", "75", "80" },
             new[] { "Cover", "Gloss", "Plain", "Recycled" },
         };
+        string[] columns = { "Size", "Color", "Weight", "Type" };
         for (int root = 0; root <= 3; root++)
+        {
             Assert.Equal(expected[root], Nodes(pcu, root));
+            Cell(pcu, 0, columns[root]);                // the grid offers the same
+            Assert.Equal(expected[root], ((DataGridComboBoxColumn)Grid(pcu).TableStyles[0].GridColumnStyles[columns[root]]).ColumnComboBox.Items
+                .Cast<object>().Select(o => o.ToString()).Where(t => t != StrResource.GetLabel("eLabel_AddSizeWithEllipsis")).OrderBy(t => t, StringComparer.Ordinal));
+        }
 
         Menu(pcu, "tsmiSave");
         Open(pcu, path);
