@@ -36,6 +36,9 @@ namespace PaperManagementApplication
         {
             if (ColumnComboBox.SelectedIndex == 0)
             {
+                // The first Edit gives the box a parent, which binds its list and selects entry 0
+                // before the box has the focus; only a pick in the box asks for a size.
+                if (!ColumnComboBox.ContainsFocus) return;
                 DialogBoxPaperSize dlgPaperSize = new DialogBoxPaperSize();
                 DialogResult result;
                 bool SizeNameDup = true;

@@ -317,8 +317,10 @@ namespace PaperManagementApplication
 								if (dataGridPaperCatalog.CurrentRowIndex == i)
 								{
 									// Moving the current cell to column 0 of the same row ends any
-									// edit in progress before the row is deleted.
+									// edit in progress before the row is deleted. Mono starts an edit
+									// in the new cell, and its grid deletes no row while editing.
 									dataGridPaperCatalog.CurrentCell = new DataGridCell(dataGridPaperCatalog.CurrentRowIndex,0);
+									dataGridPaperCatalog.EndEdit(dataGridPaperCatalog.TableStyles[0].GridColumnStyles[0], i, true);
 								}
 							}
 						}
@@ -981,6 +983,7 @@ namespace PaperManagementApplication
 		private void ShowTreeViewAttributeChoices()
 		{
 			this.treeviewAttributeChoices.BeginUpdate();
+			this.treeviewAttributeChoices.TreeViewNodeSorter = null;	// Mono sorts every Add while a sorter is set, so a reload would mix up the roots
 			
 			string treeNodeType = StrResource.GetLabel("ePaperSizeLabel").TrimEnd(':');
 			treeviewAttributeChoices.Nodes.Add(treeNodeType);
@@ -2131,7 +2134,7 @@ namespace PaperManagementApplication
 										break;
 									}
 								}
-								this.treeviewAttributeChoices.Nodes.Remove(treeNode);
+								treeNode.Remove();		// the node sits under a root; Mono removes only direct children by collection
 
 								// issue event to cause all controls on all forms to be updated
 								PaperCatChangedEventArgs issueArgs = new PaperCatChangedEventArgs ();
@@ -2166,7 +2169,7 @@ namespace PaperManagementApplication
 								// combo list did not hold the value. Only the combo removal sets
 								// the modified flag.
 								DeleteAttributeFromJSE(JSE_PropertyValues.printerMediaColor, treeNode.Text);
-								this.treeviewAttributeChoices.Nodes.Remove(treeNode);
+								treeNode.Remove();
 							}
 							break;
 						case 3:
@@ -2192,7 +2195,7 @@ namespace PaperManagementApplication
 									SetSaveCatalogState(true);
 								}
 								DeleteAttributeFromJSE(JSE_PropertyValues.printerMediaType, treeNode.Text);
-								this.treeviewAttributeChoices.Nodes.Remove(treeNode);
+								treeNode.Remove();
 							}
 							break;					
 						case 2:
@@ -2220,7 +2223,7 @@ namespace PaperManagementApplication
 									SetSaveCatalogState(true);
 								}
 								DeleteAttributeFromJSE(JSE_PropertyValues.printerMediaWeight, treeNode.Text);
-								this.treeviewAttributeChoices.Nodes.Remove(treeNode);
+								treeNode.Remove();
 
 							}
 						break;

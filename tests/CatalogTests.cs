@@ -93,6 +93,7 @@ public class CatalogTests : IDisposable
     /// <summary>
     /// Answers the next size dialog by typing the size into its entry and pressing OK; a dialog
     /// without an entry is closed after a few seconds, so that a test fails rather than hangs.
+    /// Millimetres are typed rounded to whole ones.
     /// </summary>
     static void AnswerSizeDialog(string name, decimal widthInch, decimal lengthInch)
     {
@@ -113,8 +114,8 @@ public class CatalogTests : IDisposable
                 {
                     if (entry == null) { f.Close(); return; }
                     bool mm = entry.TypeOfUnit != typeof(Inch);
-                    TypeSize(entry, name, (mm ? widthInch * 25.4m : widthInch).ToString("0.##"),
-                             (mm ? lengthInch * 25.4m : lengthInch).ToString("0.##"), (Button)f.AcceptButton);
+                    TypeSize(entry, name, (mm ? Math.Round(widthInch * 25.4m) : widthInch).ToString("0.##"),
+                             (mm ? Math.Round(lengthInch * 25.4m) : lengthInch).ToString("0.##"), (Button)f.AcceptButton);
                     ((Button)f.AcceptButton).PerformClick();
                 }));
                 return;
@@ -167,14 +168,18 @@ public class CatalogTests : IDisposable
             c = x;
         Message m = Message.Create(c.Handle, message, (IntPtr)key, IntPtr.Zero);
         if (c.PreProcessControlMessage(ref m) != PreProcessControlState.MessageProcessed)
-        {
-            Type xplat = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI");
-            Type msg = typeof(Control).Assembly.GetType("System.Windows.Forms.Msg");
-            xplat.GetMethod("PostMessage", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public, null,
-                            new[] { typeof(IntPtr), msg, typeof(IntPtr), typeof(IntPtr) }, null)
-                 .Invoke(null, new object[] { c.Handle, Enum.ToObject(msg, message), (IntPtr)key, IntPtr.Zero });
-        }
+            Post(c, message, key, 0);
         UI.Pump();
+    }
+
+    /// <summary>Posts a message to the control's window, as the window system does.</summary>
+    static void Post(Control c, int message, int wParam, int lParam)
+    {
+        Type xplat = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI");
+        Type msg = typeof(Control).Assembly.GetType("System.Windows.Forms.Msg");
+        xplat.GetMethod("PostMessage", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public, null,
+                        new[] { typeof(IntPtr), msg, typeof(IntPtr), typeof(IntPtr) }, null)
+             .Invoke(null, new object[] { c.Handle, Enum.ToObject(msg, message), (IntPtr)wParam, (IntPtr)lParam });
     }
 
     static void Type(Control c, string text)
@@ -217,12 +222,14 @@ public class CatalogTests : IDisposable
         Cell(pcu, row, "Name");
     }
 
-    /// <summary>Selects the row alone, as a click on its header does.</summary>
+    /// <summary>Selects the row alone by a click on its header.</summary>
     static void SelectRow(FormPCU pcu, int row)
     {
-        Cell(pcu, row, "Name");
-        for (int i = 0; i < View(pcu).Count; i++) Grid(pcu).UnSelect(i);
-        Grid(pcu).Select(row);
+        DataGrid grid = Grid(pcu);
+        System.Drawing.Rectangle cell = grid.GetCellBounds(row, 1);
+        int at = ((cell.Y + cell.Height / 2) << 16) | (grid.RowHeaderWidth / 2);
+        Post(grid, 0x201, 1, at);   // WM_LBUTTONDOWN
+        Post(grid, 0x202, 0, at);
         UI.Pump();
     }
 
@@ -287,14 +294,14 @@ public class CatalogTests : IDisposable
         FormPCU pcu = Start(path);
         var seen = UI.Answer("OK");
         Open(pcu, CopyOf(Data, "broken"));
-        Assert.Equal(1, seen.Count);
+        Assert.Single(seen);
         Assert.Equal(path, pcu.PaperCatalogFileName);
         Assert.Equal(8, View(pcu).Count);
 
         // A paper name twice: the second is reported and left out.
         seen = UI.Answer("OK");
         Open(pcu, CopyOf(Data, "twice"));
-        Assert.Equal(1, seen.Count);
+        Assert.Single(seen);
         Assert.Equal(new[] { "Card" }, Column(pcu, "Name"));
         Assert.Equal("White", Column(pcu, "Color")[0]);
     }
@@ -343,16 +350,17 @@ public class CatalogTests : IDisposable
         Pick(pcu, 1, "Punch", StrResource.GetLabel("eLabel_No"));
         AnswerSizeDialog("Exec", 7.25m, 10.5m);
         Pick(pcu, 2, "Size", StrResource.GetLabel("eLabel_AddSizeWithEllipsis"));
+        string exec = System.Globalization.RegionInfo.CurrentRegion.IsMetric ? "Exec (184.00 x 267.00mm)" : "Exec (7.25 x 10.50\")";
         string[] row = { "Bright", A4, "Pink", "90", "Bond", StrResource.GetLabel("eInserterLabel"), "Yes", "No" };
         string[] columns = { "Name", "Size", "Color", "Weight", "Type", "Mode", "PreCollated", "Punch" };
         Assert.Equal(row, columns.Select(c => View(pcu)[1][c].ToString()));
-        Assert.Equal("Exec (7.25 x 10.50\")", View(pcu)[2]["Size"]);
-        Assert.Contains("Exec (7.25 x 10.50\")", Nodes(pcu, 0));
+        Assert.Equal(exec, View(pcu)[2]["Size"]);
+        Assert.Contains(exec, Nodes(pcu, 0));
 
         Menu(pcu, "tsmiSave");
         Open(pcu, path);
         Assert.Equal(row, columns.Select(c => View(pcu)[1][c].ToString()));
-        Assert.Equal("Exec (7.25 x 10.50\")", View(pcu)[2]["Size"]);
+        Assert.Equal(exec, View(pcu)[2]["Size"]);
     }
 
     [Fact]
@@ -387,8 +395,14 @@ public class CatalogTests : IDisposable
             new[] { "*", "105", "120", "200", "75", "80" },
             new[] { "Cover", "Gloss", "Plain", "Recycled" },
         };
+        string[] columns = { "Size", "Color", "Weight", "Type" };
         for (int root = 0; root <= 3; root++)
+        {
             Assert.Equal(expected[root], Nodes(pcu, root));
+            Cell(pcu, 0, columns[root]);                // the grid offers the same
+            Assert.Equal(expected[root], ((DataGridComboBoxColumn)Grid(pcu).TableStyles[0].GridColumnStyles[columns[root]]).ColumnComboBox.Items
+                .Cast<object>().Select(o => o.ToString()).Where(t => t != StrResource.GetLabel("eLabel_AddSizeWithEllipsis")).OrderBy(t => t, StringComparer.Ordinal));
+        }
 
         Menu(pcu, "tsmiSave");
         Open(pcu, path);
@@ -423,7 +437,7 @@ public class CatalogTests : IDisposable
         Cell(pcu, 1, "Name");
         Type(Grid(pcu), "Plain");
         Cell(pcu, 0, "Name");
-        Assert.Equal(1, seen.Count);
+        Assert.Single(seen);
         Assert.Equal("Recycled", Column(pcu, "Name")[1]);
     }
 
@@ -477,7 +491,7 @@ public class CatalogTests : IDisposable
         Pick(pcu, 0, "Color", "Blue");
         var seen = UI.Answer("No");
         Open(pcu, other);                               // changes dropped
-        Assert.Equal(1, seen.Count);
+        Assert.Single(seen);
         Assert.Equal(other, pcu.PaperCatalogFileName);
 
         Pick(pcu, 0, "PreCollated", StrResource.GetLabel("eLabel_No"));
@@ -485,12 +499,12 @@ public class CatalogTests : IDisposable
         seen = UI.Answer("Cancel");
         main.Close();
         UI.Pump();
-        Assert.Equal(1, seen.Count);
+        Assert.Single(seen);
         Assert.True(main.Visible);
         seen = UI.Answer("Yes");
         main.Close();                                   // changes saved
         UI.Pump();
-        Assert.Equal(1, seen.Count);
+        Assert.Single(seen);
         Assert.False(main.Visible);
 
         pcu = Start(other);
