@@ -45,12 +45,7 @@ public class CatalogTests : IDisposable
         PaperManagementApplication.Properties.Settings.Default.PcuLastOpenedFile = catalog;
         FormMain main = UI.StartMain();
         mains.Add(main);
-        FormPCU pcu = Get<FormPCU>(main, "formPcu");
-        ToolStripButton button = Get<ToolStripButton>(pcu, "tsbPcu");
-        button.PerformClick();
-        typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.NonPublic | BindingFlags.Instance)
-            .Invoke(button.Owner, new object[] { new ToolStripItemClickedEventArgs(button) });
-        UI.Pump();
+        FormPCU pcu = UI.Tool<FormPCU>(main);
         Assert.Same(pcu, main.ActiveMdiChild);
         return pcu;
     }
@@ -64,30 +59,6 @@ public class CatalogTests : IDisposable
             main.Close();
             UI.Pump();
         }
-    }
-
-    /// <summary>
-    /// Answers the next file dialog by typing the path into its file name box and pressing its
-    /// Open or Save button.
-    /// </summary>
-    static void AnswerFileDialog(string path)
-    {
-        System.Threading.Timer timer = null;
-        timer = new System.Threading.Timer(_ =>
-        {
-            Form[] open;
-            try { open = Application.OpenForms.Cast<Form>().ToArray(); }
-            catch (InvalidOperationException) { return; }
-            foreach (Form f in open)
-            {
-                if (f.IsDisposed || !f.IsHandleCreated || !f.Modal || !f.Visible || !(f.AcceptButton is Button)) continue;
-                ComboBox name = f.Controls.OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
-                if (name == null) continue;
-                timer.Dispose();
-                f.BeginInvoke((MethodInvoker)(() => { name.Text = path; ((Button)f.AcceptButton).PerformClick(); }));
-                return;
-            }
-        }, null, 100, 100);
     }
 
     /// <summary>
@@ -256,7 +227,7 @@ public class CatalogTests : IDisposable
 
     static void Open(FormPCU pcu, string path)
     {
-        AnswerFileDialog(path);
+        UI.AnswerFileDialog(path);
         Menu(pcu, "tsmiOpen");
     }
 
@@ -470,7 +441,7 @@ public class CatalogTests : IDisposable
         string[][] tree = Enumerable.Range(0, 4).Select(root => Nodes(pcu, root)).ToArray();
 
         string copy = Path.Combine(Path.GetDirectoryName(CopyOf(Data, "other")), "copy.cat");
-        AnswerFileDialog(copy);
+        UI.AnswerFileDialog(copy);
         Menu(pcu, "tsmiSaveAs");
         Assert.Equal(copy, pcu.PaperCatalogFileName);
         Assert.False(pcu.paperCatalogModified);

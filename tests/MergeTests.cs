@@ -25,7 +25,7 @@ public class MergeTests
         FormMain main = UI.StartMain();
         PaperManagementApplication.Properties.Preferences.Default.Reset();
         PaperManagementApplication.Properties.Settings.Default.PsuLastOpenedFile = "";
-        Click(main, 2);
+        UI.Tool<FormMERGETOOL>(main);
         return main;
     }
 
@@ -35,17 +35,6 @@ public class MergeTests
     static T Field<T>(object o, string name)
     {
         return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-    }
-
-    // Clicks a tool's toolbar button (0 catalog, 1 PPD, 2 merge) as the mouse does, raising both
-    // its Click and the toolbar's ItemClicked (PerformClick alone gives only the first under Mono).
-    static void Click(FormMain main, int tool)
-    {
-        ToolStripItem button = main.tstripPma.Items[tool];
-        button.PerformClick();
-        typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.NonPublic | BindingFlags.Instance)
-            .Invoke(main.tstripPma, new object[] { new ToolStripItemClickedEventArgs(button) });
-        UI.Pump();
     }
 
     // Lets the main window's switch-back timer run: a timer ticks only once its time has passed.
@@ -134,7 +123,7 @@ public class MergeTests
         Pick(merge, "dgvPpdSizes", toPpd);
         Press(merge, "buttonDeletePpd");
         List<string> seen = UI.Answer("Yes");
-        Click(main, 0);
+        UI.Tool<FormPCU>(main);
         Settle();
         Assert.Equal(new[] { Prompt }, seen);
         Assert.DoesNotContain(toPpd, PpdSizes(main));
@@ -166,13 +155,13 @@ public class MergeTests
 
         // Cancel keeps the picks and the merge tool in front; No drops them and goes on.
         seen = UI.Answer("Cancel");
-        Click(main, 1);
+        UI.Tool<FormPSU>(main);
         Settle();
         Assert.Equal(new[] { Prompt }, seen);
         Assert.True(merge.HasIncompleteMerges);
         Assert.Same(merge, main.ActiveMdiChild);
         UI.Answer("No");
-        Click(main, 1);
+        UI.Tool<FormPSU>(main);
         Settle();
         Assert.False(merge.HasIncompleteMerges);
         Assert.Same(main.formPsu, main.ActiveMdiChild);

@@ -23,15 +23,7 @@ public class PaperSizeTests
     static FormPCU StartPcu()
     {
         FormMain main = UI.StartMain();
-        FormPCU pcu = Get<FormPCU>(main, "formPcu");
-        // A mouse click raises both the button's Click and its toolbar's ItemClicked; under Mono
-        // PerformClick raises only the first.
-        ToolStripButton button = Get<ToolStripButton>(pcu, "tsbPcu");
-        button.PerformClick();
-        typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.NonPublic | BindingFlags.Instance)
-            .Invoke(button.Owner, new object[] { new ToolStripItemClickedEventArgs(button) });
-        UI.Pump();
-        return pcu;
+        return UI.Tool<FormPCU>(main);
     }
 
     /// <summary>

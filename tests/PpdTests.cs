@@ -30,44 +30,13 @@ public class PpdTests
     }
 
     /// <summary>
-    /// Answers the next file dialog by typing the path into its file name box and pressing its
-    /// Open or Save button.
-    /// </summary>
-    static void AnswerFileDialog(string path)
-    {
-        System.Threading.Timer timer = null;
-        timer = new System.Threading.Timer(_ =>
-        {
-            Form[] open;
-            try { open = Application.OpenForms.Cast<Form>().ToArray(); }
-            catch (InvalidOperationException) { return; }
-            foreach (Form f in open)
-            {
-                if (f.IsDisposed || !f.IsHandleCreated || !f.Modal || !f.Visible || !(f.AcceptButton is Button)) continue;
-                ComboBox name = f.Controls.OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
-                if (name == null) continue;
-                timer.Dispose();
-                f.BeginInvoke((MethodInvoker)(() => { name.Text = path; ((Button)f.AcceptButton).PerformClick(); }));
-                return;
-            }
-        }, null, 100, 100);
-    }
-
-    /// <summary>
     /// Starts the program, switches to the PPD tool with its toolbar button and opens the file
     /// from the tool's File menu.
     /// </summary>
     static FormPSU StartAndOpen(string path)
     {
         FormMain main = UI.StartMain();
-        FormPSU psu = main.formPsu;
-        // A mouse click on the button raises both its Click and its toolbar's ItemClicked, which
-        // PerformClick alone does not under Mono.
-        ToolStripButton button = Get<ToolStripButton>(psu, "tsbPsu");
-        button.PerformClick();
-        typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.NonPublic | BindingFlags.Instance)
-            .Invoke(button.Owner, new object[] { new ToolStripItemClickedEventArgs(button) });
-        UI.Pump();
+        FormPSU psu = UI.Tool<FormPSU>(main);
         Assert.Same(psu, main.ActiveMdiChild);
         Open(psu, path);
         return psu;
@@ -75,7 +44,7 @@ public class PpdTests
 
     static void Open(FormPSU psu, string path)
     {
-        AnswerFileDialog(path);
+        UI.AnswerFileDialog(path);
         Get<ToolStripMenuItem>(psu, "tsmiOpen").PerformClick();
         UI.Pump();
     }
@@ -220,7 +189,7 @@ public class PpdTests
         FormPSU psu = StartAndOpen(path);
 
         DeleteRows(psu, 2);
-        AnswerFileDialog(newPath);
+        UI.AnswerFileDialog(newPath);
         Click(psu, "tsmiSaveAs");
 
         Assert.Equal(newPath, psu.PpdFileName);

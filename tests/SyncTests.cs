@@ -59,20 +59,6 @@ public class SyncTests : IClassFixture<SyncTests.PressFixture>
         Get<ToolStripItem>(o, item).PerformClick();
     }
 
-    /// <summary>
-    /// Clicks the tool's toolbar button and returns the tool. A mouse click raises both the
-    /// button's Click and its toolbar's ItemClicked, which PerformClick alone does not under Mono.
-    /// </summary>
-    static T Tool<T>(FormMain main) where T : Form
-    {
-        ToolStripItem button = main.tstripPma.Items.Cast<ToolStripItem>().First(b => b.Tag is T);
-        button.PerformClick();
-        typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.NonPublic | BindingFlags.Instance)
-            .Invoke(main.tstripPma, new object[] { new ToolStripItemClickedEventArgs(button) });
-        UI.Pump();
-        return (T)button.Tag;
-    }
-
     static IEnumerable<Control> All(Control c)
     {
         foreach (Control x in c.Controls)
@@ -110,7 +96,7 @@ public class SyncTests : IClassFixture<SyncTests.PressFixture>
 
     static FormSync OpenCatalog(FormMain main, params string[] paths)
     {
-        FormSync sync = Tool<FormSync>(main);
+        FormSync sync = UI.Tool<FormSync>(main);
         PickFile(paths);
         Click(sync, "tsmiOpen");
         return sync;
@@ -230,7 +216,7 @@ public class SyncTests : IClassFixture<SyncTests.PressFixture>
 
             PaperManagementApplication.Properties.Preferences.Default.Reload();
             Assert.Equal("Press A", PaperManagementApplication.Properties.Preferences.Default.MSeries_DeviceSetup_DeviceList.Single().Name);
-            FormSync sync = Tool<FormSync>(main);
+            FormSync sync = UI.Tool<FormSync>(main);
             Assert.Equal("Press A", Get<ComboBox>(sync, "cboxDevices").Text);
         }
         finally { main.Close(); }
@@ -290,7 +276,7 @@ public class SyncTests : IClassFixture<SyncTests.PressFixture>
             UI.Answer("OK");
             Get<Button>(sync, "btnSynchronize").PerformClick();
 
-            FormPSU psu = Tool<FormPSU>(main);
+            FormPSU psu = UI.Tool<FormPSU>(main);
             PickFile(ppd);
             Click(psu, "tsmiOpen");
             string[] sizes = Get<DataGridView>(psu, "dgvPaperSizes").Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Size Name"].Value + " "

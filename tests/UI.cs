@@ -59,6 +59,44 @@ public static class UI
     }
 
     /// <summary>
+    /// Clicks the toolbar button of the tool T and returns the tool. A mouse click raises both the
+    /// button's Click and its toolbar's ItemClicked, which PerformClick alone does not under Mono.
+    /// </summary>
+    public static T Tool<T>(PaperManagementApplication.FormMain main) where T : Form
+    {
+        ToolStripItem button = main.tstripPma.Items.Cast<ToolStripItem>().First(b => b.Tag is T);
+        button.PerformClick();
+        typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.NonPublic | BindingFlags.Instance)
+            .Invoke(main.tstripPma, new object[] { new ToolStripItemClickedEventArgs(button) });
+        Pump();
+        return (T)button.Tag;
+    }
+
+    /// <summary>
+    /// Answers the next file dialog by typing the path into its file name box and pressing its
+    /// Open or Save button.
+    /// </summary>
+    public static void AnswerFileDialog(string path)
+    {
+        System.Threading.Timer timer = null;
+        timer = new System.Threading.Timer(_ =>
+        {
+            Form[] open;
+            try { open = Application.OpenForms.Cast<Form>().ToArray(); }
+            catch (InvalidOperationException) { return; }
+            foreach (Form f in open)
+            {
+                if (f.IsDisposed || !f.IsHandleCreated || !f.Modal || !f.Visible || !(f.AcceptButton is Button)) continue;
+                ComboBox name = f.Controls.OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+                if (name == null) continue;
+                timer.Dispose();
+                f.BeginInvoke((MethodInvoker)(() => { name.Text = path; ((Button)f.AcceptButton).PerformClick(); }));
+                return;
+            }
+        }, null, 100, 100);
+    }
+
+    /// <summary>
     /// Answers the next modal dialogs in order, each by the button whose text (without '&')
     /// is given; returns the texts of the dialogs answered, filled in as they are answered.
     /// </summary>
