@@ -71,7 +71,10 @@ public class MainTests
         WaitFor(() => { try { return seen.Count == n && !Application.OpenForms.Cast<Form>().Any(f => f.Modal && f.Visible && f != stays); } catch (InvalidOperationException) { return false; } });
     }
 
-    internal static void On(Control c, Action a) { c.Invoke((MethodInvoker)delegate { a(); }); }
+    /// <summary>Runs a step on the thread that owns the control's window. (Mono's Invoke runs it
+    /// on the calling thread while the form's handle is still being made, as its creator thread is
+    /// set only after that: windows made there would get their messages on a thread with no loop.)</summary>
+    internal static void On(Control c, Action a) { c.EndInvoke(c.BeginInvoke((MethodInvoker)delegate { a(); })); }
 
     /// <summary>Opens a modal dialog on this thread and takes the user's steps in it from a
     /// worker thread; a failed step closes the open dialogs and is thrown here.</summary>
