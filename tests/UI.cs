@@ -105,6 +105,7 @@ public static class UI
         var seen = new List<string>();
         var queue = new Queue<string>(buttons);
         var known = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+        var clicked = new Dictionary<Form, KeyValuePair<Button, DateTime>>();
         // A thread timer, since the dialog may run on another UI thread (the splash's) while
         // the test's thread waits for it.
         System.Threading.Timer timer = null;
@@ -112,7 +113,14 @@ public static class UI
         {
             lock (queue)
             {
-                if (queue.Count == 0) { timer.Dispose(); return; }
+                // Mono shows a dialog modal and visible a moment before its buttons take a click:
+                // a click that the dialog missed is made again after a second.
+                foreach (Form f in clicked.Keys.ToArray())
+                {
+                    if (f.IsDisposed || !f.Visible) clicked.Remove(f);
+                    else if (DateTime.Now - clicked[f].Value > TimeSpan.FromSeconds(1)) Click(f, clicked[f].Key, clicked);
+                }
+                if (queue.Count == 0) { if (clicked.Count == 0) timer.Dispose(); return; }
                 Form[] open;
                 try { open = Application.OpenForms.Cast<Form>().ToArray(); }
                 catch (InvalidOperationException) { return; }
@@ -126,15 +134,22 @@ public static class UI
                     known.Add(f);
                     seen.Add(string.Join("\n", Texts(f)));
                     queue.Dequeue();
-                    try
-                    {
-                        f.BeginInvoke((MethodInvoker)b.PerformClick);
-                    }
-                    catch (Exception) { }
+                    Click(f, b, clicked);
+                    if (queue.Count == 0) break;
                 }
             }
         }, null, 100, 100);
         return seen;
+    }
+
+    static void Click(Form f, Button b, Dictionary<Form, KeyValuePair<Button, DateTime>> clicked)
+    {
+        clicked[f] = new KeyValuePair<Button, DateTime>(b, DateTime.Now);
+        try
+        {
+            f.BeginInvoke((MethodInvoker)b.PerformClick);
+        }
+        catch (Exception) { }
     }
 
     static IEnumerable<Button> Buttons(Control c)
