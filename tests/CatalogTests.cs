@@ -20,11 +20,6 @@ public class CatalogTests : IDisposable
     static readonly string Data = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "tests", "data", "catalog");
     const string Letter = "Letter (8.50 x 11.00\")", A4 = "A4 (210.00 x 297.00mm)";
 
-    static T Get<T>(object o, string name)
-    {
-        return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-    }
-
     /// <summary>Copies a catalog's three files into a fresh folder; returns the new .cat path.</summary>
     static string CopyOf(string folder, string name)
     {
@@ -55,7 +50,7 @@ public class CatalogTests : IDisposable
     {
         foreach (FormMain main in mains.Where(m => !m.IsDisposed && m.Visible))
         {
-            if (Get<FormPCU>(main, "formPcu").paperCatalogModified) UI.Answer("No");
+            if (UI.Field<FormPCU>(main, "formPcu").paperCatalogModified) UI.Answer("No");
             main.Close();
             UI.Pump();
         }
@@ -158,9 +153,9 @@ public class CatalogTests : IDisposable
         foreach (char ch in text) Press(c, 0x102, ch);    // WM_CHAR
     }
 
-    static DataGrid Grid(FormPCU pcu) { return Get<AutoSizeDataGrid>(pcu, "dataGridPaperCatalog"); }
+    static DataGrid Grid(FormPCU pcu) { return UI.Field<AutoSizeDataGrid>(pcu, "dataGridPaperCatalog"); }
 
-    static DataView View(FormPCU pcu) { return Get<DataView>(pcu, "dataViewPaperCatalog"); }
+    static DataView View(FormPCU pcu) { return UI.Field<DataView>(pcu, "dataViewPaperCatalog"); }
 
     static string[] Column(FormPCU pcu, string column)
     {
@@ -169,10 +164,10 @@ public class CatalogTests : IDisposable
 
     static string[] Nodes(FormPCU pcu, int root)
     {
-        return Get<TreeView>(pcu, "treeviewAttributeChoices").Nodes[root].Nodes.Cast<TreeNode>().Select(n => n.Text).OrderBy(t => t, StringComparer.Ordinal).ToArray();
+        return UI.Field<TreeView>(pcu, "treeviewAttributeChoices").Nodes[root].Nodes.Cast<TreeNode>().Select(n => n.Text).OrderBy(t => t, StringComparer.Ordinal).ToArray();
     }
 
-    static string DefaultPaper(FormPCU pcu) { return Get<Label>(pcu, "labelDefaultPaper").Text; }
+    static string DefaultPaper(FormPCU pcu) { return UI.Field<Label>(pcu, "labelDefaultPaper").Text; }
 
     /// <summary>Moves the grid's current cell, as a click on the cell does.</summary>
     static void Cell(FormPCU pcu, int row, string column)
@@ -207,7 +202,7 @@ public class CatalogTests : IDisposable
     /// <summary>Selects a node of the attribute tree, as a click on it does; null for the root.</summary>
     static void Node(FormPCU pcu, int root, string text)
     {
-        TreeView tree = Get<TreeView>(pcu, "treeviewAttributeChoices");
+        TreeView tree = UI.Field<TreeView>(pcu, "treeviewAttributeChoices");
         tree.Focus();
         tree.SelectedNode = text == null ? tree.Nodes[root] : tree.Nodes[root].Nodes.Cast<TreeNode>().First(n => n.Text == text);
         UI.Pump();
@@ -215,13 +210,13 @@ public class CatalogTests : IDisposable
 
     static void Click(FormPCU pcu, string button)
     {
-        Get<Button>(pcu, button).PerformClick();
+        UI.Field<Button>(pcu, button).PerformClick();
         UI.Pump();
     }
 
     static void Menu(FormPCU pcu, string item)
     {
-        Get<ToolStripMenuItem>(pcu, item).PerformClick();
+        UI.Field<ToolStripMenuItem>(pcu, item).PerformClick();
         UI.Pump();
     }
 
@@ -344,18 +339,18 @@ public class CatalogTests : IDisposable
         for (int root = 1; root <= 3; root++)
         {
             Node(pcu, root, null);
-            Get<TextBox>(pcu, boxes[root]).Focus();
-            Type(Get<TextBox>(pcu, boxes[root]), added[root]);
+            UI.Field<TextBox>(pcu, boxes[root]).Focus();
+            Type(UI.Field<TextBox>(pcu, boxes[root]), added[root]);
             Click(pcu, "buttonAddPaper");
             Node(pcu, root, deleted[root]);
             Click(pcu, "buttonDeletePaper");
         }
-        UserControlPaperSize entry = Get<UserControlPaperSize>(pcu, "userControlPaperSize");
+        UserControlPaperSize entry = UI.Field<UserControlPaperSize>(pcu, "userControlPaperSize");
         Node(pcu, 0, Letter);                           // the entry shows inches
-        TypeSize(entry, "Exec", "7.25", "10.5", Get<TreeView>(pcu, "treeviewAttributeChoices"));
+        TypeSize(entry, "Exec", "7.25", "10.5", UI.Field<TreeView>(pcu, "treeviewAttributeChoices"));
         Click(pcu, "buttonAddPaper");
         Node(pcu, 0, A4);                               // and now millimetres
-        TypeSize(entry, "B4", "250", "353", Get<TreeView>(pcu, "treeviewAttributeChoices"));
+        TypeSize(entry, "B4", "250", "353", UI.Field<TreeView>(pcu, "treeviewAttributeChoices"));
         Click(pcu, "buttonAddPaper");
         Node(pcu, 0, "SRA3 (320.00 x 450.00mm)");
         Click(pcu, "buttonDeletePaper");
@@ -385,7 +380,7 @@ public class CatalogTests : IDisposable
     public void SizesAndAttributesInUseCannotBeDeleted()
     {
         FormPCU pcu = Start(CopyOf(Shipped, "ekdm91c1_en"));
-        Button delete = Get<Button>(pcu, "buttonDeletePaper");
+        Button delete = UI.Field<Button>(pcu, "buttonDeletePaper");
         foreach (var used in new[] { Tuple.Create(0, Letter), Tuple.Create(1, "Yellow"), Tuple.Create(2, "75"), Tuple.Create(3, "Plain") })
         {
             Node(pcu, used.Item1, used.Item2);
@@ -417,7 +412,7 @@ public class CatalogTests : IDisposable
     {
         string path = CopyOf(Shipped, "ekdm91c1_en");
         FormPCU pcu = Start(path);
-        CheckBox mark = Get<CheckBox>(pcu, "checkBoxDefaultPaper");
+        CheckBox mark = UI.Field<CheckBox>(pcu, "checkBoxDefaultPaper");
         Cell(pcu, 1, "Name");
         Assert.True(mark.Enabled);
         typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(mark, new object[] { EventArgs.Empty });

@@ -19,16 +19,6 @@ public class MainTests
 {
     static readonly string Data = Path.Combine(Path.GetDirectoryName(typeof(MainTests).Assembly.Location), "..", "..", "tests", "data");
 
-    internal static T Field<T>(object o, string name)
-    {
-        for (Type t = o.GetType(); t != null; t = t.BaseType)
-        {
-            FieldInfo f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
-            if (f != null) return (T)f.GetValue(o);
-        }
-        throw new MissingFieldException(o.GetType().Name, name);
-    }
-
     /// <summary>A mouse click through the control's window procedure, so that focus moves and
     /// validation runs as for a user (PerformClick skips both).</summary>
     internal static void Click(Control c, int x = 5, int y = 5)
@@ -128,17 +118,17 @@ public class MainTests
 
     static void Menu(FormMain main, string item)
     {
-        Field<ToolStripMenuItem>(main, item).PerformClick();
+        UI.Field<ToolStripMenuItem>(main, item).PerformClick();
         UI.Pump();
     }
 
     /// <summary>Opens the Edit menu, as that sets which items are enabled, then clicks one.</summary>
     static void Edit(FormMain main, string item)
     {
-        ToolStripMenuItem edit = Field<ToolStripMenuItem>(main, "tsmiEdit");
+        ToolStripMenuItem edit = UI.Field<ToolStripMenuItem>(main, "tsmiEdit");
         edit.ShowDropDown();
         UI.Pump();
-        ToolStripMenuItem it = Field<ToolStripMenuItem>(main, item);
+        ToolStripMenuItem it = UI.Field<ToolStripMenuItem>(main, item);
         Assert.True(it.Enabled, item);
         it.PerformClick();
         edit.HideDropDown();
@@ -214,18 +204,18 @@ public class MainTests
             InDialog(() => Menu(main, "tsmiPreferences"), () =>
             {
                 FormNewPreferences p = (FormNewPreferences)Modal(f => f is FormNewPreferences);
-                MonoPreferences mono = Field<MonoPreferences>(p, "monopref");
-                On(p, () => Field<TabControl>(p, "tabControlPreferences").SelectedTab = Field<TabPage>(p, "tabpageMonochrome"));
-                On(p, () => Click(Field<RadioButton>(mono, "radbtnPcuDefFile")));
+                MonoPreferences mono = UI.Field<MonoPreferences>(p, "monopref");
+                On(p, () => UI.Field<TabControl>(p, "tabControlPreferences").SelectedTab = UI.Field<TabPage>(p, "tabpageMonochrome"));
+                On(p, () => Click(UI.Field<RadioButton>(mono, "radbtnPcuDefFile")));
                 List<string> seen = UI.Answer("OK");
-                On(p, () => Click(Field<Button>(p, "btnOk")));
+                On(p, () => Click(UI.Field<Button>(p, "btnOk")));
                 Answered(seen, 1, p);
                 Assert.True(p.Visible, "refused");
-                Button browse = Field<Button>(mono, "btnPCUFileBrowse");
+                Button browse = UI.Field<Button>(mono, "btnPCUFileBrowse");
                 browse.BeginInvoke((MethodInvoker)(() => Click(browse)));
                 OpenFile(files[0]);
-                On(p, () => Click(Field<RadioButton>(mono, "radbtnPSUNoStartFile")));
-                On(p, () => Click(Field<Button>(p, "btnOk")));
+                On(p, () => Click(UI.Field<RadioButton>(mono, "radbtnPSUNoStartFile")));
+                On(p, () => Click(UI.Field<Button>(p, "btnOk")));
             });
             main.Close();
             main = UI.StartMain();
@@ -247,13 +237,13 @@ public class MainTests
             InDialog(() => Menu(main, "tsmiPreferences"), () =>
             {
                 FormNewPreferences p = (FormNewPreferences)Modal(f => f is FormNewPreferences);
-                CheckBox mono = Field<CheckBox>(p, "chkboxMonochrome");
+                CheckBox mono = UI.Field<CheckBox>(p, "chkboxMonochrome");
                 List<string> seen = UI.Answer("OK");
                 On(p, () => Click(mono));
                 Answered(seen, 1, p);
                 Assert.True(mono.Checked, "checked");
                 Assert.True(p.prefsTemp.General_MonochromeEnabled, "enabled");
-                On(p, () => Click(Field<Button>(p, "btnCancel")));
+                On(p, () => Click(UI.Field<Button>(p, "btnCancel")));
             });
             main.Close();
         });
@@ -267,8 +257,8 @@ public class MainTests
             Settings.Default.PsuLastOpenedFile = Files()[1];
             Preferences.Default.Monochrome_Startup_PsuStartupMode = PSU_Startup_Mode.LastOpenedFile;
             FormMain main = UI.StartMain();
-            FormPCU pcu = Field<FormPCU>(main, "formPcu");
-            TextBox box = Field<TextBox>(pcu, "textBoxMediaColor");
+            FormPCU pcu = UI.Field<FormPCU>(main, "formPcu");
+            TextBox box = UI.Field<TextBox>(pcu, "textBoxMediaColor");
             box.Focus();
             box.Text = "Teal";
             box.SelectAll();
@@ -277,13 +267,13 @@ public class MainTests
             Edit(main, "tsmiPaste");
             Assert.Equal("Teal", box.Text);
 
-            TreeView tree = Field<TreeView>(pcu, "treeviewAttributeChoices");
+            TreeView tree = UI.Field<TreeView>(pcu, "treeviewAttributeChoices");
             tree.Focus();
             tree.SelectedNode = tree.Nodes[0].Nodes[0];
             Edit(main, "tsmiCopy");
             Assert.Equal(tree.Nodes[0].Nodes[0].Text, Clipboard.GetText());
 
-            DataGrid grid = Field<DataGrid>(pcu, "dataGridPaperCatalog");
+            DataGrid grid = UI.Field<DataGrid>(pcu, "dataGridPaperCatalog");
             // A click on the first row's header selects the row.
             Click(grid, 5, grid.GetCellBounds(0, 0).Y + 3);
             UI.Pump();
@@ -291,7 +281,7 @@ public class MainTests
             Assert.Equal(string.Join("\t", ((System.Data.DataView)grid.DataSource).Table.Rows[0].ItemArray), Clipboard.GetText());
 
             Tool(main, 1);
-            DataGridView sizes = Field<DataGridView>(main.formPsu, "dgvPaperSizes");
+            DataGridView sizes = UI.Field<DataGridView>(main.formPsu, "dgvPaperSizes");
             sizes.Focus();
             sizes.ClearSelection();
             sizes.Rows[0].Selected = true;
@@ -335,16 +325,16 @@ public class MainTests
             Preferences.Default.Monochrome_Startup_PsuStartupMode = PSU_Startup_Mode.LastOpenedFile;
             FormMain main = UI.StartMain();
             // A new media colour in the catalog, a size deleted in the PPD.
-            FormPCU pcu = Field<FormPCU>(main, "formPcu");
-            TreeView tree = Field<TreeView>(pcu, "treeviewAttributeChoices");
+            FormPCU pcu = UI.Field<FormPCU>(main, "formPcu");
+            TreeView tree = UI.Field<TreeView>(pcu, "treeviewAttributeChoices");
             tree.SelectedNode = tree.Nodes[1];
-            Field<TextBox>(pcu, "textBoxMediaColor").Text = "Teal";
-            Field<Button>(pcu, "buttonAddPaper").PerformClick();
+            UI.Field<TextBox>(pcu, "textBoxMediaColor").Text = "Teal";
+            UI.Field<Button>(pcu, "buttonAddPaper").PerformClick();
             Tool(main, 1);
-            DataGridView sizes = Field<DataGridView>(main.formPsu, "dgvPaperSizes");
+            DataGridView sizes = UI.Field<DataGridView>(main.formPsu, "dgvPaperSizes");
             sizes.ClearSelection();
             sizes.Rows[0].Selected = true;
-            Field<Button>(main.formPsu, "buttonDeleteSize").PerformClick();
+            UI.Field<Button>(main.formPsu, "buttonDeleteSize").PerformClick();
             UI.Pump();
             Assert.True(pcu.paperCatalogModified && main.formPsu.PaperSizesChanged);
             List<string> seen = UI.Answer("Cancel");
@@ -418,24 +408,24 @@ public class OtherBrand : MarshalByRefObject
                     facts.Add(main.Text);
                     facts.Add(string.Join(" ", main.tstripPma.Items.Cast<ToolStripItem>().Select(i => i.Tag.GetType().Name)));
                 });
-                main.BeginInvoke((MethodInvoker)MainTests.Field<ToolStripMenuItem>(main, "tsmiPreferences").PerformClick);
+                main.BeginInvoke((MethodInvoker)UI.Field<ToolStripMenuItem>(main, "tsmiPreferences").PerformClick);
                 Form p = MainTests.Modal(f => f is FormOldPreferences);
-                MonoPreferences mono = MainTests.Field<MonoPreferences>(p, "monopref");
+                MonoPreferences mono = UI.Field<MonoPreferences>(p, "monopref");
                 List<string> seen = UI.Answer("OK");
-                MainTests.On(p, () => MainTests.Click(MainTests.Field<RadioButton>(mono, "radbtnPcuDefFile")));
-                MainTests.On(p, () => MainTests.Click(MainTests.Field<Button>(p, "btnOk")));
+                MainTests.On(p, () => MainTests.Click(UI.Field<RadioButton>(mono, "radbtnPcuDefFile")));
+                MainTests.On(p, () => MainTests.Click(UI.Field<Button>(p, "btnOk")));
                 MainTests.Answered(seen, 1, p);
                 facts.Add(p.Visible ? "refused" : "closed");
-                MainTests.On(p, () => MainTests.Click(MainTests.Field<RadioButton>(mono, "radbtnPCULastFile")));
-                MainTests.On(p, () => MainTests.Click(MainTests.Field<RadioButton>(mono, "radbtnPSULastFile")));
-                MainTests.On(p, () => MainTests.Click(MainTests.Field<Button>(p, "btnOk")));
+                MainTests.On(p, () => MainTests.Click(UI.Field<RadioButton>(mono, "radbtnPCULastFile")));
+                MainTests.On(p, () => MainTests.Click(UI.Field<RadioButton>(mono, "radbtnPSULastFile")));
+                MainTests.On(p, () => MainTests.Click(UI.Field<Button>(p, "btnOk")));
                 MainTests.Answered(seen, 1);
                 Preferences.Default.Reload();
                 facts.Add(Preferences.Default.Monochrome_Startup_PsuStartupMode.ToString());
                 about = UI.Answer("OK");
-                main.BeginInvoke((MethodInvoker)MainTests.Field<ToolStripMenuItem>(main, "tsmiAbout").PerformClick);
+                main.BeginInvoke((MethodInvoker)UI.Field<ToolStripMenuItem>(main, "tsmiAbout").PerformClick);
                 MainTests.Answered(about, 1);
-                main.BeginInvoke((MethodInvoker)MainTests.Field<ToolStripMenuItem>(main, "tsmiExit").PerformClick);
+                main.BeginInvoke((MethodInvoker)UI.Field<ToolStripMenuItem>(main, "tsmiExit").PerformClick);
                 MainTests.WaitFor(() => main.IsDisposed);
             }
             catch (Exception e)

@@ -32,11 +32,6 @@ public class MergeTests
     // The prompt as UI.Answer reads it: the title, the text and the buttons.
     static readonly string Prompt = AssemblyInfo.Product + "\n" + StrResource.GetMessage("msg_IncompleteMerges") + "\nYes\nNo\nCancel";
 
-    static T Field<T>(object o, string name)
-    {
-        return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-    }
-
     // Lets the main window's switch-back timer run: a timer ticks only once its time has passed.
     static void Settle()
     {
@@ -49,7 +44,7 @@ public class MergeTests
 
     static void Press(FormMERGETOOL merge, string button)
     {
-        Field<Button>(merge, button).PerformClick();
+        UI.Field<Button>(merge, button).PerformClick();
         UI.Pump();
     }
 
@@ -60,7 +55,7 @@ public class MergeTests
 
     static void Pick(FormMERGETOOL merge, string grid, params string[] names)
     {
-        DataGridView g = Field<DataGridView>(merge, grid);
+        DataGridView g = UI.Field<DataGridView>(merge, grid);
         g.ClearSelection();
         foreach (DataGridViewRow r in g.Rows)
             r.Selected = names.Contains((string)r.Cells[0].Value);
@@ -69,12 +64,12 @@ public class MergeTests
 
     static List<PaperSize> Cat(FormMain main)
     {
-        return Field<List<PaperSize>>(Field<FormPCU>(main, "formPcu"), "lpapsizeCat");
+        return UI.Field<List<PaperSize>>(UI.Field<FormPCU>(main, "formPcu"), "lpapsizeCat");
     }
 
     static List<PaperSize> Ppd(FormMain main)
     {
-        return Field<List<PaperSize>>(main.formPsu, "lpapsizePpd");
+        return UI.Field<List<PaperSize>>(main.formPsu, "lpapsizePpd");
     }
 
     static List<string> CatSizes(FormMain main) { return Cat(main).Select(s => s.Name).ToList(); }
@@ -93,8 +88,8 @@ public class MergeTests
         FormMain main = Start();
         FormMERGETOOL merge = main.formMergeTool;
         Assert.Same(merge, main.ActiveMdiChild);
-        Assert.Equal(CatSizes(main), Names(Field<DataGridView>(merge, "dgvCatSizes")));
-        Assert.Equal(PpdSizes(main), Names(Field<DataGridView>(merge, "dgvPpdSizes")));
+        Assert.Equal(CatSizes(main), Names(UI.Field<DataGridView>(merge, "dgvCatSizes")));
+        Assert.Equal(PpdSizes(main), Names(UI.Field<DataGridView>(merge, "dgvPpdSizes")));
 
         string toCat = NewTo(Ppd(main), Cat(main));
         string toPpd = NewTo(Cat(main), Ppd(main));
@@ -113,11 +108,11 @@ public class MergeTests
         Assert.Contains(toCat, CatSizes(main));
         Assert.Contains(toPpd, PpdSizes(main));
         Assert.DoesNotContain(gone, PpdSizes(main));
-        Assert.Equal(CatSizes(main), Names(Field<DataGridView>(merge, "dgvCatSizes")));
-        Assert.Equal(PpdSizes(main), Names(Field<DataGridView>(merge, "dgvPpdSizes")));
+        Assert.Equal(CatSizes(main), Names(UI.Field<DataGridView>(merge, "dgvCatSizes")));
+        Assert.Equal(PpdSizes(main), Names(UI.Field<DataGridView>(merge, "dgvPpdSizes")));
         // Each tool's own Save writes the merge.
         Assert.True(main.formPsu.PaperSizesChanged);
-        Assert.True(Field<FormPCU>(main, "formPcu").paperCatalogModified);
+        Assert.True(UI.Field<FormPCU>(main, "formPcu").paperCatalogModified);
 
         // Leaving with a pick waiting asks first; Yes applies it and goes on to the catalog tool.
         Pick(merge, "dgvPpdSizes", toPpd);
@@ -151,7 +146,7 @@ public class MergeTests
         seen = UI.Answer("OK");
         Press(merge, "buttonDeletePpd");
         Assert.Single(seen);
-        Assert.Equal(ppd.Count - 1, Field<List<PaperSize>>(merge, "lpapsizePpdToDelete").Count);
+        Assert.Equal(ppd.Count - 1, UI.Field<List<PaperSize>>(merge, "lpapsizePpdToDelete").Count);
 
         // Cancel keeps the picks and the merge tool in front; No drops them and goes on.
         seen = UI.Answer("Cancel");

@@ -12,11 +12,6 @@ using Xunit;
 /// </summary>
 public class PaperSizeTests
 {
-    static T Get<T>(object o, string name)
-    {
-        return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-    }
-
     /// <summary>
     /// Starts the program and switches to the catalog tool with its toolbar button.
     /// </summary>
@@ -33,7 +28,7 @@ public class PaperSizeTests
     /// </summary>
     static void Type(UserControlPaperSize entry, Control leave, params string[] texts)
     {
-        TextBox[] boxes = { Get<TextBox>(entry, "textBoxSizeName"), Get<TextBox>(entry, "textBoxWidth"), Get<TextBox>(entry, "textBoxLength") };
+        TextBox[] boxes = { UI.Field<TextBox>(entry, "textBoxSizeName"), UI.Field<TextBox>(entry, "textBoxWidth"), UI.Field<TextBox>(entry, "textBoxLength") };
         for (int i = 0; i < 3; i++)
         {
             boxes[i].Focus();
@@ -44,7 +39,7 @@ public class PaperSizeTests
 
     static TreeNode SizeNode(FormPCU pcu, string unitSymbol)
     {
-        return Get<TreeView>(pcu, "treeviewAttributeChoices").Nodes[0].Nodes.Cast<TreeNode>().First(n => n.Text.EndsWith(unitSymbol + ")"));
+        return UI.Field<TreeView>(pcu, "treeviewAttributeChoices").Nodes[0].Nodes.Cast<TreeNode>().First(n => n.Text.EndsWith(unitSymbol + ")"));
     }
 
     /// <summary>
@@ -53,24 +48,24 @@ public class PaperSizeTests
     /// </summary>
     static void TypeInTreeBox(FormPCU pcu, TreeNode unitFrom, params string[] texts)
     {
-        TreeView tree = Get<TreeView>(pcu, "treeviewAttributeChoices");
+        TreeView tree = UI.Field<TreeView>(pcu, "treeviewAttributeChoices");
         tree.SelectedNode = unitFrom;
         tree.SelectedNode = tree.Nodes[0];
         tree.Focus();
         UI.Pump();
-        Type(Get<UserControlPaperSize>(pcu, "userControlPaperSize"), tree, texts);
+        Type(UI.Field<UserControlPaperSize>(pcu, "userControlPaperSize"), tree, texts);
     }
 
     static string[] SizeList(FormPCU pcu)
     {
-        return Get<ArrayList>(pcu, "defFileSizeArrayList").Cast<string>().ToArray();
+        return UI.Field<ArrayList>(pcu, "defFileSizeArrayList").Cast<string>().ToArray();
     }
 
     [Fact]
     public void SizesTypedInMmAndInchesReachTheCatalog()
     {
         FormPCU pcu = StartPcu();
-        Button add = Get<Button>(pcu, "buttonAddPaper");
+        Button add = UI.Field<Button>(pcu, "buttonAddPaper");
 
         TypeInTreeBox(pcu, SizeNode(pcu, "mm"), "Poster", "300", "400");
         add.PerformClick();
@@ -79,7 +74,7 @@ public class PaperSizeTests
         add.PerformClick();
         UI.Pump();
 
-        TreeNodeCollection tree = Get<TreeView>(pcu, "treeviewAttributeChoices").Nodes[0].Nodes;
+        TreeNodeCollection tree = UI.Field<TreeView>(pcu, "treeviewAttributeChoices").Nodes[0].Nodes;
         foreach (string size in new[] { "Poster (300.00 x 400.00mm)", "Banner (12.00 x 19.50\")" })
         {
             Assert.Contains(size, tree.Cast<TreeNode>().Select(n => n.Text));
@@ -91,7 +86,7 @@ public class PaperSizeTests
     public void SizeOutsideTheLimitsOrWithABadNameIsNotOffered()
     {
         FormPCU pcu = StartPcu();
-        Button add = Get<Button>(pcu, "buttonAddPaper");
+        Button add = UI.Field<Button>(pcu, "buttonAddPaper");
         TreeNode inch = SizeNode(pcu, "\"");
 
         // The limits are 7 to 20.5 inches; the name must read back from "name (w x l)".
@@ -122,7 +117,7 @@ public class PaperSizeTests
     public void SizeFromTheGridsDialogIsAskedAgainOnADuplicate()
     {
         FormPCU pcu = StartPcu();
-        DataGrid grid = Get<AutoSizeDataGrid>(pcu, "dataGridPaperCatalog");
+        DataGrid grid = UI.Field<AutoSizeDataGrid>(pcu, "dataGridPaperCatalog");
         var column = (DataGridPaperSizeComboBoxColumn)grid.TableStyles[0].GridColumnStyles["Size"];
         int sizeColumn = grid.TableStyles[0].GridColumnStyles.IndexOf(column);
         string existing = new PaperSize(SizeNode(pcu, "mm").Text).Name;
@@ -144,15 +139,15 @@ public class PaperSizeTests
             if (typed == shown)
             {
                 // Mono shows the dialog a moment before its OK takes a click: a missed one is made again.
-                if (dialog.Visible && DateTime.Now - clicked > TimeSpan.FromSeconds(1)) { clicked = DateTime.Now; Get<Button>(dialog, "buttonOK").PerformClick(); }
+                if (dialog.Visible && DateTime.Now - clicked > TimeSpan.FromSeconds(1)) { clicked = DateTime.Now; UI.Field<Button>(dialog, "buttonOK").PerformClick(); }
                 return;
             }
-            UserControlPaperSize entry = Get<UserControlPaperSize>(dialog, "userControlPaperSize");
+            UserControlPaperSize entry = UI.Field<UserControlPaperSize>(dialog, "userControlPaperSize");
             bool inch = entry.TypeOfUnit == typeof(Inch);
             if (++typed == 2)
                 keptName = entry.SizeName;
             string name = (typed == 1) ? existing : "Flyer";
-            Button ok = Get<Button>(dialog, "buttonOK");
+            Button ok = UI.Field<Button>(dialog, "buttonOK");
             Type(entry, ok, name, inch ? "8" : "200", inch ? "12" : "300");
             expected = name + (inch ? " (8.00 x 12.00\")" : " (200.00 x 300.00mm)");
             clicked = DateTime.Now;

@@ -16,11 +16,6 @@ public class PpdTests
 
     static readonly string Sample = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "tests", "data", "sample.ppd");
 
-    static T Get<T>(object o, string name)
-    {
-        return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-    }
-
     static string CopyOfSample()
     {
         Directory.CreateDirectory(UI.Home);
@@ -45,11 +40,11 @@ public class PpdTests
     static void Open(FormPSU psu, string path)
     {
         UI.AnswerFileDialog(path);
-        Get<ToolStripMenuItem>(psu, "tsmiOpen").PerformClick();
+        UI.Field<ToolStripMenuItem>(psu, "tsmiOpen").PerformClick();
         UI.Pump();
     }
 
-    static DataGridView Grid(FormPSU psu) { return Get<DataGridView>(psu, "dgvPaperSizes"); }
+    static DataGridView Grid(FormPSU psu) { return UI.Field<DataGridView>(psu, "dgvPaperSizes"); }
 
     static string[] Names(FormPSU psu)
     {
@@ -62,13 +57,13 @@ public class PpdTests
         grid.ClearSelection();
         foreach (int i in rows) grid.Rows[i].Selected = true;
         UI.Pump();
-        Get<Button>(psu, "buttonDeleteSize").PerformClick();
+        UI.Field<Button>(psu, "buttonDeleteSize").PerformClick();
         UI.Pump();
     }
 
     static void Click(FormPSU psu, string menuItem)
     {
-        Get<ToolStripMenuItem>(psu, menuItem).PerformClick();
+        UI.Field<ToolStripMenuItem>(psu, menuItem).PerformClick();
         UI.Pump();
     }
 
@@ -83,7 +78,7 @@ public class PpdTests
     /// </summary>
     static void TypeSize(FormPSU psu, string name, decimal widthInch, decimal lengthInch)
     {
-        UserControlPaperSize entry = Get<UserControlPaperSize>(psu, "userControlPaperSize");
+        UserControlPaperSize entry = UI.Field<UserControlPaperSize>(psu, "userControlPaperSize");
         bool mm = entry.TypeOfUnit != typeof(Inch);
         TextBox[] boxes = Boxes(entry).OrderBy(b => entry.PointToClient(b.PointToScreen(System.Drawing.Point.Empty)).Y)
                                       .ThenBy(b => entry.PointToClient(b.PointToScreen(System.Drawing.Point.Empty)).X).ToArray();
@@ -94,7 +89,7 @@ public class PpdTests
             boxes[i].Text = values[i];
             UI.Pump(5);
         }
-        Get<TextBox>(psu, "textBoxPPDFile").Focus();
+        UI.Field<TextBox>(psu, "textBoxPPDFile").Focus();
         UI.Pump();
     }
 
@@ -129,16 +124,16 @@ public class PpdTests
         FormPSU psu = StartAndOpen(path);
 
         TypeSize(psu, "Tabloid", 11m, 17m);
-        Get<Button>(psu, "buttonAddSize").PerformClick();
+        UI.Field<Button>(psu, "buttonAddSize").PerformClick();
         UI.Pump();
         Assert.Equal(new[] { "US Letter", "US Legal", "A4", "A5", "Tabloid" }, Names(psu));
 
         // The same name with another size, and another name with the same size.
         var seen = UI.Answer("OK", "OK");
         TypeSize(psu, "Tabloid", 12m, 18m);
-        Get<Button>(psu, "buttonAddSize").PerformClick();
+        UI.Field<Button>(psu, "buttonAddSize").PerformClick();
         TypeSize(psu, "Ledger", 11m, 17m);
-        Get<Button>(psu, "buttonAddSize").PerformClick();
+        UI.Field<Button>(psu, "buttonAddSize").PerformClick();
         UI.Pump();
         Assert.Equal(2, seen.Count);
         Assert.Equal(5, Grid(psu).Rows.Count);
@@ -158,10 +153,10 @@ public class PpdTests
 
         DeleteRows(psu, 1, 3);
         Assert.Equal(new[] { "US Letter", "A4" }, Names(psu));
-        Assert.True(Get<ToolStripMenuItem>(psu, "tsmiSave").Enabled);
+        Assert.True(UI.Field<ToolStripMenuItem>(psu, "tsmiSave").Enabled);
 
         Click(psu, "tsmiSave");
-        Assert.False(Get<ToolStripMenuItem>(psu, "tsmiSave").Enabled);
+        Assert.False(UI.Field<ToolStripMenuItem>(psu, "tsmiSave").Enabled);
         Assert.Equal(new[] { "Letter", "A4" }, FileSizes(path));
         Open(psu, path);
         Assert.Equal(new[] { "US Letter", "A4" }, Names(psu));
@@ -213,7 +208,7 @@ public class PpdTests
 
         // Yes on closing saves first.
         seen = UI.Answer("Yes");
-        Get<ToolStripMenuItem>(psu.MdiParent, "tsmiExit").PerformClick();
+        UI.Field<ToolStripMenuItem>(psu.MdiParent, "tsmiExit").PerformClick();
         UI.Pump();
         Assert.Single(seen);
         Assert.Equal(new[] { "Legal", "A4", "A5" }, FileSizes(path));

@@ -49,14 +49,9 @@ public class SyncTests : IClassFixture<SyncTests.PressFixture>
         return path;
     }
 
-    static T Get<T>(object o, string field)
-    {
-        return (T)o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-    }
-
     static void Click(object o, string item)
     {
-        Get<ToolStripItem>(o, item).PerformClick();
+        UI.Field<ToolStripItem>(o, item).PerformClick();
     }
 
     static IEnumerable<Control> All(Control c)
@@ -91,7 +86,7 @@ public class SyncTests : IClassFixture<SyncTests.PressFixture>
 
     static string[] Media(FormSync sync)
     {
-        return Get<DataGridView>(sync, "dgvPaperSize").Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["Name"].Value).ToArray();
+        return UI.Field<DataGridView>(sync, "dgvPaperSize").Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["Name"].Value).ToArray();
     }
 
     static FormSync OpenCatalog(FormMain main, params string[] paths)
@@ -110,7 +105,7 @@ public class SyncTests : IClassFixture<SyncTests.PressFixture>
         {
             FormSync sync = OpenCatalog(main, Data("catalog.xml", "open.xml"));
             Assert.Equal(new[] { "Bond B5", "Silk SRA3" }, Media(sync));
-            Assert.Equal("B5 (176 x 250mm)", Get<DataGridView>(sync, "dgvPaperSize").Rows[0].Cells["Size"].Value);
+            Assert.Equal("B5 (176 x 250mm)", UI.Field<DataGridView>(sync, "dgvPaperSize").Rows[0].Cells["Size"].Value);
 
             string copy = Path.Combine(Dir, "saved" + Guid.NewGuid().ToString("N") + ".xml");
             PickFile(copy);
@@ -119,7 +114,7 @@ public class SyncTests : IClassFixture<SyncTests.PressFixture>
             OpenCatalog(main, Shipped);
             Assert.Equal(4, Media(sync).Length);
             OpenCatalog(main, copy);
-            Assert.Equal(copy, Get<TextBox>(sync, "txtboxCatalogPath").Text);
+            Assert.Equal(copy, UI.Field<TextBox>(sync, "txtboxCatalogPath").Text);
             Assert.Equal(new[] { "Bond B5", "Silk SRA3" }, Media(sync));
         }
         finally { main.Close(); }
@@ -138,7 +133,7 @@ public class SyncTests : IClassFixture<SyncTests.PressFixture>
             List<string> seen = UI.Answer("OK");
             OpenCatalog(main, bad, null);
             Assert.Contains(StrResource.GetMessage("eMessage_18031"), seen[0]);
-            Assert.Equal(open, Get<TextBox>(sync, "txtboxCatalogPath").Text);
+            Assert.Equal(open, UI.Field<TextBox>(sync, "txtboxCatalogPath").Text);
             Assert.Equal(new[] { "Bond B5", "Silk SRA3" }, Media(sync));
         }
         finally { main.Close(); }
@@ -160,15 +155,15 @@ public class SyncTests : IClassFixture<SyncTests.PressFixture>
             timer.Dispose();
             try
             {
-                Get<TabControl>(prefs, "tabControlPreferences").SelectedTab = Get<TabPage>(prefs, "tabpageMseries");
-                MseriesPreferences page = Get<MseriesPreferences>(prefs, "mseriespref");
-                Get<TabControl>(page, "tabControlMseries").SelectedTab = Get<TabPage>(page, "tabpgDeviceSetup");
+                UI.Field<TabControl>(prefs, "tabControlPreferences").SelectedTab = UI.Field<TabPage>(prefs, "tabpageMseries");
+                MseriesPreferences page = UI.Field<MseriesPreferences>(prefs, "mseriespref");
+                UI.Field<TabControl>(page, "tabControlMseries").SelectedTab = UI.Field<TabPage>(page, "tabpgDeviceSetup");
                 UI.Pump();
                 seen = UI.Answer(Enumerable.Repeat("OK", messages).ToArray());
                 script(page);
             }
             catch (Exception e) { failure = e; }
-            Get<Button>(prefs, "btnOk").PerformClick();
+            UI.Field<Button>(prefs, "btnOk").PerformClick();
         };
         timer.Start();
         Click(main, "tsmiPreferences");
@@ -178,21 +173,21 @@ public class SyncTests : IClassFixture<SyncTests.PressFixture>
 
     static void Edit(MseriesPreferences page, string button, string name, string host, int row = -1)
     {
-        DataGridView grid = Get<DataGridView>(page, "dgvDevice");
+        DataGridView grid = UI.Field<DataGridView>(page, "dgvDevice");
         if (row >= 0)
         {
             grid.CurrentCell = grid.Rows[row].Cells[0];
             grid.Rows[row].Selected = true;
         }
-        Get<TextBox>(page, "txtboxName").Text = name;
-        Get<TextBox>(page, "txtboxHost").Text = host;
-        Get<Button>(page, button).PerformClick();
+        UI.Field<TextBox>(page, "txtboxName").Text = name;
+        UI.Field<TextBox>(page, "txtboxHost").Text = host;
+        UI.Field<Button>(page, button).PerformClick();
         UI.Pump();
     }
 
     static string[] Devices(MseriesPreferences page)
     {
-        return Get<DataGridView>(page, "dgvDevice").Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Name"].Value + "@" + r.Cells["Address"].Value).ToArray();
+        return UI.Field<DataGridView>(page, "dgvDevice").Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Name"].Value + "@" + r.Cells["Address"].Value).ToArray();
     }
 
     [Fact]
@@ -217,7 +212,7 @@ public class SyncTests : IClassFixture<SyncTests.PressFixture>
             PaperManagementApplication.Properties.Preferences.Default.Reload();
             Assert.Equal("Press A", PaperManagementApplication.Properties.Preferences.Default.MSeries_DeviceSetup_DeviceList.Single().Name);
             FormSync sync = UI.Tool<FormSync>(main);
-            Assert.Equal("Press A", Get<ComboBox>(sync, "cboxDevices").Text);
+            Assert.Equal("Press A", UI.Field<ComboBox>(sync, "cboxDevices").Text);
         }
         finally { main.Close(); }
     }
@@ -256,7 +251,7 @@ public class SyncTests : IClassFixture<SyncTests.PressFixture>
             string open = Data("catalog.xml", "download.xml");
             FormSync sync = OpenCatalog(main, open);
             UI.Answer("OK");
-            Get<Button>(sync, "btnDownload").PerformClick();
+            UI.Field<Button>(sync, "btnDownload").PerformClick();
             Assert.Equal(File.ReadAllText(Shipped), File.ReadAllText(open));
             Assert.Equal(new[] { "Plain A4", "Gloss A4", "Plain Letter", "Cover A3" }, Media(sync));
         }
@@ -272,14 +267,14 @@ public class SyncTests : IClassFixture<SyncTests.PressFixture>
             string ppd = Data("color.ppd", "sync.ppd");
             FormSync sync = OpenCatalog(main, Data("catalog.xml", "sync.xml"));
             PickFile(ppd);
-            Get<Button>(sync, "btnSelectPpdPath").PerformClick();
+            UI.Field<Button>(sync, "btnSelectPpdPath").PerformClick();
             UI.Answer("OK");
-            Get<Button>(sync, "btnSynchronize").PerformClick();
+            UI.Field<Button>(sync, "btnSynchronize").PerformClick();
 
             FormPSU psu = UI.Tool<FormPSU>(main);
             PickFile(ppd);
             Click(psu, "tsmiOpen");
-            string[] sizes = Get<DataGridView>(psu, "dgvPaperSizes").Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Size Name"].Value + " "
+            string[] sizes = UI.Field<DataGridView>(psu, "dgvPaperSizes").Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Size Name"].Value + " "
                 + Math.Round((decimal)r.Cells["Width (points)"].Value) + "x" + Math.Round((decimal)r.Cells["Length (points)"].Value)).ToArray();
             // The catalog's sizes only: none of the PPD's, none of the catalog open at the start.
             Assert.Equal(new[] { "B5 499x709", "SRA3 907x1276" }, sizes);

@@ -50,6 +50,17 @@ public static class UI
         return main;
     }
 
+    /// <summary>A field of the program's object, private ones and its base classes' included.</summary>
+    public static T Field<T>(object o, string name)
+    {
+        for (Type t = o.GetType(); t != null; t = t.BaseType)
+        {
+            FieldInfo f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+            if (f != null) return (T)f.GetValue(o);
+        }
+        throw new MissingFieldException(o.GetType().Name, name);
+    }
+
     public static void Pump(int times = 20)
     {
         for (int i = 0; i < times; i++) Application.DoEvents();

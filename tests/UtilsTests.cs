@@ -25,18 +25,13 @@ public class UtilsTests
         return (FormPCU)typeof(FormMain).GetField("formPcu", Private).GetValue(main);
     }
 
-    static T Field<T>(object o, string name)
-    {
-        return (T)o.GetType().GetField(name, Private).GetValue(o);
-    }
-
     [Fact]
     public void LabelsAndMessagesReadAsTheFormsUseThem()
     {
         FormMain main;
         FormPCU pcu = NewCatalogTool(out main);
         // NodeSorter sorts weights as numbers only under this exact root text.
-        Assert.Equal("Weight (gsm)", Field<Label>(pcu, "labelMediaWeight").Text);
+        Assert.Equal("Weight (gsm)", UI.Field<Label>(pcu, "labelMediaWeight").Text);
         main.Dispose();
 
         Assert.Equal("/x/y.config", StrResource.GetMessage("msg_InstalledFileProblem").Replace("%s", "/x/y.config")
@@ -67,7 +62,7 @@ public class UtilsTests
     {
         FormMain main;
         FormPCU pcu = NewCatalogTool(out main);
-        pmuTextBox weight = Field<pmuTextBox>(pcu, "textBoxMediaWeight");
+        pmuTextBox weight = UI.Field<pmuTextBox>(pcu, "textBoxMediaWeight");
         MethodInfo onKeyPress = typeof(pmuTextBox).GetMethod("OnKeyPress", Private);
         Func<char, bool> refusesKey = c =>
         {
