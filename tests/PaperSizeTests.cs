@@ -124,7 +124,6 @@ public class PaperSizeTests
         string expected = null, keptName = null;
         DialogBoxPaperSize dialog = null;
         int shown = 0, typed = 0;
-        DateTime clicked = DateTime.MaxValue;
 
         var timer = new Timer { Interval = 10 };
         timer.Tick += (s, e) =>
@@ -136,12 +135,7 @@ public class PaperSizeTests
                 shown = 1;
                 dialog.VisibleChanged += (a, b) => shown += dialog.Visible ? 1 : 0;
             }
-            if (typed == shown)
-            {
-                // Mono shows the dialog a moment before its OK takes a click: a missed one is made again.
-                if (dialog.Visible && DateTime.Now - clicked > TimeSpan.FromSeconds(1)) { clicked = DateTime.Now; UI.Field<Button>(dialog, "buttonOK").PerformClick(); }
-                return;
-            }
+            if (typed == shown) return;
             UserControlPaperSize entry = UI.Field<UserControlPaperSize>(dialog, "userControlPaperSize");
             bool inch = entry.TypeOfUnit == typeof(Inch);
             if (++typed == 2)
@@ -150,7 +144,6 @@ public class PaperSizeTests
             Button ok = UI.Field<Button>(dialog, "buttonOK");
             Type(entry, ok, name, inch ? "8" : "200", inch ? "12" : "300");
             expected = name + (inch ? " (8.00 x 12.00\")" : " (200.00 x 300.00mm)");
-            clicked = DateTime.Now;
             ok.PerformClick();
         };
         var seen = UI.Answer("OK");
