@@ -237,12 +237,9 @@ namespace PaperManagementApplication
             {
                 foreach (DataGridViewRow etRow in dgvPaperSizes.SelectedRows)
                 {
-                    // The parallel list is addressed by grid row index. This relies on the list
-                    // order matching the grid's row order, which holds only while the grid is
-                    // unsorted.
-                    this.lpapsizePpd.RemoveAt(etRow.Index);
                     // Deleting the row's bound DataRow raises dataTablePaperSize_RowDeleting, which
-                    // records the pending deletion, and removes the grid row.
+                    // records the pending deletion and takes the row's size out of the parallel
+                    // list, and removes the grid row.
                     ((DataRowView)etRow.DataBoundItem).Delete();
                 }
 
@@ -435,7 +432,7 @@ namespace PaperManagementApplication
                 //Add to 'unsaved sizes' list.
                 newSize.TypeOfUnit = typeof(Point);
                 // The size is stored in points, which is the form WriteSizesToFile sends to the
-                // library. The Equals match in RowDeleting also compares against points.
+                // library. The match in RowDeleting also compares against points.
                 newSize.Width = new Point(newSize.Width);
                 newSize.Length = new Point(newSize.Length);
                 this.lpapsizeUnsavedAdded.Add(newSize);
@@ -650,7 +647,7 @@ namespace PaperManagementApplication
             {
                 // Deleting a size that was added since the last save simply cancels that addition.
                 // The file never had it, so nothing is queued for removal.
-                if (etSize.Equals(exSize))
+                if (etSize.IsEqualTo(exSize, PMA_SizeCheckType.SizeAndName))
                 {
                     wasmatchedAdd = true;
                     this.lpapsizeUnsavedAdded.Remove(etSize);
@@ -668,7 +665,7 @@ namespace PaperManagementApplication
             //Remove in PPDInterface's local collection
             foreach (PaperSize etSize in this.lpapsizePpd)
             {
-                if (etSize.Equals(exSize))
+                if (etSize.IsEqualTo(exSize, PMA_SizeCheckType.SizeAndName))
                 {
                     this.lpapsizePpd.Remove(etSize);
                     break;
@@ -876,8 +873,10 @@ namespace PaperManagementApplication
         {
             // Only a single selected row is loaded into the editor, where it is shown but cannot
             // be re-added. Several or no selected rows clear the editor, while Delete stays
-            // available for any selection.
-            if (this.dgvPaperSizes.SelectedRows.Count == 1)
+            // available for any selection. While a row is removed, Mono's grid selects the next
+            // row before it drops the removed one, so the last grid row then has no list item
+            // left to show and clears the editor too.
+            if (this.dgvPaperSizes.SelectedRows.Count == 1 && this.dgvPaperSizes.SelectedRows[0].DataBoundItem != null)
             {
                 userControlPaperSize.SizeName = this.dgvPaperSizes.SelectedRows[0].Cells["Size Name"].Value as string;
                 // The points columns are decimal, so they are unboxed directly rather than parsed.

@@ -159,10 +159,14 @@ namespace PaperManagementApplication
             Control box = (Control)sender;
             if (box.Text == textOnEnter)
                 return;
-            // A typed number that is refused beeps, as the program's other boxes do.
+            // A typed number that is refused beeps, as the program's other boxes do, and the box
+            // takes back its text, so that a size once reported complete stays valid.
             if (box != textBoxSizeName && box.Text != "" &&
                 (box == textBoxWidth ? SizeWidth : SizeLength) == null)
+            {
                 System.Console.Beep();
+                box.Text = textOnEnter;
+            }
             else if (SizeComplete && DataChanged != null)
                 DataChanged(this, EventArgs.Empty);
         }

@@ -105,6 +105,15 @@ public class PaperSizeTests
         }
         TypeInTreeBox(pcu, inch, "Edge", "7", "20.5");
         Assert.True(add.Enabled);
+
+        // A width refused after that is taken back, so Add adds the size that was offered.
+        TextBox width = UI.Field<TextBox>(UI.Field<UserControlPaperSize>(pcu, "userControlPaperSize"), "textBoxWidth");
+        width.Focus();
+        width.Text = "30";
+        UI.Field<TreeView>(pcu, "treeviewAttributeChoices").Focus();
+        add.PerformClick();
+        UI.Pump();
+        Assert.Contains("Edge (7.00 x 20.50\")", SizeList(pcu));
     }
 
     /// <summary>

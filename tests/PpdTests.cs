@@ -213,4 +213,31 @@ public class PpdTests
         Assert.Single(seen);
         Assert.Equal(new[] { "Legal", "A4", "A5" }, FileSizes(path));
     }
+
+    [Fact]
+    public void DeletingAnyRowRemovesTheSizeItShows()
+    {
+        string path = CopyOfSample();
+        FormPSU psu = StartAndOpen(path);
+        TypeSize(psu, "Test300x400", 300m / 25.4m, 400m / 25.4m);
+        UI.Field<Button>(psu, "buttonAddSize").PerformClick();
+        UI.Pump();
+
+        // A5, clicked, is followed by the size just added.
+        Grid(psu).CurrentCell = Grid(psu).Rows[3].Cells[0];
+        UI.Field<Button>(psu, "buttonDeleteSize").PerformClick();
+        UI.Pump();
+        Assert.Equal(new[] { "US Letter", "US Legal", "A4", "Test300x400" }, Names(psu));
+
+        // In a sorted grid, the merge tool's list loses the size that the row shows.
+        Grid(psu).Sort(Grid(psu).Columns["Size Name"], System.ComponentModel.ListSortDirection.Ascending);
+        UI.Pump();
+        DeleteRows(psu, Array.IndexOf(Names(psu), "US Legal"));
+        Assert.Equal(new[] { "US Letter", "A4", "Test300x400" }, UI.Field<System.Collections.Generic.List<PaperSize>>(psu, "lpapsizePpd").Select(s => s.Name));
+
+        // A size added and deleted again never reaches the file.
+        DeleteRows(psu, Array.IndexOf(Names(psu), "Test300x400"));
+        Click(psu, "tsmiSave");
+        Assert.Equal(new[] { "Letter", "A4" }, FileSizes(path));
+    }
 }
