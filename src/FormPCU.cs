@@ -1090,6 +1090,9 @@ namespace PaperManagementApplication
 			this.dataTablePaperCatalog.ColumnChanged -= new DataColumnChangeEventHandler(dataTablePaperCatalog_ColumnChanged);
 			this.dataTablePaperCatalog.ColumnChanging -= new DataColumnChangeEventHandler(dataTablePaperCatalog_ColumnChanging);
 			this.dataGridPaperCatalog.CurrentCellChanged -= new EventHandler(dataGridPaperCatalog_CurrentCellChanged);
+			// An edit still open in the grid is dropped first: Mono's cell editor would keep the
+			// old catalog's text and later write it into the new one.
+			dataGridPaperCatalog.EndEdit(dataGridPaperCatalog.TableStyles[0].GridColumnStyles[dataGridPaperCatalog.CurrentCell.ColumnNumber], dataGridPaperCatalog.CurrentRowIndex, true);
 
 			//remove old catalog items from the gui widgets - otherwise old contents
      		//remain as cruft in the gui
@@ -3079,7 +3082,7 @@ namespace PaperManagementApplication
 								
 								// Removing the node changes the collection being enumerated, so
 								// the loop is left at once with break.
-								nodes.Remove( ((TreeNode)(myEnumerator.Current) ) );
+								((TreeNode)(myEnumerator.Current)).Remove();		// it sits under the Size root; Mono removes only direct children by collection
 								break;
 							}
 						}

@@ -479,4 +479,32 @@ public class CatalogTests : IDisposable
         pcu = Start(path);
         Assert.Equal("White", Column(pcu, "Color")[0]);
     }
+
+    [Fact]
+    public void ASizeTheMergeToolDeletesLeavesTheTree()
+    {
+        FormPCU pcu = Start(CopyOf(Shipped, "ekdm91c1_en"));
+        FormMERGETOOL merge = UI.Tool<FormMERGETOOL>((FormMain)pcu.MdiParent);
+        DataGridView sizes = UI.Field<DataGridView>(merge, "dgvCatSizes");
+        sizes.ClearSelection();
+        sizes.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[0].Value == "SRA3").Selected = true;
+        UI.Field<Button>(merge, "buttonDeleteCat").PerformClick();
+        UI.Field<Button>(merge, "buttonApply").PerformClick();
+        UI.Pump();
+        Assert.DoesNotContain("SRA3 (320.00 x 450.00mm)", Nodes(pcu, 0));
+    }
+
+    [Fact]
+    public void AfterYesToTheOpenPromptTheGridShowsTheNewCatalog()
+    {
+        string other = CopyOf(Data, "other");
+        FormPCU pcu = Start(CopyOf(Shipped, "ekdm91c1_en"));
+        Pick(pcu, 1, "Color", "Blue");
+        Cell(pcu, 0, "Name");                           // its editor opens
+        UI.Answer("Yes");
+        UI.AnswerFileDialog(other);
+        Click(pcu, "buttonOpenCatalog");
+        TextBox name = ((DataGridTextBoxColumn)Grid(pcu).TableStyles[0].GridColumnStyles["Name"]).TextBox;
+        Assert.Equal("Bond80", name.Visible ? name.Text : Grid(pcu)[0, 1]);
+    }
 }
