@@ -475,8 +475,9 @@ namespace PaperManagementApplication
         private void dgvDevice_RowStateChanged(object sender, DataGridViewRowStateChangedEventArgs e)
         {
             // Selecting a row copies its name and address into the edit boxes; deselecting clears
-            // them. The row index is used directly as the index into bsDevices.
-            if (e.StateChanged == DataGridViewElementStates.Selected)
+            // them. The row index is used directly as the index into bsDevices. The flags are
+            // tested one by one, since Mono passes the row's whole state.
+            if ((e.StateChanged & DataGridViewElementStates.Selected) != 0)
             {
                 if (!(e.Row.Selected))
                 {
@@ -489,7 +490,7 @@ namespace PaperManagementApplication
                     txtboxHost.Text = ((Device)bsDevices[e.Row.Index]).Address;
                 }
             }
-            else if (e.StateChanged == DataGridViewElementStates.Displayed)
+            else if ((e.StateChanged & DataGridViewElementStates.Displayed) != 0)
             {
                 // When the rows become displayed, no row is left selected and the edit boxes start
                 // out empty.

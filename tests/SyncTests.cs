@@ -203,6 +203,10 @@ public class SyncTests : IClassFixture<SyncTests.PressFixture>
                 Edit(page, "btnAdd", "Press 1", "127.0.0.1");     // the same name again
                 Edit(page, "btnAdd", "Press 2", "127.0.0.1");
                 Assert.Equal(new[] { "Press 1@127.0.0.1", "Press 2@127.0.0.1" }, Devices(page));
+                DataGridView grid = UI.Field<DataGridView>(page, "dgvDevice");
+                grid.CurrentCell = grid.Rows[0].Cells[0];       // a click on the row
+                UI.Pump();
+                Assert.Equal("Press 1@127.0.0.1", UI.Field<TextBox>(page, "txtboxName").Text + "@" + UI.Field<TextBox>(page, "txtboxHost").Text);
                 Edit(page, "btnModify", "Press A", "127.0.0.1", 0);
                 Edit(page, "btnDelete", "", "", 1);
                 Assert.Equal(new[] { "Press A@127.0.0.1" }, Devices(page));

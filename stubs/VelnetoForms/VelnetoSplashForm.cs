@@ -51,13 +51,14 @@ namespace VelnetoForms
         {
             VelnetoSplashForm splash = new VelnetoSplashForm(version, copyright, status, background);
             splash.Show();
+            Application.DoEvents();     // Mono paints a window only once the window system has shown it
             splash.Refresh();
             instance = splash;
         }
 
         public string LoadStatus
         {
-            set { labelStatus.Text = value; }
+            set { labelStatus.Text = value; labelStatus.Refresh(); }
         }
 
         /// <summary>
