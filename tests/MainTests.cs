@@ -378,6 +378,11 @@ public class MainTests
         finally
         {
             AppDomain.Unload(domain);
+            // Mono's windowing in that domain gave the process's X error handler to its own code:
+            // it goes back to this domain's, or the next X error calls into the unloaded domain.
+            Type x11 = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUIX11");
+            x11.GetMethod("XSetErrorHandler", BindingFlags.Static | BindingFlags.NonPublic)
+               .Invoke(null, new[] { x11.GetField("ErrorHandler", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null) });
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", env[0]);
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", env[1]);
         }

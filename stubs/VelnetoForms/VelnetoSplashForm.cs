@@ -51,8 +51,8 @@ namespace VelnetoForms
         {
             VelnetoSplashForm splash = new VelnetoSplashForm(version, copyright, status, background);
             splash.Show();
-            Application.DoEvents();     // Mono paints a window only once the window system has shown it
             splash.Refresh();
+            foreach (Control c in splash.Controls) c.Refresh();     // Mono's Refresh paints no child window
             instance = splash;
         }
 
