@@ -485,12 +485,9 @@ public class CatalogTests : IDisposable
     {
         FormPCU pcu = Start(CopyOf(Shipped, "ekdm91c1_en"));
         FormMERGETOOL merge = UI.Tool<FormMERGETOOL>((FormMain)pcu.MdiParent);
-        DataGridView sizes = UI.Field<DataGridView>(merge, "dgvCatSizes");
-        sizes.ClearSelection();
-        sizes.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[0].Value == "SRA3").Selected = true;
-        UI.Field<Button>(merge, "buttonDeleteCat").PerformClick();
-        UI.Field<Button>(merge, "buttonApply").PerformClick();
-        UI.Pump();
+        MergeTests.Pick(merge, "dgvCatSizes", "SRA3");
+        MergeTests.Press(merge, "buttonDeleteCat");
+        MergeTests.Press(merge, "buttonApply");
         Assert.DoesNotContain("SRA3 (320.00 x 450.00mm)", Nodes(pcu, 0));
     }
 

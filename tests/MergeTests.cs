@@ -42,7 +42,7 @@ public class MergeTests
         }
     }
 
-    static void Press(FormMERGETOOL merge, string button)
+    internal static void Press(FormMERGETOOL merge, string button)
     {
         UI.Field<Button>(merge, button).PerformClick();
         UI.Pump();
@@ -53,7 +53,7 @@ public class MergeTests
         return grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[0].Value).ToList();
     }
 
-    static void Pick(FormMERGETOOL merge, string grid, params string[] names)
+    internal static void Pick(FormMERGETOOL merge, string grid, params string[] names)
     {
         DataGridView g = UI.Field<DataGridView>(merge, grid);
         g.ClearSelection();
