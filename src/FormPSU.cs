@@ -242,6 +242,8 @@ namespace PaperManagementApplication
                     // list, and removes the grid row.
                     ((DataRowView)etRow.DataBoundItem).Delete();
                 }
+                // The editor is loaded from the selection that is left once the rows are gone.
+                dgvPaperSizes_SelectionChanged(dgvPaperSizes, EventArgs.Empty);
 
                 // Listeners are told the resulting size list once, after all selected rows have
                 // been removed.
@@ -874,8 +876,9 @@ namespace PaperManagementApplication
             // Only a single selected row is loaded into the editor, where it is shown but cannot
             // be re-added. Several or no selected rows clear the editor, while Delete stays
             // available for any selection. While a row is removed, Mono's grid selects the next
-            // row before it drops the removed one, so the last grid row then has no list item
-            // left to show and clears the editor too.
+            // row before it drops the removed one, so the rows read here may not match their list
+            // items (the last one has none and clears the editor); DeleteSelectedRows therefore
+            // loads the editor again once the removal ends.
             if (this.dgvPaperSizes.SelectedRows.Count == 1 && this.dgvPaperSizes.SelectedRows[0].DataBoundItem != null)
             {
                 userControlPaperSize.SizeName = this.dgvPaperSizes.SelectedRows[0].Cells["Size Name"].Value as string;

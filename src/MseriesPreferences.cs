@@ -316,6 +316,8 @@ namespace PaperManagementApplication
             // Nothing is removed unless a row is current; the Delete button is only enabled while
             // a row is selected.
             bsDevices.RemoveAt(dgvDevice.CurrentRow.Index);
+            if (dgvDevice.CurrentRow != null)
+                dgvDevice_RowStateChanged(dgvDevice, new DataGridViewRowStateChangedEventArgs(dgvDevice.CurrentRow, DataGridViewElementStates.Selected));
             ClearDeviceControls();
             UpdateControls();
         }
@@ -469,14 +471,16 @@ namespace PaperManagementApplication
 
         private void dgvDevice_SelectionChanged(object sender, EventArgs e)
         {
-            
+            UpdateControls();
         }
 
         private void dgvDevice_RowStateChanged(object sender, DataGridViewRowStateChangedEventArgs e)
         {
             // Selecting a row copies its name and address into the edit boxes; deselecting clears
             // them. The row index is used directly as the index into bsDevices. The flags are
-            // tested one by one, since Mono passes the row's whole state.
+            // tested one by one, since Mono passes the row's whole state. While a row is removed,
+            // Mono selects the next row before it drops the removed one, so that row's index can
+            // be past the end of bsDevices; btnDelete_Click loads it once the removal ends.
             if ((e.StateChanged & DataGridViewElementStates.Selected) != 0)
             {
                 if (!(e.Row.Selected))
@@ -484,7 +488,7 @@ namespace PaperManagementApplication
                     txtboxName.Text = "";
                     txtboxHost.Text = "";
                 }
-                else
+                else if (e.Row.Index < bsDevices.Count)
                 {
                     txtboxName.Text = ((Device)bsDevices[e.Row.Index]).Name;
                     txtboxHost.Text = ((Device)bsDevices[e.Row.Index]).Address;

@@ -228,6 +228,7 @@ public class PpdTests
         UI.Field<Button>(psu, "buttonDeleteSize").PerformClick();
         UI.Pump();
         Assert.Equal(new[] { "US Letter", "US Legal", "A4", "Test300x400" }, Names(psu));
+        Assert.Equal("Test300x400", UI.Field<UserControlPaperSize>(psu, "userControlPaperSize").SizeName);   // the row now selected
 
         // In a sorted grid, the merge tool's list loses the size that the row shows.
         Grid(psu).Sort(Grid(psu).Columns["Size Name"], System.ComponentModel.ListSortDirection.Ascending);

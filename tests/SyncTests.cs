@@ -207,9 +207,11 @@ public class SyncTests : IClassFixture<SyncTests.PressFixture>
                 grid.CurrentCell = grid.Rows[0].Cells[0];       // a click on the row
                 UI.Pump();
                 Assert.Equal("Press 1@127.0.0.1", UI.Field<TextBox>(page, "txtboxName").Text + "@" + UI.Field<TextBox>(page, "txtboxHost").Text);
-                Edit(page, "btnModify", "Press A", "127.0.0.1", 0);
-                Edit(page, "btnDelete", "", "", 1);
+                Assert.True(UI.Field<Button>(page, "btnDelete").Enabled);
+                Edit(page, "btnModify", "Press A", "127.0.0.1", 1);
+                Edit(page, "btnDelete", "", "", 0);            // a row with another below it
                 Assert.Equal(new[] { "Press A@127.0.0.1" }, Devices(page));
+                Assert.Equal("Press A", UI.Field<TextBox>(page, "txtboxName").Text);
             });
             Assert.Contains(StrResource.GetMessage("eMessage_18034"), seen.Single());
 
