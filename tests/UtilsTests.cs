@@ -22,7 +22,7 @@ public class UtilsTests
         List<string> seen = UI.Answer("OK", "OK");
         main = new FormMain();
         while (seen.Count < 2) MessageBox.Show("drain");
-        return (FormPCU)typeof(FormMain).GetField("formPcu", Private).GetValue(main);
+        return UI.Field<FormPCU>(main, "formPcu");
     }
 
     [Fact]
