@@ -144,8 +144,8 @@ namespace PaperManagementApplication
                     cache.Add(uri, "Basic", new NetworkCredential(uname,passwd));
                     req.Credentials = cache;
                 }
-                // GetResponse throws WebException for most non-2xx codes, so a 403 usually arrives
-                // as Failed through the catch, not as AuthRequired.
+                // GetResponse throws WebException for most non-2xx codes, so a 401 or 403 arrives
+                // through the catch, which returns AuthRequired for them.
                 using (HttpWebResponse resp = (HttpWebResponse)req.GetResponse())
                 {
                     if (resp.StatusCode == HttpStatusCode.Forbidden)
@@ -159,8 +159,13 @@ namespace PaperManagementApplication
                     //success
                 }
             }
-            catch (WebException)
+            catch (WebException e)
             {
+                HttpWebResponse resp = e.Response as HttpWebResponse;
+                if (resp != null && (resp.StatusCode == HttpStatusCode.Unauthorized || resp.StatusCode == HttpStatusCode.Forbidden))
+                {
+                    return ConnectionResult.AuthRequired;
+                }
                 return ConnectionResult.Failed;
             }
             catch (UriFormatException)
@@ -169,15 +174,35 @@ namespace PaperManagementApplication
             }
             
             // validate parse of devcap file
+            string pathDevcap = uri.ToString();
             try
             {
-                // Only InvalidOperationException maps to DevcapInvalid; any other exception from
-                // the parser propagates to the caller.
-                DevcapsParser.Parse(uri.ToString());
+                // The parser fetches a URL with no credentials, so when they are given it reads a
+                // copy fetched with them instead. Only InvalidOperationException maps to
+                // DevcapInvalid; any other exception from the parser propagates to the caller.
+                if (uname != null && passwd != null)
+                {
+                    pathDevcap = Path.GetTempFileName();
+                    using (WebClient client = new WebClient())
+                    {
+                        CredentialCache cache = new CredentialCache();
+                        cache.Add(uri, "Basic", new NetworkCredential(uname, passwd));
+                        client.Credentials = cache;
+                        client.DownloadFile(uri, pathDevcap);
+                    }
+                }
+                DevcapsParser.Parse(pathDevcap);
             }
             catch (System.InvalidOperationException)
             {
                 return ConnectionResult.DevcapInvalid;
+            }
+            finally
+            {
+                if (pathDevcap != uri.ToString())
+                {
+                    File.Delete(pathDevcap);
+                }
             }
 
             return ConnectionResult.OK;
@@ -185,11 +210,18 @@ namespace PaperManagementApplication
 
         /// <summary>
         /// Copies the devcaps file to the given path in 256-byte chunks, overwriting any existing
-        /// file; network or I/O errors propagate to the caller.
+        /// file, with the stored credentials if any; network or I/O errors propagate to the caller.
         /// </summary>
         public void GetDevcapFile(string pathLocalFileIn)
         {
             HttpWebRequest req = (HttpWebRequest)WebRequest.Create(uri);
+            // The stored credentials are attached as in TryConnect, where they were proven.
+            if (username != null && password != null)
+            {
+                CredentialCache cache = new CredentialCache();
+                cache.Add(uri, "Basic", new NetworkCredential(username, password));
+                req.Credentials = cache;
+            }
             WebResponse resp = req.GetResponse();
             Stream instream = null;
             FileStream outfile = null;

@@ -404,7 +404,7 @@ namespace PaperManagementApplication
             }
 
             // The connection is retested only when the address has changed. If only the name
-            // changed, the device is accepted without connecting.
+            // changed, the device is accepted without connecting and keeps its credentials.
             if (deviceIn.Address != ((Device)bsDevices.Current).Address)
             {
                 Device.ConnectionResult result = deviceIn.TryConnect(null, null);
@@ -445,6 +445,11 @@ namespace PaperManagementApplication
                         }
                     }
                 }
+            }
+            else
+            {
+                deviceIn.UserName = ((Device)bsDevices.Current).UserName;
+                deviceIn.Password = ((Device)bsDevices.Current).Password;
             }
 
             return true;

@@ -224,6 +224,46 @@ public class SyncTests : IClassFixture<SyncTests.PressFixture>
     }
 
     [Fact]
+    public void PressAskingForAPasswordIsAddedRenamedAndDownloadedFrom()
+    {
+        SetPresses();
+        press.UserName = "operator";
+        press.Password = "secret";
+        FormMain main = UI.StartMain();
+        try
+        {
+            // The credentials dialog is answered with OK after its boxes are filled in.
+            List<string> seen = InPreferences(main, 1, page =>
+            {
+                DialogAuthentication dlg = UI.Field<DialogAuthentication>(page, "dlgauth");
+                UI.Field<TextBox>(dlg, "txtboxUserName").Text = "operator";
+                UI.Field<TextBox>(dlg, "txtboxPassword").Text = "secret";
+                Edit(page, "btnAdd", "Locked", "127.0.0.1");
+                Assert.Equal(new[] { "Locked@127.0.0.1" }, Devices(page));
+                Edit(page, "btnModify", "Locked press", "127.0.0.1", 0);
+            });
+            Assert.Contains(StrResource.GetLabel("eLabel_UserName"), seen.Single());
+            PaperManagementApplication.Properties.Preferences.Default.Reload();
+            Device dev = PaperManagementApplication.Properties.Preferences.Default.MSeries_DeviceSetup_DeviceList.Single();
+            Assert.Equal("Locked press operator secret", dev.Name + " " + dev.UserName + " " + dev.Password);
+
+            // Downloads with the stored password; once the press has another one, the download is
+            // refused (the third answer) and the open file stays as it was.
+            string open = Data("catalog.xml", "locked.xml"), before = File.ReadAllText(open);
+            FormSync sync = OpenCatalog(main, open);
+            seen = UI.Answer("OK", "OK", "OK");
+            UI.Field<Button>(sync, "btnDownload").PerformClick();
+            Assert.Equal(File.ReadAllText(Shipped), File.ReadAllText(open));
+            press.Password = "changed";
+            Data("catalog.xml", "locked.xml");
+            UI.Field<Button>(sync, "btnDownload").PerformClick();
+            Assert.Contains(StrResource.GetMessage("msg_SubstrateCatalogDownloadError"), seen[2]);
+            Assert.Equal(before, File.ReadAllText(open));
+        }
+        finally { press.UserName = null; main.Close(); }
+    }
+
+    [Fact]
     public void PressWithoutValidCatalogIsRefused()
     {
         FormMain main = UI.StartMain();

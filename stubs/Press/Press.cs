@@ -1,9 +1,10 @@
 // Stand-in for a press, which cannot be had here: a small HTTP server on 127.0.0.1 port 80 that
 // serves the press's substrate catalog at /cdfeUisAccess/devcaps.xml, where the program's Device
-// looks for it (a HEAD request, then GET). Run as root: mono Press.exe [catalog file].
+// looks for it (a HEAD request, then GET). Run as root: mono Press.exe [catalog file] [user password].
 using System;
 using System.IO;
 using System.Net;
+using System.Text;
 using System.Threading;
 
 namespace Press
@@ -17,6 +18,12 @@ namespace Press
         /// 404 Not Found.
         /// </summary>
         public string CatalogFile;
+
+        /// <summary>
+        /// While set, the press asks for this user name and password (HTTP Basic): a request
+        /// without them is answered 401 Unauthorized.
+        /// </summary>
+        public string UserName, Password;
 
         public PressServer(string catalogFile)
         {
@@ -53,7 +60,12 @@ namespace Press
                 HttpListenerResponse response = context.Response;
                 try
                 {
-                    if (context.Request.Url.AbsolutePath != "/cdfeUisAccess/devcaps.xml" || !File.Exists(CatalogFile))
+                    if (UserName != null && context.Request.Headers["Authorization"] != "Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes(UserName + ":" + Password)))
+                    {
+                        response.StatusCode = (int)HttpStatusCode.Unauthorized;
+                        response.AddHeader("WWW-Authenticate", "Basic realm=\"press\"");
+                    }
+                    else if (context.Request.Url.AbsolutePath != "/cdfeUisAccess/devcaps.xml" || !File.Exists(CatalogFile))
                     {
                         response.StatusCode = (int)HttpStatusCode.NotFound;
                     }
@@ -79,6 +91,11 @@ namespace Press
         public static void Main(string[] args)
         {
             PressServer press = new PressServer(Path.GetFullPath(args.Length > 0 ? args[0] : "devcaps.xml"));
+            if (args.Length > 2)
+            {
+                press.UserName = args[1];
+                press.Password = args[2];
+            }
             press.Start();
             Console.WriteLine("Press at http://127.0.0.1/cdfeUisAccess/devcaps.xml serving " + press.CatalogFile);
             Thread.Sleep(Timeout.Infinite);
