@@ -112,32 +112,38 @@ namespace PaperManagementApplication
                     // The file goes to the current working directory and overwrites any earlier
                     // copy.
                     string httpFileName = @".\httpDevCaps.xml";
-                    StreamWriter sw = new StreamWriter(httpFileName);
-                    int length = strbldRequestData.Length;
-                    int chunk = 16384;
-
-                    int index = 0;
-                    // Writes in 16384-character chunks; the last chunk takes whatever remains,
-                    // e.g. 40000 characters give 16384, 16384 and 7232.
-                    for (index = 0; index < length; index = index + chunk)
+                    using (StreamWriter sw = new StreamWriter(httpFileName))
                     {
-                        if (length - index <= chunk)
-                        {
-                            sw.Write(strbldRequestData.ToString(index, length - index));
-                        }
-                        else
-                        {
-                            sw.Write(strbldRequestData.ToString(index, chunk));
-                        }
-                    }
+                        int length = strbldRequestData.Length;
+                        int chunk = 16384;
 
-                    sw.Close();
+                        int index = 0;
+                        // Writes in 16384-character chunks; the last chunk takes whatever remains,
+                        // e.g. 40000 characters give 16384, 16384 and 7232.
+                        for (index = 0; index < length; index = index + chunk)
+                        {
+                            if (length - index <= chunk)
+                            {
+                                sw.Write(strbldRequestData.ToString(index, length - index));
+                            }
+                            else
+                            {
+                                sw.Write(strbldRequestData.ToString(index, chunk));
+                            }
+                        }
+
+                        sw.Close();
+                    }
                     streamResponse.Close();
                 }
             }
-            catch (WebException) // This is a fallback catch when the web request is aborted due to timeout
-            {}
-            // Reached after the final read or a WebException, but not after a chained read, which
+            // The fallback when the web request is aborted due to timeout, or when the connection
+            // drops or a write fails; the response and its stream are released.
+            catch (Exception e) when (e is WebException || e is IOException)
+            {
+                ((RequestState)asyncResult.AsyncState).response.Close();
+            }
+            // Reached after the final read or a failure, but not after a chained read, which
             // returns early above.
             allDone.Set();
             return;
