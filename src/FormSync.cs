@@ -877,6 +877,7 @@ namespace PaperManagementApplication
                 }
                 catch (Exception)
                 {
+                    File.Delete(strPathTemp);
                     MessageManager.instance.ShowErrorMessage(Win_PMA_Utils.StrResource.GetMessage("msg_SubstrateCatalogDownloadError"));
                     return;
                 }
@@ -892,6 +893,10 @@ namespace PaperManagementApplication
                 {
                     MessageManager.instance.ShowErrorMessage(Win_PMA_Utils.StrResource.GetMessage("msg_SubstrateCatalogOverwriteError"));
                     return;
+                }
+                finally
+                {
+                    File.Delete(strPathTemp);
                 }
 
                 // Open the new file.
