@@ -210,9 +210,9 @@ namespace PaperManagementApplication
 
         private void btnPSUFileBrowse_Click(object sender, System.EventArgs e)
         {
-            // This sets a file path, not a folder, as the initial directory; UpdateGui had set the
-            // parent folder instead.
-            ofdPSU.InitialDirectory = this.prefsTarget.Monochrome_Startup_PsuUserDefFile;
+            // The dialog opens in the folder of the default file, as UpdateGui sets it.
+            if (!String.IsNullOrEmpty(this.prefsTarget.Monochrome_Startup_PsuUserDefFile))
+                ofdPSU.InitialDirectory = Directory.GetParent(this.prefsTarget.Monochrome_Startup_PsuUserDefFile).FullName;
             ofdPSU.FileName = "";
             if (ofdPSU.ShowDialog() == DialogResult.OK)
             {
@@ -242,9 +242,9 @@ namespace PaperManagementApplication
             if (this.Visible)
             {
                 UpdateGui();
-                // Only the PCU flag is reset here; the PSU flag keeps its previous value until its
-                // group box is left again.
+                // Both flags are reset here, until their group boxes are left again.
                 this.fPcuFileNotSpecified = false;
+                this.fPsuFileNotSpecified = false;
             }
         }
 
