@@ -130,6 +130,10 @@ namespace PaperManagementApplication
             {
                 return ConnectionResult.Failed;
             }
+            finally
+            {
+                p.Dispose();
+            }
           
             // validate devcap file exists
             try

@@ -559,6 +559,10 @@ namespace PaperManagementApplication
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                dlgauth.Dispose();
+            }
             base.Dispose(disposing);
         }
 
