@@ -235,8 +235,8 @@ namespace PaperManagementApplication
                     Properties.Preferences.Default.Context,
                     Properties.Preferences.Default.Properties,
                     Properties.Preferences.Default.Providers );
-                // Only the monochrome page is pointed at the working copy; the M series page is
-                // left with its own target.
+                // The monochrome page is pointed at the working copy; the M series page reads it
+                // from its parent form.
                 if (monopref!= null) monopref.prefsTarget = prefsTemp;
 
                 UpdateControls();
