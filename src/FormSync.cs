@@ -945,9 +945,9 @@ namespace PaperManagementApplication
                         {
                             PpdLib.PPD_Interface_GetMediaSizes(0, sbMSizeName, sbMSizeTranslation, sbMSizeCode, sbMSizeSubstrateCode, ref mwidth, ref mheight, ref mlrm, ref mtrm);
                             // Entry 0 is always the one removed, so each pass shifts the remaining
-                            // sizes down. The name and translation buffers are parsed as decimals
-                            // and truncated to int, so this only works while those fields hold
-                            // numeric text.
+                            // sizes down. The first two buffers, named for the name and translation,
+                            // receive the size's width and length in points as text (see
+                            // PpdLib.PPD_Interface_GetMediaSizes); they are parsed and truncated to int.
                             PpdLib.PPD_Interface_RemoveMediaSize((int)Convert.ToDecimal(sbMSizeName.ToString()), (int)Convert.ToDecimal(sbMSizeTranslation.ToString()));
                         }
                     }
