@@ -1844,10 +1844,10 @@ namespace PaperManagementApplication
 					
 					if (this.CheckForSizeDup ( paperSize, PMA_SizeCheckType.SizeOrName ) == false)
 					{
-						// Width and length are passed as inch values, together with the size's own
+						// Width and length are passed in the size's own unit, together with its
 						// unit code.
-						if (this.mvarJm.AddPaperDefinition((float)(float)new Inch(paperSize.Width).ToDecimal(),
-						                                   (float)(float)new Inch(paperSize.Length).ToDecimal(),
+						if (this.mvarJm.AddPaperDefinition((float)paperSize.Width.ToDecimal(),
+						                                   (float)paperSize.Length.ToDecimal(),
 						                                   (int)paperSize.JseUnit,
 						                                   paperSize.Name) == false)
 						{
@@ -2469,15 +2469,15 @@ namespace PaperManagementApplication
 						break;
 					}
 				}
-				// Index 1 of the size list skips the "Add size..." entry kept at index 0. The
-				// color, weight and type lists are indexed at 1 too, so they need at least two
-				// entries when a row is added.
+				// Index 1 of the size list skips the "Add size..." entry kept at index 0, and
+				// index 1 of the weight list skips the "*" kept at index 0. The color and type
+				// lists have no such entry, so their first value is taken.
 				object [] newItem =  {0
 					                     , newName
 					                     , this.defFileSizeArrayList[1]
-					                     , this.defColorArrayList[1]
+					                     , this.defColorArrayList[0]
 					                     , this.defWeightArrayList[1]
-					                     , this.defTypeArrayList[1]
+					                     , this.defTypeArrayList[0]
 					                     , StrResource.GetLabel("ePaperTwoSidedLabel")
 					                     , StrResource.GetLabel("eLabel_No")
 					                     , StrResource.GetLabel("eLabel_No")
@@ -2883,6 +2883,8 @@ namespace PaperManagementApplication
 
 		private void userControlPaperSize_Enter(object sender, EventArgs e)
 		{
+			this.userControlPaperSize.DataChanged -=
+				new EventHandler(this.userControlPaperSize_DataChanged);
 			this.userControlPaperSize.DataChanged +=
 				new EventHandler(this.userControlPaperSize_DataChanged);
 		}

@@ -50,19 +50,14 @@ namespace PaperManagementApplication
                 }
                 catch
                 {
-                    // A non-numeric weight is treated as a catalogue access error. The -1 fills %d
-                    // in the message, and the process then exits.
-                    int i = -1;
-                    string message0 = StrResource.GetMessage("msg_PaperCatalogAccessError");
-                    string message = message0.Replace("%d", i.ToString());
-
-                    message = message + "\n" + lCatalogName;
-
-                    MessageManager.instance.ShowWarningMessage(message);
-
-                    MessageManager.instance.ShowWarningMessage(StrResource.GetMessage("msg_AppTerminating"));
-                    Environment.Exit(0);
-                    return 0; //we will never reach this line, it's only to be syntatically correct
+                    // A weight that is not a whole number (text read from a catalog file) sorts
+                    // after the numbers, and among its kind by text, as in the weight list.
+                    int dx, dy;
+                    bool xIsNumber = int.TryParse(tx.Text, out dx);
+                    bool yIsNumber = int.TryParse(ty.Text, out dy);
+                    if (xIsNumber != yIsNumber)
+                        return xIsNumber ? -1 : 1;
+                    return String.Compare(tx.Text, ty.Text);
                 }
             }
 

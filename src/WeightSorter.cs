@@ -29,8 +29,7 @@ namespace PaperManagementApplication
 
             try
             {
-                // Both values must parse as int; any other input, including null, shows the
-                // catalog error and ends the whole process with exit code 0.
+                // Values that parse as int are ordered by number; see the catch for the others.
                 x1 = int.Parse(x.ToString());
                 y1 = int.Parse(y.ToString());
 
@@ -46,18 +45,13 @@ namespace PaperManagementApplication
             }
             catch
             {
-                int ErrorCode = -1;
-
-                string szMsg = StrResource.GetMessage("msg_PaperCatalogAccessError");
-                szMsg = szMsg.Replace("%d", ErrorCode.ToString());
-                szMsg = szMsg + "\n" + lCatalogName;
-
-                MessageManager.instance.ShowWarningMessage(szMsg);
-                MessageManager.instance.ShowWarningMessage(StrResource.GetMessage("msg_AppTerminating"));
-                System.Environment.Exit(0);
-                // Never reached, since Exit does not return; it is needed only because the method
-                // must return a value.
-                return 0;
+                // A value that is not a whole number (empty, or text read from a catalog file)
+                // sorts after the numbers, and among its kind by text.
+                bool xIsNumber = int.TryParse(x.ToString(), out x1);
+                bool yIsNumber = int.TryParse(y.ToString(), out y1);
+                if (xIsNumber != yIsNumber)
+                    return xIsNumber ? -1 : 1;
+                return String.Compare(x.ToString(), y.ToString());
             }
         }
     }

@@ -226,6 +226,24 @@ public class CatalogTests : IDisposable
         Menu(pcu, "tsmiOpen");
     }
 
+    /// <summary>Opens a catalog, pressing OK on each message box that opens meanwhile.</summary>
+    static void OpenPressingOk(FormPCU pcu, string path)
+    {
+        System.Threading.Timer timer = new System.Threading.Timer(_ =>
+        {
+            Form[] open;
+            try { open = Application.OpenForms.Cast<Form>().ToArray(); }
+            catch (InvalidOperationException) { return; }
+            foreach (Form f in open.Where(f => !f.IsDisposed && f.IsHandleCreated && f.Modal && f.Visible))
+            {
+                Button ok = Find<Button>(f);
+                if (ok != null && ok.Text == "OK") f.BeginInvoke((MethodInvoker)ok.PerformClick);
+            }
+        }, null, 100, 100);
+        Open(pcu, path);
+        timer.Dispose();
+    }
+
     [Fact]
     public void FirstStartShowsTheInstalledCatalogAndOpenShowsAnother()
     {
@@ -251,6 +269,14 @@ public class CatalogTests : IDisposable
         Assert.Equal("Card", DefaultPaper(pcu));
         Assert.Equal(new[] { "SRA4 (225.00 x 320.00mm)", "Tabloid (11.00 x 17.00\")" }, Nodes(pcu, 0));
         Assert.Equal(new[] { "*", "160", "80" }, Nodes(pcu, 2));
+
+        // A weight that is not a number is listed after the numbers.
+        string words = CopyOf(Data, "other");
+        File.AppendAllText(words + ".atr", "weight\theavy\nweight\t120\n");
+        OpenPressingOk(pcu, words);
+        Assert.Equal(words, pcu.PaperCatalogFileName);
+        Assert.Equal(new[] { "*", "80", "120", "160", "heavy" }, UI.Field<System.Collections.ArrayList>(pcu, "defWeightArrayList").Cast<string>());
+        Assert.Equal(new[] { "*", "80", "120", "160", "heavy" }, UI.Field<TreeView>(pcu, "treeviewAttributeChoices").Nodes[2].Nodes.Cast<TreeNode>().Select(n => n.Text));
     }
 
     [Fact]
@@ -280,6 +306,8 @@ public class CatalogTests : IDisposable
         Cell(pcu, View(pcu).Count, "Name");
         Cell(pcu, 0, "Name");
         Assert.Equal("Paper1", Column(pcu, "Name").Last());
+        // The first colour and type of the lists, the first weight after "*".
+        Assert.Equal(new[] { "Blue", "75", "Bond" }, new[] { "Color", "Weight", "Type" }.Select(c => View(pcu)[View(pcu).Count - 1][c].ToString()));
 
         var seen = UI.Answer("Yes", "OK", "No");
         SelectRow(pcu, 2);

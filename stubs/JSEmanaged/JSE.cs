@@ -390,7 +390,7 @@ namespace JSEmanaged
         /// <summary>
         /// Appends a size definition, kept in inches or millimetres; points are kept as inches.
         /// Millimetre sizes whose sides are both 20.5 or less (the largest paper side, in inches)
-        /// come in inches, as the tool's Add button sends them, and are converted.
+        /// are taken as given in inches and converted.
         /// </summary>
         public bool AddPaperDefinition(float width, float length, int unit, string alias)
         {
