@@ -300,11 +300,11 @@ namespace PaperManagementApplication
             {
                 PpdLib.PPD_Interface_GetMediaSizes(i, sizeWidth, sizeLength, header1, sizeName,
                             ref left, ref bottom, ref right, ref top);
-                // The library reports sizes in points as text. decimal.Parse reads that text with
-                // the current culture's number format.
+                // The library reports sizes in points as text, with a dot as decimal point
+                // whatever the current culture.
                 PaperSize etPpSize = new PaperSize(sizeName.ToString(),
-                                            (Unit)new Point(decimal.Parse(sizeWidth.ToString())),
-                                            (Unit)new Point(decimal.Parse(sizeLength.ToString())));
+                                            (Unit)new Point(decimal.Parse(sizeWidth.ToString(), CultureInfo.InvariantCulture)),
+                                            (Unit)new Point(decimal.Parse(sizeLength.ToString(), CultureInfo.InvariantCulture)));
 
                 DataRow newRow = this.dataTablePaperSize.NewRow();
                 newRow["Size Name"] = etPpSize.Name;
@@ -711,7 +711,10 @@ namespace PaperManagementApplication
         private void userControlPaperSize_Enter(object sender, System.EventArgs e)
         {
             if (!string.IsNullOrEmpty(PpdFileName))
+            {
+                this.userControlPaperSize.DataChanged -= new System.EventHandler(this.userControlPaperSize_DataChanged);
                 this.userControlPaperSize.DataChanged += new System.EventHandler(this.userControlPaperSize_DataChanged);
+            }
         }
 
         private void MultiCastEventIssuer_mergePPDSizesEvent(object from, MergePPDSizesEventArgs e)

@@ -941,9 +941,9 @@ namespace PaperManagementApplication
                             PpdLib.PPD_Interface_GetMediaSizes(0, sbMSizeName, sbMSizeTranslation, sbMSizeCode, sbMSizeSubstrateCode, ref mwidth, ref mheight, ref mlrm, ref mtrm);
                             // Entry 0 is always the one removed, so each pass shifts the remaining
                             // sizes down. The name and translation buffers are parsed as decimals
-                            // and truncated to int, so this only works while those fields hold
-                            // numeric text.
-                            PpdLib.PPD_Interface_RemoveMediaSize((int)Convert.ToDecimal(sbMSizeName.ToString()), (int)Convert.ToDecimal(sbMSizeTranslation.ToString()));
+                            // (the library's dot-decimal text) and truncated to int, so this only
+                            // works while those fields hold numeric text.
+                            PpdLib.PPD_Interface_RemoveMediaSize((int)Convert.ToDecimal(sbMSizeName.ToString(), System.Globalization.CultureInfo.InvariantCulture), (int)Convert.ToDecimal(sbMSizeTranslation.ToString(), System.Globalization.CultureInfo.InvariantCulture));
                         }
                     }
 

@@ -115,6 +115,19 @@ public class PpdTests
             new[] { "Width (inch)", "Length (inch)", "Width (mm)", "Length (mm)", "Width (points)", "Length (points)" }
                 .Select(c => (decimal)letter.Cells[c].Value));
         Assert.Equal(595.28m, (decimal)Grid(psu).Rows[3].Cells["Length (points)"].Value);
+
+        // The same under a culture whose decimal separator is a comma.
+        System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+        System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        try
+        {
+            psu = StartAndOpen(CopyOfSample());
+            Assert.Equal(new decimal[] { 419.53m, 595.28m }, new[] { "Width (points)", "Length (points)" }.Select(c => (decimal)Grid(psu).Rows[3].Cells[c].Value));
+        }
+        finally
+        {
+            System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+        }
     }
 
     [Fact]
