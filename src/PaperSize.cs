@@ -73,9 +73,9 @@ namespace PaperManagementApplication
             else                
                 sWidth = "8.5";
             
-            // Skips the "x" and one more character, which assumes a space follows the separator,
-            // as in "8.5x 11\"".
-            startOfNumPart = paperNameEndIndex + 2;
+            // Skips the "x" alone; a space after it, as in "8.5 x 11\"", is let through by
+            // decimal.Parse.
+            startOfNumPart = paperNameEndIndex + 1;
             paperTypeEndParen = teststr.IndexOf(")");
             if (paperTypeEndParen > 0) // if the closing parenthesis exists
                 sLength = teststr.Substring(startOfNumPart, paperTypeEndParen - startOfNumPart);

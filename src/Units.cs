@@ -111,7 +111,9 @@ namespace PaperManagementApplication
         /// <returns>Hash code</returns>
         public override int GetHashCode() 
         {
-            return this.ToDecimal().GetHashCode() ^ this.Symbol.GetHashCode();
+            // From the length in millimetres, as Equals compares, so equal lengths in different
+            // units hash alike.
+            return new Millimeter(this).ToDecimal().GetHashCode();
 	    }
     
 	    /// <summary>
@@ -218,7 +220,6 @@ namespace PaperManagementApplication
         /// </summary>
         public override string Symbol
         {
-            // Used in GetHashCode, so changing it changes the hash codes.
             get { return "mm"; }
         }
     }
@@ -413,7 +414,6 @@ namespace PaperManagementApplication
         /// </summary>
         public override string Symbol
         {
-            // Used in GetHashCode, so changing it changes the hash codes.
             get { return "pt"; }
         }
     }

@@ -19,6 +19,7 @@ public class UnitTests
         Assert.Equal(1m, new Inch(new Millimeter(25.4m)).ToDecimal());
         // Unit.Equals compares millimetres exactly.
         Assert.True(new Inch(11m).Equals(new Point(792m)));
+        Assert.Single(new System.Collections.Generic.HashSet<Unit> { new Inch(11m), new Point(792m), new Millimeter(279.4m) });
         Assert.True(new Millimeter(210m) < new Inch(8.5m));
     }
 
@@ -41,6 +42,7 @@ public class UnitTests
         Assert.Equal(typeof(Millimeter), back.TypeOfUnit);
         Assert.Equal("A4", back.Name);
         Assert.Equal(297m, back.Length.ToDecimal());
+        Assert.Equal(297m, new PaperSize("A4 (210x297mm)").Length.ToDecimal());
 
         // Only the first word of the name is kept, and a length without "mm" is inches.
         PaperSize letter = new PaperSize("US Letter (8.50 x 11.00\")");
