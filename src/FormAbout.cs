@@ -87,6 +87,11 @@ namespace PaperManagementApplication
                 {
                     components.Dispose();
                 }
+                // The logo read in the constructor.
+                if (pictureBoxLogo.BackgroundImage != null)
+                {
+                    pictureBoxLogo.BackgroundImage.Dispose();
+                }
             }
             base.Dispose( disposing );
         }

@@ -136,9 +136,9 @@ namespace PaperManagementApplication
 		{
             bool createdNew;
             
-            // The mutex is named after the full name of the System.Data assembly. A second launch
+            // The mutex is named after the full name of this program's assembly. A second launch
             // finds it already exists and exits at once.
-            System.Threading.Mutex mtxOneAndOnly = new System.Threading.Mutex(true, typeof(System.Data.DataSet).Assembly.FullName.ToString(), out createdNew);
+            System.Threading.Mutex mtxOneAndOnly = new System.Threading.Mutex(true, typeof(FormMain).Assembly.FullName.ToString(), out createdNew);
 
             if (!createdNew)
             {
@@ -381,10 +381,14 @@ namespace PaperManagementApplication
                 formPrefDialog = new FormOldPreferences();
             }
 
-            // An active MDI child must exist, since its cursor is set after the dialog closes.
+            // The active MDI child's cursor, if a tool is still open, is set after the dialog closes.
             formPrefDialog.ShowDialog();
-            ((Form)this.ActiveMdiChild).Cursor = Cursors.WaitCursor;
-            ((Form)this.ActiveMdiChild).Cursor = Cursors.Default;
+            formPrefDialog.Dispose();
+            if (this.ActiveMdiChild != null)
+            {
+                ((Form)this.ActiveMdiChild).Cursor = Cursors.WaitCursor;
+                ((Form)this.ActiveMdiChild).Cursor = Cursors.Default;
+            }
         }
 
         void tsmiHelp_Click(object sender, EventArgs e)
@@ -397,7 +401,7 @@ namespace PaperManagementApplication
             if (PaperManagementApplication.Properties.Brand.Default.CompanyName == "Velneto")
             {
                 // The branded About form is created once and reused; the other one is created on
-                // every click.
+                // every click and disposed once it closes.
                 if (formVelnetoAbout == null)
                 {
                     formVelnetoAbout = new PMUVelnetoAboutForm();
@@ -409,6 +413,7 @@ namespace PaperManagementApplication
             {
                 FormAbout aboutForm = new FormAbout();
                 aboutForm.ShowDialog();
+                aboutForm.Dispose();
             }
         }
 
@@ -502,7 +507,9 @@ namespace PaperManagementApplication
 
         private void timerSwitchBackFromMerge_Tick(object sender, EventArgs e)
         {
-            mdiChildToSwitchTo.Activate();
+            // No child is saved when the prompt came as the last tool closed.
+            if (mdiChildToSwitchTo != null)
+                mdiChildToSwitchTo.Activate();
             timerSwitchBackFromMerge.Stop();
         }
 

@@ -245,6 +245,15 @@ public class MainTests
                 Assert.True(p.prefsTemp.General_MonochromeEnabled, "enabled");
                 On(p, () => Click(UI.Field<Button>(p, "btnCancel")));
             });
+            // With every tool closed (Ctrl+F4 closes the active one), Preferences opens and closes.
+            foreach (Form tool in main.MdiChildren) tool.Close();
+            UI.Pump();
+            Assert.Null(main.ActiveMdiChild);
+            InDialog(() => Menu(main, "tsmiPreferences"), () =>
+            {
+                FormNewPreferences p = (FormNewPreferences)Modal(f => f is FormNewPreferences);
+                On(p, () => Click(UI.Field<Button>(p, "btnCancel")));
+            });
             main.Close();
         });
     }
