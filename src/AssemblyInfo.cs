@@ -39,7 +39,7 @@ public static class AssemblyInfo
     {
         get
         {
-            return VersionMajor + "." + VersionMinor + "." + VersionRevision + "." + VersionBuild;
+            return VersionMajor + "." + VersionMinor + "." + VersionBuild + "." + VersionRevision;
         }
     }
     
@@ -53,9 +53,10 @@ public static class AssemblyInfo
         get { return asVersionParts[1]; }
     }
 
+    // A three-part product version has no revision: it counts as 0.
     public static string VersionRevision
     {
-        get { return asVersionParts[3]; }
+        get { return asVersionParts.Length > 3 ? asVersionParts[3] : "0"; }
     }
     
     public static string VersionBuild
