@@ -947,8 +947,9 @@ namespace PaperManagementApplication
                             // Entry 0 is always the one removed, so each pass shifts the remaining
                             // sizes down. The first two buffers, named for the name and translation,
                             // receive the size's width and length in points as text (see
-                            // PpdLib.PPD_Interface_GetMediaSizes); they are parsed and truncated to int.
-                            PpdLib.PPD_Interface_RemoveMediaSize((int)Convert.ToDecimal(sbMSizeName.ToString()), (int)Convert.ToDecimal(sbMSizeTranslation.ToString()));
+                            // PpdLib.PPD_Interface_GetMediaSizes), with a dot as decimal point; they
+                            // are parsed and truncated to int.
+                            PpdLib.PPD_Interface_RemoveMediaSize((int)Convert.ToDecimal(sbMSizeName.ToString(), System.Globalization.CultureInfo.InvariantCulture), (int)Convert.ToDecimal(sbMSizeTranslation.ToString(), System.Globalization.CultureInfo.InvariantCulture));
                         }
                     }
 
