@@ -80,6 +80,12 @@ public class PaperSizeTests
             Assert.Contains(size, tree.Cast<TreeNode>().Select(n => n.Text));
             Assert.Contains(size, SizeList(pcu));
         }
+        // The engine keeps each size in its own unit.
+        JSEmanaged.JSE jse = UI.Field<JSEmanaged.JSE>(pcu, "mvarJm");
+        string width = "", length = "", alias = "";
+        int units = 0;
+        jse.GetPaperDisplaySizeFromDefFile(jse.GetNumberOfDefinitions() - 2, ref width, ref length, ref units, ref alias);
+        Assert.Equal("Poster 300.00 x 400.00", alias + " " + width + " x " + length);
     }
 
     [Fact]

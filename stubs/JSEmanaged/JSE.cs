@@ -389,8 +389,6 @@ namespace JSEmanaged
 
         /// <summary>
         /// Appends a size definition, kept in inches or millimetres; points are kept as inches.
-        /// Millimetre sizes whose sides are both 20.5 or less (the largest paper side, in inches)
-        /// are taken as given in inches and converted.
         /// </summary>
         public bool AddPaperDefinition(float width, float length, int unit, string alias)
         {
@@ -401,11 +399,6 @@ namespace JSEmanaged
                 w = w / 72;
                 l = l / 72;
                 u = JSE_Namespace.Inches;
-            }
-            else if (u == JSE_Namespace.MilliMeters && w <= 20.5m && l <= 20.5m)
-            {
-                w = decimal.Round(w * 25.4m, 2);
-                l = decimal.Round(l * 25.4m, 2);
             }
             else if (u != JSE_Namespace.Inches && u != JSE_Namespace.MilliMeters)
                 return Fail(ErrorBadUnit);
