@@ -383,7 +383,6 @@ namespace PaperManagementApplication
 
             // The active MDI child's cursor, if a tool is still open, is set after the dialog closes.
             formPrefDialog.ShowDialog();
-            formPrefDialog.Dispose();
             if (this.ActiveMdiChild != null)
             {
                 ((Form)this.ActiveMdiChild).Cursor = Cursors.WaitCursor;
