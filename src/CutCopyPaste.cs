@@ -107,12 +107,15 @@ namespace PaperManagementApplication
             }
             else if (control is ComboBox)
             {
-                // A combo box always counts as copyable, whether or not an item is selected.
-                if (mode == CommandMode.Execute)
+                // A combo box counts as copyable only while an item is selected.
+                if (((ComboBox)control).SelectedItem != null)
                 {
-                    Clipboard.SetDataObject(((ComboBox)control).SelectedItem, true);
+                    if (mode == CommandMode.Execute)
+                    {
+                        Clipboard.SetDataObject(((ComboBox)control).SelectedItem, true);
+                    }
+                    canCopy = true;
                 }
-                canCopy = true;
             }
             else if (control is TreeView)
             {
@@ -129,9 +132,10 @@ namespace PaperManagementApplication
             else if (control is DataGrid)
             {
                 DataGrid dg = (DataGrid)control;
-                // The grid's data source must be a DataView. Every column of each selected row is
-                // copied, not only the visible ones.
-                DataRowCollection rows = ((DataView)dg.DataSource).Table.Rows;
+                // The grid's data source must be a DataView, whose order (sorted or filtered) is the
+                // grid's row order. Every column of each selected row is copied, not only the
+                // visible ones.
+                DataView rows = (DataView)dg.DataSource;
                 StringBuilder txt = new StringBuilder();
                 bool firstVal = true;
                 for (int rnum = 0; rnum < rows.Count; rnum++)
@@ -147,7 +151,7 @@ namespace PaperManagementApplication
                                 txt.Append(Environment.NewLine);
                                 firstVal = true;
                             }
-                            foreach (object obj in rows[rnum].ItemArray)
+                            foreach (object obj in rows[rnum].Row.ItemArray)
                             {
                                 if (!firstVal)
                                     txt.Append("\t");
@@ -159,7 +163,7 @@ namespace PaperManagementApplication
                         canCopy = true;
                     }
                 }
-                if (mode == CommandMode.Execute)
+                if (mode == CommandMode.Execute && canCopy)
                 {
                     Clipboard.SetText(txt.ToString());
                 }
@@ -167,13 +171,17 @@ namespace PaperManagementApplication
                 //Copy for DataGridView
             else if (control is DataGridView)
             {
-                if (mode == CommandMode.Execute)
+                // Copyable only while cells are selected; the grid gives no content otherwise.
+                if (((DataGridView)control).SelectedCells.Count > 0)
                 {
-                    DataGridView dgv = (control as System.Windows.Forms.DataGridView);
-                    // Takes the grid's own clipboard content for its current selection, as text.
-                    Clipboard.SetDataObject(dgv.GetClipboardContent().GetText());
+                    if (mode == CommandMode.Execute)
+                    {
+                        DataGridView dgv = (control as System.Windows.Forms.DataGridView);
+                        // Takes the grid's own clipboard content for its current selection, as text.
+                        Clipboard.SetDataObject(dgv.GetClipboardContent().GetText());
+                    }
+                    canCopy = true;
                 }
-                canCopy = true;
             }
             return canCopy;
         }

@@ -135,6 +135,18 @@ public class MainTests
         UI.Pump();
     }
 
+    /// <summary>Opens the Edit menu and tells whether the item is offered there.</summary>
+    static bool Offered(FormMain main, string item)
+    {
+        ToolStripMenuItem edit = UI.Field<ToolStripMenuItem>(main, "tsmiEdit");
+        edit.ShowDropDown();
+        UI.Pump();
+        bool enabled = UI.Field<ToolStripMenuItem>(main, item).Enabled;
+        edit.HideDropDown();
+        UI.Pump();
+        return enabled;
+    }
+
     /// <summary>A fresh copy of the shipped catalog (with its .cat.atr and .def) and of the test PPD.</summary>
     static string[] Files()
     {
@@ -254,8 +266,11 @@ public class MainTests
     {
         KeepingPreferences(() =>
         {
-            Settings.Default.PsuLastOpenedFile = Files()[1];
+            string[] files = Files();
+            Settings.Default.PsuLastOpenedFile = files[1];
             Preferences.Default.Monochrome_Startup_PsuStartupMode = PSU_Startup_Mode.LastOpenedFile;
+            Settings.Default.PcuLastOpenedFile = files[0];
+            Preferences.Default.Monochrome_Startup_PcuStartupMode = PCU_Startup_Mode.LastOpenedFile;
             FormMain main = UI.StartMain();
             FormPCU pcu = UI.Field<FormPCU>(main, "formPcu");
             TextBox box = UI.Field<TextBox>(pcu, "textBoxMediaColor");
@@ -279,6 +294,16 @@ public class MainTests
             UI.Pump();
             Edit(main, "tsmiCopy");
             Assert.Equal(string.Join("\t", ((System.Data.DataView)grid.DataSource).Table.Rows[0].ItemArray), Clipboard.GetText());
+            // Sorted by a click on the Name header, a row shows another paper than the table's
+            // row of that number.
+            Click(grid, grid.GetCellBounds(0, 1).X + 5, grid.GetCellBounds(0, 1).Y - 5);
+            UI.Pump();
+            System.Data.DataView shown = (System.Data.DataView)grid.DataSource;
+            int moved = Enumerable.Range(0, shown.Count).First(r => shown[r].Row != shown.Table.Rows[r]);
+            Click(grid, 5, grid.GetCellBounds(moved, 0).Y + 3);
+            UI.Pump();
+            Edit(main, "tsmiCopy");
+            Assert.Equal(string.Join("\t", shown[moved].Row.ItemArray), Clipboard.GetText());
 
             Tool(main, 1);
             DataGridView sizes = UI.Field<DataGridView>(main.formPsu, "dgvPaperSizes");
@@ -287,6 +312,9 @@ public class MainTests
             sizes.Rows[0].Selected = true;
             Edit(main, "tsmiCopy");
             Assert.Contains((string)sizes.Rows[0].Cells[0].FormattedValue, Clipboard.GetText());
+            sizes.ClearSelection();
+            Assert.False(Offered(main, "tsmiCopy"), "copy of no cells");
+            if (pcu.paperCatalogModified) UI.Answer("No");   // the sort counts as a change
             main.Close();
         });
     }
