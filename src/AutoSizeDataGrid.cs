@@ -65,8 +65,8 @@ namespace PaperManagementApplication
         private DragDropCompleted _dragDropWasDone;
 
         /// <summary>
-        /// Snapshot of the view in display order, taken at drag start. Its row indices match the
-        /// grid rows that fromRow and the drop target refer to.
+        /// Snapshot of the view in display order, taken at drag start and again on drop. Its row
+        /// indices match the grid rows that fromRow and the drop target refer to.
         /// </summary>
         private DataTable newTable;
 
@@ -589,7 +589,7 @@ namespace PaperManagementApplication
                     // Create a rectangle offset from the mouse position by half the DragSize.
                     this.dragBoxFromMouseDown = new Rectangle(e.X - (dragSize.Width / 2),
                                                               e.Y - (dragSize.Height / 2),
-                                                              10,10);
+                                                              dragSize.Width, dragSize.Height);
 
 				}
 			}
@@ -678,12 +678,18 @@ namespace PaperManagementApplication
         /// <summary>
         /// The dragged row's values are copied first, because clearing the bound table below
         /// empties the view that theRow points into. The snapshot is then reordered, and the bound
-        /// table is reloaded from it.
+        /// table is reloaded from it. Data dragged in from elsewhere is not dropped.
         /// </summary>
         private void AutoSizeDataGrid_DragDrop(object sender, DragEventArgs e)
 		{
+			if (!e.Data.GetDataPresent(typeof(DataRowView)))
+				return;
+
 			HitTestInfo hitTestResult = this.HitTest(this.PointToClient(new System.Drawing.Point(e.X, e.Y)));
 
+			// Taken again here: Mono can deliver the drop after DoDragDrop has returned and
+			// OnMouseMove has cleared the drag-start snapshot.
+			newTable = ((DataView) DataSource).ToTable();
 			DataRow newRow = newTable.NewRow();
 
 			for ( int tableCol = 0; tableCol < ((DataView) DataSource).Table.Columns.Count; tableCol++)
@@ -726,8 +732,10 @@ namespace PaperManagementApplication
 				}
 
 				dragStarted = false;
-				// Raised only when no exception occurred, including drops outside any row.
-				_dragDropWasDone();
+				// Raised only when no exception occurred, including drops outside any row, and
+				// only when a handler was given.
+				if (_dragDropWasDone != null)
+					_dragDropWasDone();
 			}
 			catch (Exception ex)
 			{
@@ -841,6 +849,9 @@ namespace PaperManagementApplication
 					catch 
 					{
 					}
+					// A busy clipboard gives nothing to paste.
+					if (iData == null)
+						return;
 
 					// get text from clipboard
 					if (iData.GetDataPresent(DataFormats.UnicodeText)) 
@@ -856,9 +867,8 @@ namespace PaperManagementApplication
 					{
 						// Create new result string
 						selString = col.TextBox.Text.ToString();
-						// Replace changes every occurrence of the selected text, so this estimate
-						// can be longer than the actual result.
-						selString = selString.Replace(col.TextBox.SelectedText, dataToPaste);
+						// Only the selected range is replaced, as the paste itself does.
+						selString = selString.Remove(col.TextBox.SelectionStart, col.TextBox.SelectionLength).Insert(col.TextBox.SelectionStart, dataToPaste);
 					}
 
 					// check snytax of PPD Name
@@ -986,17 +996,18 @@ namespace PaperManagementApplication
 								// rebuilds the table from it.
 								newTable = ((DataView) this.DataSource).ToTable();
 								newTable.AcceptChanges();
-								System.Data.DataRowView obj = ((DataView) this.DataSource)[ht.Row];
+								System.Data.DataRowView obj = ((DataView) this.DataSource)[dndMouseDownRow];
 								theRow = obj;
 
 								dragStarted = true;
-								fromRow = ht.Row;
+								// The pressed row, not the row the pointer has moved on to.
+								fromRow = dndMouseDownRow;
 								// Proceed with the drag and drop, passing in the list item.         
 								DoDragDrop(obj, DragDropEffects.Move); 
+								fromRow = dndMouseDownRow;
 								dndMouseDownRow = -1;
 								dndMouseDownCol = -1;
 
-								fromRow = ht.Row;
 								currentStyle.AllowSorting = true;
 								newTable.Clear();
 								newTable.AcceptChanges();

@@ -504,4 +504,44 @@ public class CatalogTests : IDisposable
         TextBox name = ((DataGridTextBoxColumn)Grid(pcu).TableStyles[0].GridColumnStyles["Name"]).TextBox;
         Assert.Equal("Bond80", name.Visible ? name.Text : Grid(pcu)[0, 1]);
     }
+
+    /// <summary>
+    /// A row dragged by its header goes where it is let go, even when the pointer leaves the drag
+    /// box over the next row's header; text dragged in from another program is not dropped.
+    /// </summary>
+    [Fact]
+    public void ARowDraggedByItsHeaderMovesWhereItIsLetGo()
+    {
+        FormPCU pcu = Start(CopyOf(Shipped, "ekdm91c1_en"));
+        DataGrid grid = Grid(pcu);
+        var names = Column(pcu, "Name").ToList();
+        System.Drawing.Rectangle pressed = grid.GetCellBounds(1, 1), next = grid.GetCellBounds(2, 1), target = grid.GetCellBounds(4, 1);
+        int x = grid.RowHeaderWidth / 2;
+
+        MethodInfo drop = typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance);
+        System.Drawing.Point at = grid.PointToScreen(new System.Drawing.Point(x, target.Y + 3));
+        drop.Invoke(grid, new object[] { new DragEventArgs(new DataObject(DataFormats.Text, "Teal"), 0, at.X, at.Y, DragDropEffects.All, DragDropEffects.Move) });
+        Assert.Equal(names, Column(pcu, "Name"));
+
+        // Pressed on row 1's header, moved on to row 2's header, let go over row 4.
+        Cursor.Position = at;
+        Action<string, int> mouse = (name, y) => typeof(Control).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance)
+            .Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
+        var release = new System.Threading.Thread(() =>
+        {
+            MainTests.WaitFor(() => UI.Field<bool>(grid, "dragStarted"));
+            Post(grid, 0x200, 1, ((target.Y + 3) << 16) | x);                        // WM_MOUSEMOVE
+            System.Threading.Thread.Sleep(500);
+            Post(grid, 0x202, 0, ((target.Y + 3) << 16) | x);                        // WM_LBUTTONUP
+        });
+        mouse("OnMouseDown", pressed.Y + pressed.Height / 2);
+        release.Start();
+        mouse("OnMouseMove", next.Y + next.Height / 2);                             // the drag runs here
+        release.Join();
+        UI.Pump();
+        string moved = names[1];
+        names.RemoveAt(1);
+        names.Insert(4, moved);
+        Assert.Equal(names, Column(pcu, "Name"));
+    }
 }
