@@ -183,6 +183,8 @@ namespace PaperManagementApplication
                 justHidden = false;
             }
 
+            // Removed first, so that each Edit leaves one handler, not one more.
+            this.DataGridTableStyle.DataGrid.Scroll -= new EventHandler(DataGrid_Scroll);
             this.DataGridTableStyle.DataGrid.Scroll +=new EventHandler(DataGrid_Scroll);
         } //end Edit
 		
@@ -206,12 +208,12 @@ namespace PaperManagementApplication
                 // to commit the value in the currency manager.
                 try
                 {
-                    // Write errors are swallowed and true is returned either way, so a failed
-                    // write never holds the cell open.
                     this.SetColumnValueAtRow(dataSource, rowNum, ColumnComboBox.Text);
                 }
                 catch
                 {
+                    // A failed write is reported to the grid, not taken as saved.
+                    return false;
                 }
             }
             return true;

@@ -55,7 +55,7 @@ namespace PaperManagementApplication
 				{
                     // this also sets rowEdit.HasChanges to "true"
                     try { SetColumnValueAtRow(dataSource, rowNum, ColumnComboBox.Text); }
-                    catch { }
+                    catch { return false; }
 
 					// add new value to combo box if the drop down style is dropdown or simple
 					if (ColumnComboBox.DropDownStyle == ComboBoxStyle.DropDown || ColumnComboBox.DropDownStyle == ComboBoxStyle.Simple)
@@ -63,7 +63,7 @@ namespace PaperManagementApplication
                             _newComboEntryAdded(ColumnComboBox.Text);
 				}
 			}
-			// Always reports success, even when the write above throws and is swallowed.
+			// A write above that throws has already reported failure.
 			return true;
 		}
 
@@ -275,6 +275,7 @@ namespace PaperManagementApplication
             if (ColumnComboBox.ContainsFocus && this != null && ColumnComboBox.SelectedText.Length > 0) // restrict to this object only
             {
                 Clipboard.SetDataObject(ColumnComboBox.SelectedText);
+                ColumnComboBox.SelectedText = "";
             }
         }
 
@@ -317,7 +318,7 @@ namespace PaperManagementApplication
                 if (ColumnComboBox.SelectedText.Length > 0 && pasteStr != null)
                 {
                     editControlText = ColumnComboBox.Text.ToString();
-                    editControlText = editControlText.Replace(ColumnComboBox.SelectedText, pasteStr);
+                    editControlText = editControlText.Remove(ColumnComboBox.SelectionStart, ColumnComboBox.SelectionLength).Insert(ColumnComboBox.SelectionStart, pasteStr);
                 }
 
                 if (KeysToIgnore != null && pasteStr != null)
@@ -410,7 +411,7 @@ namespace PaperManagementApplication
                 {
                     //replace the selected text, or the whole text if nothing is selected
                     if (iData.GetDataPresent(DataFormats.UnicodeText) && ColumnComboBox.SelectedText.Length != 0)
-                        ColumnComboBox.Text = ColumnComboBox.Text.Replace(ColumnComboBox.SelectedText, (string)iData.GetData(DataFormats.UnicodeText));
+                        ColumnComboBox.Text = editControlText;
                     else if (iData.GetDataPresent(DataFormats.UnicodeText) && ColumnComboBox.SelectedText.Length == 0)
                         ColumnComboBox.Text = pasteStr;
                 }
