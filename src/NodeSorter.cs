@@ -51,13 +51,8 @@ namespace PaperManagementApplication
                 catch
                 {
                     // A weight that is not a whole number (text read from a catalog file) sorts
-                    // after the numbers, and among its kind by text, as in the weight list.
-                    int dx, dy;
-                    bool xIsNumber = int.TryParse(tx.Text, out dx);
-                    bool yIsNumber = int.TryParse(ty.Text, out dy);
-                    if (xIsNumber != yIsNumber)
-                        return xIsNumber ? -1 : 1;
-                    return String.Compare(tx.Text, ty.Text);
+                    // as in the weight list: after the numbers, and among its kind by text.
+                    return ((System.Collections.IComparer)new WeightSorter(lAppName, lCatalogName)).Compare(tx.Text, ty.Text);
                 }
             }
 
