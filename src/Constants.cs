@@ -3,8 +3,7 @@ using System.Drawing;
 namespace PaperManagementApplication
 {
     /// <summary>
-    /// Instance-property copy of values in Constants. Each class hardcodes its own literals, so
-    /// both must be changed together.
+    /// Instance-property access to values in Constants.
     /// </summary>
     sealed class BindConstants
     {
@@ -12,13 +11,13 @@ namespace PaperManagementApplication
 
         public Color ColorHdLightBlue
         {
-            get { return Color.FromArgb(192, 192, 192); }
+            get { return Constants.ColorHdLightBlue; }
         }
 
         /// <summary>
-        /// Same limit as Constants.MAX_NUM_TYPE_BYTES (19), but written as a literal.
+        /// Same limit as Constants.MAX_NUM_COLOR_BYTES.
         /// </summary>
-        public int MAX_NUM_COLOR_BYTES { get { return 19; } }
+        public int MAX_NUM_COLOR_BYTES { get { return Constants.MAX_NUM_COLOR_BYTES; } }
     }
 
     public class Constants
