@@ -75,16 +75,16 @@ namespace PaperManagementApplication
 
 		private MultiCastEventIssuer issueMultiCastEvent = new MultiCastEventIssuer();
 		/// <summary>
-		/// decimal(17780,0,0,false,2) is 177.80 mm, 7 inches. The Max size below is 520.70 mm, 20.5
+		/// 177.80 mm is 7 inches. The Max size below is 520.70 mm, 20.5
 		/// inches. These are square limits for both width and length.
 		/// </summary>
 		private static PaperSize papsizeMin = new PaperSize("Min",
-		                                                    new Millimeter(new decimal(17780,0,0,false,2)),
-		                                                    new Millimeter(new decimal(17780,0,0,false,2)));
+		                                                    new Millimeter(177.80m),
+		                                                    new Millimeter(177.80m));
 
 		private static PaperSize papsizeMax = new PaperSize("Max",
-		                                                    new Millimeter(new decimal(52070,0,0,false,2)),
-		                                                    new Millimeter(new decimal(52070,0,0,false,2)));		
+		                                                    new Millimeter(520.70m),
+		                                                    new Millimeter(520.70m));		
 		// externally visible view of the Min paper size
 		public static PaperSize PaperSizeMin
 		{
@@ -97,7 +97,7 @@ namespace PaperManagementApplication
 		}		
 	    private List<PaperSize> lpapsizeCat = new List<PaperSize>();
 
-		//comparison iterator for matching sizes
+		// the installed catalog files (.cat, .cat.atr, .def): file name and installed path
 		private List<FilePair> lfpCat;
 		
 		//the file name and it's path to the cat file of the DM9110 printer on this system
@@ -149,7 +149,7 @@ namespace PaperManagementApplication
 			//
 			
 			InitializeComponent();
-			MdiParent = (FormMain)parent;
+			MdiParent = parent;
 			TopLevel = false;
 			//have the PCU form fill up the mdi client space
 			this.Dock = DockStyle.Fill;			
@@ -596,10 +596,10 @@ namespace PaperManagementApplication
 			newDataColumn1.Unique = true;
 			//the magic number of 31 came from the jse; we refered to it as
 			//MAX_NUM_NAME_CHARACTERS in the prototype version.
-			newDataColumn1.MaxLength = 31;
+			newDataColumn1.MaxLength = Constants.MAX_NUM_NAME_BYTES;
 
 			DataColumn newDataColumn2 = new DataColumn("Size", Type.GetType("System.String"));
-			newDataColumn2.MaxLength = 55;
+			newDataColumn2.MaxLength = Constants.MAX_NUM_SIZENAMEDIMENSIONS_CHARS;
 
 			DataColumn newDataColumn3 = new DataColumn("Color", Type.GetType("System.String"));
 
@@ -608,12 +608,12 @@ namespace PaperManagementApplication
 			DataColumn newDataColumn4 = new DataColumn("Weight", Type.GetType("System.String"));
 			// the 3 digits limit on the weight came from the jse. we refered to it as
 			// MAX_NUM_WEIGHT_DIGITS in the prototype version
-			newDataColumn4.MaxLength = 3;
+			newDataColumn4.MaxLength = Constants.MAX_NUM_WEIGHT_CHARS;
 
 			DataColumn newDataColumn5 = new DataColumn("Type", Type.GetType("System.String"));
 			// the 19 digits limit on the type came from the jse. we refered to it as
 			// MAX_NUM_TYPE_BYTES in the prototype version
-			newDataColumn5.MaxLength = 19;
+			newDataColumn5.MaxLength = Constants.MAX_NUM_TYPE_BYTES;
 
 			DataColumn newDataColumn6 = new DataColumn("Mode", Type.GetType("System.String"));
 
@@ -673,15 +673,15 @@ namespace PaperManagementApplication
 				propertyValue = (JSE_PropertyValues) mvarJm.GetMediaMode(i);
 				// Mode labels are localized strings. The same three labels are matched when
 				// writing back in UpdateJSEPaperCatalog, so the two lists must stay in step.
-				if (propertyValue == (JSE_PropertyValues) JSEmanaged.JSE_PropertyValues.printerInserter)
+				if (propertyValue == JSEmanaged.JSE_PropertyValues.printerInserter)
 				{
 					mediaMode = StrResource.GetLabel("eInserterLabel");
 				}
-				else if (propertyValue == (JSE_PropertyValues) JSEmanaged.JSE_PropertyValues.paperSide1)
+				else if (propertyValue == JSEmanaged.JSE_PropertyValues.paperSide1)
 				{
 					mediaMode = StrResource.GetLabel("eLabel_1Sided");
 				}
-				else if (propertyValue == (JSE_PropertyValues) JSEmanaged.JSE_PropertyValues.paperSide2)
+				else if (propertyValue == JSEmanaged.JSE_PropertyValues.paperSide2)
 				{
 					mediaMode = StrResource.GetLabel("ePaperTwoSidedLabel");
 				}
@@ -878,7 +878,7 @@ namespace PaperManagementApplication
 			nameColumn.MappingName = "Name";
 			//the magic number of 31 came from the jse; we refered to it as
 			//MAX_NUM_NAME_CHARACTERS in the prototype version.
-			nameColumn.TextBox.MaxLength = 31;
+			nameColumn.TextBox.MaxLength = Constants.MAX_NUM_NAME_BYTES;
 			nameColumn.TextBox.KeyPress += new KeyPressEventHandler(TextBox_KeyPress);
 			nameColumn.TextBox.ContextMenu = tsContextMenu;
 
@@ -890,7 +890,7 @@ namespace PaperManagementApplication
 			sizeColumn.MappingName = "Size";
 			//strangely .MaxLength must be set here in addition to the loation that it initializes
 			//the string array content - don't know why the latter isn't enough but it isn't.
-			sizeColumn.TextBox.MaxLength = 55;
+			sizeColumn.TextBox.MaxLength = Constants.MAX_NUM_SIZENAMEDIMENSIONS_CHARS;
 			sizeColumn.ColumnComboBox.Items.Clear();
 			sizeColumn.ColumnComboBox.DataSource = defFileSizeArrayList;
 			// DropDownList makes size selection-only. New sizes come through the size column's own
@@ -899,7 +899,7 @@ namespace PaperManagementApplication
 			sizeColumn.ColumnComboBox.MaxDropDownItems =  30;
 			//strangely .MaxLength must be set here in addition to the loation that it initializes
 			//the string array content - don't know why the latter isn't enough but it isn't.
-			sizeColumn.ColumnComboBox.MaxLength = 55;
+			sizeColumn.ColumnComboBox.MaxLength = Constants.MAX_NUM_SIZENAMEDIMENSIONS_CHARS;
 
 			DataGridComboBoxColumn colorColumn = new DataGridWordCompleteComboBoxColumn(new ComboValueAdded(ColorComboValueChanged)
 			                                                                            , new SetGridState(SetSaveCatalogState));
@@ -921,7 +921,7 @@ namespace PaperManagementApplication
 			// "\\D" makes the weight cell ignore every non-digit key.
 			weightColumn.KeysToIgnore =  "\\D";
 			//this value came from v1.4 of the SMB spec
-			weightColumn.MaxByteCnt = 3;
+			weightColumn.MaxByteCnt = Constants.MAX_NUM_WEIGHT_CHARS;
 			weightColumn.AllowEmptyCell = false;
 			weightColumn.HeaderText = StrResource.GetLabel("ePaperWeightLabel").TrimEnd(':');
 			weightColumn.MappingName = "Weight";
@@ -930,14 +930,14 @@ namespace PaperManagementApplication
 			weightColumn.ColumnComboBox.DropDownStyle = ComboBoxStyle.DropDown;
 			weightColumn.ColumnComboBox.MaxDropDownItems =  15;
 			//this 3 came from v1.4 of the SMB spec
-			weightColumn.ColumnComboBox.MaxLength = 3;
+			weightColumn.ColumnComboBox.MaxLength = Constants.MAX_NUM_WEIGHT_CHARS;
 			weightColumn.ColumnComboBox.ContextMenu = tsContextMenu;
-			weightColumn.TextBox.MaxLength = 3;
+			weightColumn.TextBox.MaxLength = Constants.MAX_NUM_WEIGHT_CHARS;
 			
 			DataGridComboBoxColumn typeColumn = new DataGridWordCompleteComboBoxColumn(new ComboValueAdded(TypeComboValueChanged)
 			                                                                           , new SetGridState(SetSaveCatalogState));
 			typeColumn.CategoryNum = JSEmanaged.JSE_IsCategoryNumType.Number_1Alpha;
-			typeColumn.MaxByteCnt = 19;
+			typeColumn.MaxByteCnt = Constants.MAX_NUM_TYPE_BYTES;
 			typeColumn.AllowEmptyCell = false;
 			typeColumn.HeaderText = StrResource.GetLabel("ePaperTypeLabel").TrimEnd(':');
 			typeColumn.MappingName = "Type";
@@ -945,9 +945,9 @@ namespace PaperManagementApplication
 			typeColumn.ColumnComboBox.DataSource = defTypeArrayList;
 			typeColumn.ColumnComboBox.DropDownStyle = ComboBoxStyle.DropDown;		
 			typeColumn.ColumnComboBox.MaxDropDownItems =  15;
-			typeColumn.ColumnComboBox.MaxLength = 19;
+			typeColumn.ColumnComboBox.MaxLength = Constants.MAX_NUM_TYPE_BYTES;
 			typeColumn.ColumnComboBox.ContextMenu = tsContextMenu;
-			typeColumn.TextBox.MaxLength = 19;
+			typeColumn.TextBox.MaxLength = Constants.MAX_NUM_TYPE_BYTES;
 			DataGridComboBoxColumn modeColumn = new DataGridComboBoxColumn(new SetGridState(SetSaveCatalogState));
 			modeColumn.HeaderText = StrResource.GetLabel("eLabel_Mode").TrimEnd(':');
 			modeColumn.MappingName = "Mode";
@@ -1119,7 +1119,7 @@ namespace PaperManagementApplication
 			Settings.Default.Save();
 		}
 	
-		// sets the savePcuChanges (boolean) on both this form and the main form.
+		// sets PaperCatModified and the Save menu item on this form.
 		// saveCatalogState is set to true or false depending on whether or not the
 		// catalog has been modified (or saved) respectively.
 		private void SetSaveCatalogState(bool saveCatalogState)
@@ -1202,11 +1202,11 @@ namespace PaperManagementApplication
 			//	1) a row was deleted or modified according to the dataview/datatable
 			//  2) the catalog has been flagged as modified
 			//  3) rows were added beyond what the JSE holds
-			DataTable deletedDT = this.dataTablePaperCatalog.GetChanges(DataRowState.Deleted | DataRowState.Modified);
+			DataTable changedDT = this.dataTablePaperCatalog.GetChanges(DataRowState.Deleted | DataRowState.Modified);
 			// Only the Modified and Deleted states are queried. Rows added through the grid are
 			// caught by the row-count comparison or by the modified flag, since the new-row
 			// handler sets that flag.
-			if( (deletedDT != null) || paperCatalogModified || (this.dataTablePaperCatalog.Rows.Count > this.mvarJm.GetNumOfMedia()))
+			if( (changedDT != null) || paperCatalogModified || (this.dataTablePaperCatalog.Rows.Count > this.mvarJm.GetNumOfMedia()))
 			{
 				result = true;
 				// Changes are accepted before the rebuild so deleted rows leave the table, and the
@@ -1832,7 +1832,7 @@ namespace PaperManagementApplication
 		{
 			String newItem = "";
 			BindingManagerBase bm;
-			int passFromWhere = 0;
+			int foundNodePos = 0;
 			//first it goes through the preliminary checks to see if the newitem is already in use
 			//if it is already in use then there definitly no need to do the manditory write ot file stuff
 			//however if it isn't then we'd better call SetSaveCatalogState.
@@ -1944,11 +1944,11 @@ namespace PaperManagementApplication
 								found = true;
 								break;
 							}
-							passFromWhere++;
+							foundNodePos++;
 						}
 						if (found)
 						{
-							treeviewAttributeChoices.SelectedNode = treeviewAttributeChoices.Nodes[attributeNodeIndex].Nodes[passFromWhere];
+							treeviewAttributeChoices.SelectedNode = treeviewAttributeChoices.Nodes[attributeNodeIndex].Nodes[foundNodePos];
 							treeviewAttributeChoices.Focus();
 						}
 					}
@@ -1990,11 +1990,11 @@ namespace PaperManagementApplication
 								found = true;
 								break;
 							}
-							passFromWhere++;
+							foundNodePos++;
 						}
 						if (found)
 						{
-							treeviewAttributeChoices.SelectedNode = treeviewAttributeChoices.Nodes[attributeNodeIndex].Nodes[passFromWhere];
+							treeviewAttributeChoices.SelectedNode = treeviewAttributeChoices.Nodes[attributeNodeIndex].Nodes[foundNodePos];
 							treeviewAttributeChoices.Focus();
 						}
 					}
@@ -2037,11 +2037,11 @@ namespace PaperManagementApplication
 								found = true;
 								break;
 							}
-							passFromWhere++;
+							foundNodePos++;
 						}
 						if (found)
 						{
-							treeviewAttributeChoices.SelectedNode = treeviewAttributeChoices.Nodes[attributeNodeIndex].Nodes[passFromWhere];
+							treeviewAttributeChoices.SelectedNode = treeviewAttributeChoices.Nodes[attributeNodeIndex].Nodes[foundNodePos];
 							treeviewAttributeChoices.Focus();
 						}
 					}
@@ -2271,10 +2271,10 @@ namespace PaperManagementApplication
 					// below builds all widgets through initInternalData instead of LoadNewCatalog.
 					if(jseCreatedNoErr)
 					{
-						string tempFileName;
+						string previousFileName;
 						// The previous file name is kept so a catalog whose rows fail to load can
 						// be swapped back for the last good one.
-						tempFileName = PaperCatalogFileName;
+						previousFileName = PaperCatalogFileName;
 						if (this.mvarJm.LoadCatalogSafe(openFileDialogPaperCat.FileName.ToString()) == false)
 						{
 							DisplayJSEError();
@@ -2297,10 +2297,10 @@ namespace PaperManagementApplication
 								catalogLoadNoErr = true;
 								// With no earlier file to return to, the widgets are disabled and
 								// cleared, so no part of the failed catalog stays editable.
-								if (tempFileName != "")
+								if (previousFileName != "")
 								{
-									this.mvarJm.LoadCatalogSafe(tempFileName);
-									PaperCatalogFileName = tempFileName;
+									this.mvarJm.LoadCatalogSafe(previousFileName);
+									PaperCatalogFileName = previousFileName;
 									LoadNewCatalog();
 									if (catalogLoadNoErr == false)
 									{
@@ -2677,7 +2677,7 @@ namespace PaperManagementApplication
 
 		private void dataTablePaperCatalog_ColumnChanged(object sender, DataColumnChangeEventArgs e)
 		{
-			bool checkNotDupName = false;
+			bool dupNameFound = false;
 			bool setCheckDefaultPaper = false;
 
 			// check if new paper name in column Name is a duplicate(within PCU)
@@ -2704,7 +2704,7 @@ namespace PaperManagementApplication
 								if (e.ProposedValue.ToString() == row["Name", DataRowVersion.Current].ToString())
 								{
                                     MessageManager.instance.ShowErrorMessage(StrResource.GetMessage("eMessage_PaperNameExists"));
-									checkNotDupName = true;
+									dupNameFound = true;
 									break;
 								}
 							}
@@ -2723,7 +2723,7 @@ namespace PaperManagementApplication
 				}
 
 				// change paper name
-				if (checkNotDupName)
+				if (dupNameFound)
 				{
 					// CancelEdit drops the duplicate name and keeps the old one.
 					e.Row.CancelEdit();
@@ -2963,7 +2963,7 @@ namespace PaperManagementApplication
 
 				// The name limit is 31 UTF-8 bytes, not characters. For example, 31 ASCII letters
 				// pass, but 16 "é" make 32 bytes and are refused.
-				if(utf8.GetByteCount(tempTextBox.Text.ToString()) > 31)
+				if(utf8.GetByteCount(tempTextBox.Text.ToString()) > Constants.MAX_NUM_NAME_BYTES)
 				{
 					System.Console.Beep();
 					e.Handled = true;
