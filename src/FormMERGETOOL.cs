@@ -26,7 +26,7 @@ namespace PaperManagementApplication
 
             //Register tool button for Merge Tool.
             System.IO.Stream img_stream = Assembly.GetExecutingAssembly().GetManifestResourceStream("PaperManagementApplication.MainForms.Resources.MergeTool.tif");
-            Image png = Image.FromStream(img_stream);
+            Image img = Image.FromStream(img_stream);
             this.tsbMerge = new ToolStripButton();
             this.tsbMerge.ToolTipText = StrResource.GetLabel("eLabel_MergeToolButtonTip");
             // The Tag lets the main window find this form from its toolbar button.
@@ -34,7 +34,7 @@ namespace PaperManagementApplication
             this.tsbMerge.AutoSize = false;
             this.tsbMerge.Size = new System.Drawing.Size(39, 36);
             this.tsbMerge.ImageScaling = ToolStripItemImageScaling.None;
-            this.tsbMerge.Image = png;
+            this.tsbMerge.Image = img;
             parent.tstripPma.Items.Add(tsbMerge);
 
             //register static multicast event handlers. The catalog and PPD tools publish their

@@ -27,7 +27,7 @@ namespace PaperManagementApplication
             System.IO.Stream img_stream = Assembly.GetExecutingAssembly().GetManifestResourceStream("PaperManagementApplication.MainForms.Resources.SizeTool.tif");
             // Image loaded from the embedded resource as the toolbar button icon. The resource
             // name has to match the embedded path exactly.
-            Image png = Image.FromStream(img_stream);
+            Image img = Image.FromStream(img_stream);
             this.tsbPsu = new ToolStripButton();
             this.tsbPsu.ToolTipText = StrResource.GetLabel("eLabel_ManageSizesButtonTip");
             // The Tag lets the main window find this form from its toolbar button.
@@ -35,7 +35,7 @@ namespace PaperManagementApplication
             this.tsbPsu.AutoSize = false;
             this.tsbPsu.Size = new System.Drawing.Size(39, 36);
             this.tsbPsu.ImageScaling = ToolStripItemImageScaling.None;
-            this.tsbPsu.Image = png;
+            this.tsbPsu.Image = img;
             parent.tstripPma.Items.Add(tsbPsu);
 
             // The file name is only chosen here. Whether the file exists and holds sizes is
@@ -286,9 +286,9 @@ namespace PaperManagementApplication
             // front.
             StringBuilder sizeWidth = new StringBuilder(1024);
             StringBuilder sizeLength = new StringBuilder(1024);
-            StringBuilder header1 = new StringBuilder(1024);
+            StringBuilder nameStr = new StringBuilder(1024);
             StringBuilder sizeName = new StringBuilder(1024);
-            float left = 0.0f, bottom = 0.0f, right = 0.0f, top = 0.0f;
+            float widthIn = 0.0f, lengthIn = 0.0f, widthMM = 0.0f, lengthMM = 0.0f;
             uint numberOfSizes = 0;
 
             // Detaching the grid while rows are added avoids a refresh per row. Reattaching it at
@@ -298,13 +298,13 @@ namespace PaperManagementApplication
 
             for (uint i = 0; i < numberOfSizes; i++)  //populate rows
             {
-                PpdLib.PPD_Interface_GetMediaSizes(i, sizeWidth, sizeLength, header1, sizeName,
-                            ref left, ref bottom, ref right, ref top);
+                PpdLib.PPD_Interface_GetMediaSizes(i, sizeWidth, sizeLength, nameStr, sizeName,
+                            ref widthIn, ref lengthIn, ref widthMM, ref lengthMM);
                 // The library reports sizes in points as text, with a dot as decimal point
                 // whatever the current culture.
                 PaperSize etPpSize = new PaperSize(sizeName.ToString(),
-                                            (Unit)new Point(decimal.Parse(sizeWidth.ToString(), CultureInfo.InvariantCulture)),
-                                            (Unit)new Point(decimal.Parse(sizeLength.ToString(), CultureInfo.InvariantCulture)));
+                                            new Point(decimal.Parse(sizeWidth.ToString(), CultureInfo.InvariantCulture)),
+                                            new Point(decimal.Parse(sizeLength.ToString(), CultureInfo.InvariantCulture)));
 
                 DataRow newRow = this.dataTablePaperSize.NewRow();
                 newRow["Size Name"] = etPpSize.Name;
@@ -387,10 +387,10 @@ namespace PaperManagementApplication
         {
             foreach (DataRow etDataRow in this.dataTablePaperSize.Rows)
             {
-                PaperSize exDataRow = new PaperSize(((string)etDataRow["Size Name"]),
+                PaperSize exSize = new PaperSize(((string)etDataRow["Size Name"]),
                                                     new Point(Convert.ToDecimal(etDataRow["Width (points)"])),
                                                     new Point(Convert.ToDecimal(etDataRow["Length (points)"])));
-                if (exDataRow.IsEqualTo(newSize, checkType))
+                if (exSize.IsEqualTo(newSize, checkType))
                     return true;
             }
             return false;
@@ -719,10 +719,8 @@ namespace PaperManagementApplication
 
         private void MultiCastEventIssuer_mergePPDSizesEvent(object from, MergePPDSizesEventArgs e)
         {
-            List<PaperSize> lpapsizePpdToDelete = new List<PaperSize>();
-            List<PaperSize> lpapsizePpdToAdd = new List<PaperSize>();
-            lpapsizePpdToDelete = e.lpapsizePpdToDelete;
-            lpapsizePpdToAdd = e.lpapsizePpdToAdd;
+            List<PaperSize> lpapsizePpdToDelete = e.lpapsizePpdToDelete;
+            List<PaperSize> lpapsizePpdToAdd = e.lpapsizePpdToAdd;
 
             // A merge removes its sizes before it adds any. The one-size minimum is therefore
             // checked against the rows shown now.

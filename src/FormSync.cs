@@ -654,7 +654,7 @@ namespace PaperManagementApplication
 
             lfpDevcaps = new List<FilePair>();
 
-            // Fill lfiDevcaps with file info
+            // Fill lfpDevcaps with file info
             lfpDevcaps.Add(new FilePair(new FileInfo(fiInstalledDevcaps.Name), fiInstalledDevcaps));
 
             lfpDevcaps.Add(new FilePair(new FileInfo(strDevicesDefinitionFileXSDsDir + @"\cgats20.xsd"), new FileInfo(strDeviceDefinitionFileXSDsDirFullname + @"\cgats20.xsd")));
@@ -936,20 +936,18 @@ namespace PaperManagementApplication
 
                     // delete everything
                     {
-                        StringBuilder sbMSizeName = new StringBuilder(1024), sbMSizeTranslation = new StringBuilder(1024), sbMSizeCode = new StringBuilder(1024), sbMSizeSubstrateCode = new StringBuilder(1024);
-                        float mwidth = 0, mheight = 0, mlrm = 0, mtrm = 0;
+                        StringBuilder sbWidthPt = new StringBuilder(1024), sbLengthPt = new StringBuilder(1024), sbNameStr = new StringBuilder(1024), sbWNameStr = new StringBuilder(1024);
+                        float widthIn = 0, lengthIn = 0, widthMM = 0, lengthMM = 0;
 
                         // add something that will exist (or not) and delete it to prevent error message
                         PpdLib.PPD_Interface_AddMediaSize("dummy", "dummy", 1, 1);
                         while (PpdLib.PPD_Interface_GetNumOfPaperSizes() > 1)
                         {
-                            PpdLib.PPD_Interface_GetMediaSizes(0, sbMSizeName, sbMSizeTranslation, sbMSizeCode, sbMSizeSubstrateCode, ref mwidth, ref mheight, ref mlrm, ref mtrm);
+                            PpdLib.PPD_Interface_GetMediaSizes(0, sbWidthPt, sbLengthPt, sbNameStr, sbWNameStr, ref widthIn, ref lengthIn, ref widthMM, ref lengthMM);
                             // Entry 0 is always the one removed, so each pass shifts the remaining
-                            // sizes down. The first two buffers, named for the name and translation,
-                            // receive the size's width and length in points as text (see
-                            // PpdLib.PPD_Interface_GetMediaSizes), with a dot as decimal point; they
-                            // are parsed and truncated to int.
-                            PpdLib.PPD_Interface_RemoveMediaSize((int)Convert.ToDecimal(sbMSizeName.ToString(), System.Globalization.CultureInfo.InvariantCulture), (int)Convert.ToDecimal(sbMSizeTranslation.ToString(), System.Globalization.CultureInfo.InvariantCulture));
+                            // sizes down. The width and length come in points as text, with a dot as
+                            // decimal point; they are parsed and truncated to int.
+                            PpdLib.PPD_Interface_RemoveMediaSize((int)Convert.ToDecimal(sbWidthPt.ToString(), System.Globalization.CultureInfo.InvariantCulture), (int)Convert.ToDecimal(sbLengthPt.ToString(), System.Globalization.CultureInfo.InvariantCulture));
                         }
                     }
 
