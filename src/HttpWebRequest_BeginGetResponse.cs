@@ -107,7 +107,6 @@ namespace PaperManagementApplication
                 else
                 {
                     string sRequestData = reqState.sbldRequestData.ToString();
-                    int requestDataContentLength = sRequestData.Length;
                     StringBuilder strbldRequestData = new StringBuilder(sRequestData);
                     // The file goes to the current working directory and overwrites any earlier
                     // copy.

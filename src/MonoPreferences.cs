@@ -91,16 +91,16 @@ namespace PaperManagementApplication
             
             this.txtboxPSULastFile.Text = Settings.Default.PsuLastOpenedFile;
             this.txtboxPsuDefFile.Text = this.prefsTarget.Monochrome_Startup_PsuUserDefFile;
-            String InitFile = "";
+            String InitDirPsu = "";
             if (!String.IsNullOrEmpty(this.prefsTarget.Monochrome_Startup_PsuUserDefFile))
             {
-                InitFile = Directory.GetParent(this.prefsTarget.Monochrome_Startup_PsuUserDefFile).FullName;
+                InitDirPsu = Directory.GetParent(this.prefsTarget.Monochrome_Startup_PsuUserDefFile).FullName;
             }
             else if (!String.IsNullOrEmpty(Settings.Default.PsuLastOpenedFile))
             {
-                InitFile =  Directory.GetParent(Settings.Default.PsuLastOpenedFile).FullName;
+                InitDirPsu =  Directory.GetParent(Settings.Default.PsuLastOpenedFile).FullName;
             }
-            ofdPSU.InitialDirectory = InitFile;
+            ofdPSU.InitialDirectory = InitDirPsu;
 
             // Each mode comparison sets both the checked and cleared states, so exactly one option
             // per group ends up checked and only its text box and browse button are enabled.

@@ -295,10 +295,10 @@ namespace PaperManagementApplication
             }
 
             Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
-            bool toAdd = OkToModifyDevice(dev);
+            bool toModify = OkToModifyDevice(dev);
             Cursor.Current = System.Windows.Forms.Cursors.Default;
 
-            if (toAdd)
+            if (toModify)
             {
                 // Replaces the entry at the grid's current row. This relies on the grid rows and
                 // the binding source sharing the same order.
