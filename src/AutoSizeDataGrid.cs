@@ -34,7 +34,7 @@ namespace PaperManagementApplication
 		private bool	cellIsSelected;						// holds state of whether any cell in the active grid is selected or not
 		private DataGridCell theSelectedCell;				// keeps track of which cell is currently selected
 		/// <summary>
-		/// Set and read from outside only. Nothing in this class reads it.
+		/// Set from outside only. Nothing reads it.
 		/// </summary>
 		private bool	overrideAutoWidth;					// keeps track of when user has manually triggered an autosize event
 		/// <summary>
@@ -203,7 +203,7 @@ namespace PaperManagementApplication
 			InitialColumnWidths();
 
 			gridWidth = GetGridWidth();
-			if (gridWidth == (-1))
+			if (gridWidth == NoTableStyleErr)
 			{
 				return false;
 			}
@@ -337,19 +337,19 @@ namespace PaperManagementApplication
         /// </summary>
         void CalculatePadding(int totalGridWidth)
 		{
-			int columnsToAdd = 0;
+			int widthPerColumn = 0;
 			int extraGridWidth = 0;
 			Size s = this.ClientSize;
 			if (s.Width > totalGridWidth)
 			{
 				extraGridWidth = this.ClientSize.Width - totalGridWidth;
-				columnsToAdd = extraGridWidth / numOfCols;
+				widthPerColumn = extraGridWidth / numOfCols;
 				foreach(DataColumn colMapping in ((DataView) DataSource).Table.Columns)
 				{	
 					if (currentStyle.GridColumnStyles[colMapping.ColumnName.ToString()].Width != 0)
 					{
-						currentStyle.GridColumnStyles[colMapping.ColumnName.ToString()].Width += columnsToAdd;
-						extraGridWidth -= columnsToAdd;
+						currentStyle.GridColumnStyles[colMapping.ColumnName.ToString()].Width += widthPerColumn;
+						extraGridWidth -= widthPerColumn;
 					}
 				}
 				//After a division, truncation needs to be taken care of
@@ -418,7 +418,7 @@ namespace PaperManagementApplication
 				}
 				return width;
 			}
-			return (-1);
+			return NoTableStyleErr;
         }
 
         #endregion
@@ -475,26 +475,22 @@ namespace PaperManagementApplication
         void AutoSizeDataGrid_SizeChanged(object sender, EventArgs e)
 		{
 			int			width;
-			int			columnsToAdd;
+			int			widthPerColumn;
 			int			extraGridWidth;
 			int			index;
-			bool		Initial = true;
+			bool		notMinimized = true;
 			string		str;
 
 			// While the form or its parent form is minimized, no sizing is done. Only the current
 			// cell is restored, and only for the grid captioned "Paper Catalog".
 			if (Parent.FindForm().Parent.FindForm().WindowState == FormWindowState.Minimized  || Parent.FindForm().WindowState == FormWindowState.Minimized)  
 			{
-				Initial = false;
+				notMinimized = false;
 
 				this.Update();
 				this.Focus();
 
 				str = this.CaptionText.ToString();
-				DataGridCell c = this.CurrentCell;
-				int oldCol = c.ColumnNumber;
-				int oldRow = c.RowNumber;
-				int currRwIdx = this.CurrentRowIndex;
 
 				if (str == "Paper Catalog")
 				{
@@ -507,33 +503,33 @@ namespace PaperManagementApplication
 
 			if (this.DoAutoSizing == true)
 			{
-				if (Initial == true)
+				if (notMinimized == true)
 				{
 					currentStyle = GetCurrentTableStyle();
 					if ((currentStyle != null) && (currentStyle.GridColumnStyles.Count > 0))
 					{
 						width = GetGridWidth();
-						if (width == (-1))
+						if (width == NoTableStyleErr)
 						{
 							return;
 						}
 						extraGridWidth = this.ClientSize.Width - width;
 						// numOfCols comes from start(). It is not recounted when columns are shown
 						// or hidden later.
-						columnsToAdd = extraGridWidth / numOfCols;
+						widthPerColumn = extraGridWidth / numOfCols;
 						index = 0;
 
 						foreach(DataGridColumnStyle col in currentStyle.GridColumnStyles)
 						{
 							if (col.Width != 0)
 							{
-								col.Width += columnsToAdd;
+								col.Width += widthPerColumn;
 								if (col.Width < initialSumColWidths[index])
 								{
 									col.Width = initialSumColWidths[index];
 								}
 								index++;
-								extraGridWidth -= columnsToAdd;
+								extraGridWidth -= widthPerColumn;
 							}
 						}
 
@@ -752,8 +748,8 @@ namespace PaperManagementApplication
 		{
 			if ( e.Action == DragAction.Continue )
 			{
-				System.Drawing.Point newPoint = PointToClient(new System.Drawing.Point(global::System.Windows.Forms.Control.MousePosition.X,
-					global::System.Windows.Forms.Control.MousePosition.Y));
+				System.Drawing.Point newPoint = PointToClient(new System.Drawing.Point(MousePosition.X,
+					MousePosition.Y));
 
 				// if below the bottom of grid
 				if ( newPoint.Y >= DisplayRectangle.Bottom)
@@ -832,7 +828,7 @@ namespace PaperManagementApplication
 			Regex re;
 			bool pasteError = false; 
 			string dataToPaste = null;
-			string selString = null;
+			string combinedText = null;
 			IDataObject iData = null;
 
 			//Check to make sure that the cell pasted in has current focus
@@ -866,9 +862,9 @@ namespace PaperManagementApplication
 					if ((col.TextBox.SelectedText.Length > 0) && (dataToPaste != null))
 					{
 						// Create new result string
-						selString = col.TextBox.Text.ToString();
+						combinedText = col.TextBox.Text.ToString();
 						// Only the selected range is replaced, as the paste itself does.
-						selString = selString.Remove(col.TextBox.SelectionStart, col.TextBox.SelectionLength).Insert(col.TextBox.SelectionStart, dataToPaste);
+						combinedText = combinedText.Remove(col.TextBox.SelectionStart, col.TextBox.SelectionLength).Insert(col.TextBox.SelectionStart, dataToPaste);
 					}
 
 					// check snytax of PPD Name
@@ -890,7 +886,7 @@ namespace PaperManagementApplication
 								pasteError = true;
 								System.Console.Beep();
 							}
-							else if ( (col.TextBox.SelectedText.Length > 0)	&& (selString.Length > maxByteCnt) )
+							else if ( (col.TextBox.SelectedText.Length > 0)	&& (combinedText.Length > maxByteCnt) )
 							{
 								pasteError = true;
 								System.Console.Beep();
@@ -908,7 +904,7 @@ namespace PaperManagementApplication
 					//
 
 					//make sure that the paste data filter is set
-					if (this.categoryNum != new JSE_IsCategoryNumType() && dataToPaste != null)
+					if (this.categoryNum != JSE_IsCategoryNumType.JSE_IS_NONE && dataToPaste != null)
 					{
 						if (!StringCategoryVerifier.IsCategory(dataToPaste,dataToPaste.Length,categoryNum))
 						{
@@ -924,7 +920,7 @@ namespace PaperManagementApplication
 								pasteError = true;
 								System.Console.Beep();
 							}
-							else if ( (col.TextBox.SelectedText.Length > 0)	&& (utf8.GetByteCount(selString) > maxByteCnt) )
+							else if ( (col.TextBox.SelectedText.Length > 0)	&& (utf8.GetByteCount(combinedText) > maxByteCnt) )
 							{
 								pasteError = true;
 								System.Console.Beep();
@@ -982,11 +978,10 @@ namespace PaperManagementApplication
 				// if only one row is selected
 				if ( selectedCnt == 1 )
 				{
-					// if we are on top of row header
+					// if the pressed row is the selected one
 					if (this.IsSelected(dndMouseDownRow) )
 					{
                         // If the mouse moves outside the rectangle, start the drag.
-							HitTestInfo ht = this.HitTest(new System.Drawing.Point(e.X,e.Y));
 
                         if (dragBoxFromMouseDown != Rectangle.Empty && !dragBoxFromMouseDown.Contains(e.X, e.Y))
                         {
@@ -996,14 +991,14 @@ namespace PaperManagementApplication
 								// rebuilds the table from it.
 								newTable = ((DataView) this.DataSource).ToTable();
 								newTable.AcceptChanges();
-								System.Data.DataRowView obj = ((DataView) this.DataSource)[dndMouseDownRow];
-								theRow = obj;
+								System.Data.DataRowView rowView = ((DataView) this.DataSource)[dndMouseDownRow];
+								theRow = rowView;
 
 								dragStarted = true;
 								// The pressed row, not the row the pointer has moved on to.
 								fromRow = dndMouseDownRow;
 								// Proceed with the drag and drop, passing in the list item.         
-								DoDragDrop(obj, DragDropEffects.Move); 
+								DoDragDrop(rowView, DragDropEffects.Move); 
 								fromRow = dndMouseDownRow;
 								dndMouseDownRow = -1;
 								dndMouseDownCol = -1;
