@@ -232,18 +232,18 @@ namespace PaperManagementApplication
             // display area whose right is 600 and bottom is 400, it is (595, 325).
             System.Drawing.Point FifthToTheBottomRight = new System.Drawing.Point(this.DataGridTableStyle.DataGrid.DisplayRectangle.Right - 5, this.DataGridTableStyle.DataGrid.DisplayRectangle.Bottom - 75);
             //get the child control at the in question spot
-            Control middle = null;
-            middle = this.DataGridTableStyle.DataGrid.GetChildAtPoint(FifthToTheBottomRight);
+            Control childAtProbe = null;
+            childAtProbe = this.DataGridTableStyle.DataGrid.GetChildAtPoint(FifthToTheBottomRight);
             //if it is not null, need to see if it is the vertical scrollbar which is what we are looking for
             //otherwise leave the thing alone
-            if (middle != null)
+            if (childAtProbe != null)
             {
-                Type type = middle.GetType();
+                Type type = childAtProbe.GetType();
                 // The full type name is compared, so a control derived from VScrollBar does not
                 // match.
-                if ((type.ToString() == "System.Windows.Forms.VScrollBar") && (middle.Visible == true))
+                if ((type.ToString() == "System.Windows.Forms.VScrollBar") && (childAtProbe.Visible == true))
                 {
-                    noShowLoc = middle.Left;
+                    noShowLoc = childAtProbe.Left;
                 }
             }
             return noShowLoc;
@@ -259,10 +259,10 @@ namespace PaperManagementApplication
                 // user changed anything.
                 valueWhenEntered = GetColumnValueAtRow(_source, _rowNum);
             }
-            catch (Exception EchoBox_E)
+            catch (Exception ex)
             {
                 Console.WriteLine("Caught GetColumnValueAtRow exception in enter event '{0}'",
-                        EchoBox_E);
+                        ex);
             }
         }
 
@@ -310,7 +310,7 @@ namespace PaperManagementApplication
             // The comparison is by string form, so a stored value and an item with the same text
             // count as unchanged. Only the first change in an edit session is reported: the
             // handler removes itself, and only the next Edit attaches it again.
-            if ((!(selectedItem == null)) && (!(selectedItem.ToString() == valueWhenEntered.ToString())))
+            if ((selectedItem != null) && (selectedItem.ToString() != valueWhenEntered.ToString()))
             {
              
                     // The fact that the event just fired on the combo box means 

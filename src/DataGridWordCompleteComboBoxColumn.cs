@@ -53,13 +53,12 @@ namespace PaperManagementApplication
 				}
 				else
 				{
-                    // this also sets rowEdit.HasChanges to "true"
                     try { SetColumnValueAtRow(dataSource, rowNum, ColumnComboBox.Text); }
                     catch { return false; }
 
 					// add new value to combo box if the drop down style is dropdown or simple
 					if (ColumnComboBox.DropDownStyle == ComboBoxStyle.DropDown || ColumnComboBox.DropDownStyle == ComboBoxStyle.Simple)
-						if (ColumnComboBox.FindStringExact(ColumnComboBox.Text) == -1)
+						if (ColumnComboBox.FindStringExact(ColumnComboBox.Text) == stringNotFound)
                             _newComboEntryAdded(ColumnComboBox.Text);
 				}
 			}
@@ -84,7 +83,7 @@ namespace PaperManagementApplication
             newValue.Append(ColumnComboBox.Text.Substring(0, nFirstIndex)).Append(e.KeyChar.ToString()).Append(ColumnComboBox.Text.Substring(nLastIndex));
             // FindString matches items that start with the given text, so this is a prefix search.
             nFound = ColumnComboBox.FindString(newValue.ToString());
-            if (-1 == nFound)
+            if (stringNotFound == nFound)
             {
                 // No item starts with the new text. The key is kept as free text, the caret moves
                 // to the end, and the grid is told it has changes.
@@ -133,7 +132,7 @@ namespace PaperManagementApplication
                     // When keysToIgnore is set, only digits are allowed at all; the regex below
                     // can then only reject further digits.
                     reset = true;
-                    Beep(500, 100);
+                    Beep(Frequency, Duration);
                 }
 
                 if (!reset)
@@ -143,7 +142,7 @@ namespace PaperManagementApplication
                     if (keyMatch.Success == true)
                     {
                         reset = true;
-                        Beep(500, 100);
+                        Beep(Frequency, Duration);
                     }
                     else if (maxByteCnt > 0)
                     {
@@ -158,13 +157,13 @@ namespace PaperManagementApplication
                             if (newValue.Length > maxByteCnt)
                             {
                                 reset = true;
-                                Beep(500, 100);
+                                Beep(Frequency, Duration);
                             }
                         }
                         else if (editControlText != null && editControlText.Length > maxByteCnt)
                         {
                             reset = true;
-                            Beep(500, 100);
+                            Beep(Frequency, Duration);
                         }
                     }
                 }
@@ -183,7 +182,7 @@ namespace PaperManagementApplication
                     if (s.IndexOf('0') == 0)
                     {
                         reset = true;
-                        Beep(500, 100);
+                        Beep(Frequency, Duration);
                     }
                 }
             }
@@ -196,7 +195,7 @@ namespace PaperManagementApplication
                 if (!StringCategoryVerifier.IsCategory(valueToAdd.ToString(), e.KeyChar.ToString().Length, categoryNum))
                 {
                     reset = true;
-                    Beep(500, 100);
+                    Beep(Frequency, Duration);
                 }
                 else if (maxByteCnt > 0)
                 {
@@ -211,13 +210,13 @@ namespace PaperManagementApplication
                         if (utf8.GetByteCount(newValue) > maxByteCnt)
                         {
                             reset = true;
-                            Beep(500, 100);
+                            Beep(Frequency, Duration);
                         }
                     }
                     else if (editControlText != null && editControlText.Length > maxByteCnt)
                     {
                         reset = true;
-                        Beep(500, 100);
+                        Beep(Frequency, Duration);
                     }
                 }
             }
@@ -258,7 +257,7 @@ namespace PaperManagementApplication
 
 					// add new value to combo box if the drop down style is dropdown or simple
 					if (ColumnComboBox.DropDownStyle == ComboBoxStyle.DropDown || ColumnComboBox.DropDownStyle == ComboBoxStyle.Simple)
-						if (ColumnComboBox.FindStringExact(ColumnComboBox.Text) == -1)
+						if (ColumnComboBox.FindStringExact(ColumnComboBox.Text) == stringNotFound)
                             _newComboEntryAdded(ColumnComboBox.Text);
 				}
 				_isEditing = false;
@@ -329,7 +328,7 @@ namespace PaperManagementApplication
                         if (valueToPaste < '0' || valueToPaste > '9')
                         {
                             reset = true;
-                            Beep(500, 100);
+                            Beep(Frequency, Duration);
                             break;
                         }
                     }
@@ -342,7 +341,7 @@ namespace PaperManagementApplication
                         if (keyMatch.Success == true)
                         {
                             reset = true;
-                            Beep(500, 100);
+                            Beep(Frequency, Duration);
                         }
                         //comparing string length while type
                         else if (this.MaxByteCnt > 0)
@@ -351,21 +350,21 @@ namespace PaperManagementApplication
                             if (pasteStr.Length > maxByteCnt)
                             {
                                 reset = true;
-                                Beep(500, 100);
+                                Beep(Frequency, Duration);
                             }
                             //text is being replaced , check replacing text length
                             else if (ColumnComboBox.SelectedText.Length > 0 &&
                                 editControlText.Length > maxByteCnt)
                             {
                                 reset = true;
-                                Beep(500, 100);
+                                Beep(Frequency, Duration);
                             }
                             //no text is selected to replace (e.g. initially no text in field etc) 
                             else if (ColumnComboBox.SelectedText.Length == 0 &&
                                 pasteStr.Length + ColumnComboBox.Text.Length > this.maxByteCnt)
                             {
                                 reset = true;
-                                Beep(500, 100);
+                                Beep(Frequency, Duration);
                             }
                         }
                     }
@@ -377,7 +376,7 @@ namespace PaperManagementApplication
                     if (!StringCategoryVerifier.IsCategory(pasteStr, pasteStr.Length, categoryNum))
                     {
                         reset = true;
-                        Beep(500, 100);
+                        Beep(Frequency, Duration);
                     }
                     //comparing string length while type
                     else if (this.maxByteCnt > 0)
@@ -386,14 +385,14 @@ namespace PaperManagementApplication
                         if (this.utf8.GetByteCount(pasteStr) > maxByteCnt)
                         {
                             reset = true;
-                            Beep(500, 100);
+                            Beep(Frequency, Duration);
                         }
                         //text is being replaced , check replacing text length
                         else if (ColumnComboBox.SelectedText.Length > 0 &&
                             this.utf8.GetByteCount(editControlText) > maxByteCnt)
                         {
                             reset = true;
-                            Beep(500, 100);
+                            Beep(Frequency, Duration);
                         }
                         //no text is selected to replace (e.g. initially no text in field etc) 
                         else if (ColumnComboBox.SelectedText.Length == 0 &&
@@ -401,7 +400,7 @@ namespace PaperManagementApplication
                             this.utf8.GetByteCount(ColumnComboBox.Text) > this.maxByteCnt)
                         {
                             reset = true;
-                            Beep(500, 100);
+                            Beep(Frequency, Duration);
                         }
                     }
                 }

@@ -12,7 +12,7 @@ namespace PaperManagementApplication
         }
         const int WM_KEYUP = 0x0101;
 
-        //make this current DataManager accessible to FormChooseProductCombo class
+        //make this current DataManager accessible
         internal CurrencyManager ComboBoxCurrencyManager
         {
             get { return this.DataManager; }

@@ -70,7 +70,7 @@ namespace Win_PMA_Utils
             bool refused = false;
             if (RegexToMatch != null && Regex.IsMatch(newText, RegexToMatch))
                 refused = true;
-            else if (CategoryNum != new JSE_IsCategoryNumType() &&
+            else if (CategoryNum != JSE_IsCategoryNumType.JSE_IS_NONE &&
                      !StringCategoryVerifier.IsCategory(newText, newText.Length, CategoryNum))
                 refused = true;
             else if (ByteCountMax > 0 &&
