@@ -39,9 +39,6 @@ namespace PaperManagementApplication
         /// </summary>
         public PaperSize(string s)      // constructor that constructs a paper size, for a given string of size name (width x length + units)
         {
-            int length;
-            length = s.Length;
-
             string sWidth;         // to hold the string version of width
             string sLength;        // to hold the string version of length
             string sUnit;          // to remember the units in which the measurement is defined in the string 
@@ -238,7 +235,7 @@ namespace PaperManagementApplication
             decimal absWdthDif = Math.Abs((new Point(Width)).ToDecimal() - (new Point(papsizeToCompare.Width)).ToDecimal());
             decimal absLenDif = Math.Abs((new Point(Length)).ToDecimal() - (new Point(papsizeToCompare.Length)).ToDecimal());
             // A tolerance of 5 pts is used here.
-            bool sizeMatch = ((absWdthDif <= (decimal)5) && (absLenDif <= (decimal)5));
+            bool sizeMatch = ((absWdthDif <= 5m) && (absLenDif <= 5m));
 
             if (checkType == PMA_SizeCheckType.NameOnly)
             {

@@ -41,26 +41,26 @@ namespace PaperManagementApplication
         /// <summary>
         /// Static method to compare two dimensions by converting both to millimeters and comparing results
         /// </summary>
-        /// <param name="emp1">A Unit-derived object</param>
-        /// <param name="emp2">A Unit-derived object</param>
-        /// <returns>True if emp1 greater than emp2</returns>
-        public static bool operator > (Unit emp1, Unit emp2)
+        /// <param name="left">A Unit-derived object</param>
+        /// <param name="right">A Unit-derived object</param>
+        /// <returns>True if left greater than right</returns>
+        public static bool operator > (Unit left, Unit right)
         {
             // Delegates to CompareTo, so different units can be compared, e.g. Inch against
             // Millimeter. A null left operand throws NullReferenceException.
-            return (emp1.CompareTo(emp2) > 0);
+            return (left.CompareTo(right) > 0);
 	    }
 
         /// <summary>
         /// Static method to compare two dimensions by converting both to millimeters and comparing results
         /// </summary>
-        /// <param name="emp1">A Unit-derived object</param>
-        /// <param name="emp2">A Unit-derived object</param>
-        /// <returns>True if emp1 less than emp2</returns>
-        public static bool operator < (Unit emp1, Unit emp2)
+        /// <param name="left">A Unit-derived object</param>
+        /// <param name="right">A Unit-derived object</param>
+        /// <returns>True if left less than right</returns>
+        public static bool operator < (Unit left, Unit right)
         {
             // Same rules as operator >, with the sign reversed.
-            return (emp1.CompareTo(emp2) < 0);
+            return (left.CompareTo(right) < 0);
 	    }
 
         /// <summary>
@@ -96,7 +96,7 @@ namespace PaperManagementApplication
             {
                 // Equality is by converted length, so a Point and a Millimeter can be equal even
                 // though their stored decimals differ.
-                return (this as IComparable).CompareTo(obj as Unit) == 0;
+                return this.CompareTo(obj) == 0;
             }
             else
             {
