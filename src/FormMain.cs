@@ -101,7 +101,7 @@ namespace PaperManagementApplication
             // add application name
             this.Text = PaperManagementApplication.Properties.Brand.Default.FormalAppName;
  
-            //********** 4. set up the tools that we need
+            //********** set up the tools that we need
             if (PaperManagementApplication.Properties.Preferences.Default.General_MonochromeEnabled)
             {
                 formPcu = new FormPCU(this);
@@ -138,7 +138,7 @@ namespace PaperManagementApplication
             
             // The mutex is named after the full name of this program's assembly. A second launch
             // finds it already exists and exits at once.
-            System.Threading.Mutex mtxOneAndOnly = new System.Threading.Mutex(true, typeof(FormMain).Assembly.FullName.ToString(), out createdNew);
+            System.Threading.Mutex mtxOneAndOnly = new System.Threading.Mutex(true, typeof(FormMain).Assembly.FullName, out createdNew);
 
             if (!createdNew)
             {
@@ -385,8 +385,8 @@ namespace PaperManagementApplication
             formPrefDialog.ShowDialog();
             if (this.ActiveMdiChild != null)
             {
-                ((Form)this.ActiveMdiChild).Cursor = Cursors.WaitCursor;
-                ((Form)this.ActiveMdiChild).Cursor = Cursors.Default;
+                this.ActiveMdiChild.Cursor = Cursors.WaitCursor;
+                this.ActiveMdiChild.Cursor = Cursors.Default;
             }
         }
 
