@@ -189,13 +189,13 @@ namespace PaperManagementApplication
         private static bool Paste(Control control, CommandMode mode)
         {
             bool canPaste = false;
-            // Pasting needs text on the clipboard and a text box target; every other control
-            // reports false.
+            // Pasting needs text on the clipboard and a writable text box target; every other
+            // control reports false.
             // Mono gives no data object at all while the clipboard is empty.
             IDataObject data = Clipboard.GetDataObject();
             if (data != null && data.GetDataPresent(DataFormats.Text))
             {
-                if (control is TextBoxBase)
+                if (control is TextBoxBase && !((TextBoxBase)control).ReadOnly)
                 {
                     if (mode == CommandMode.Execute)
                     {

@@ -34,7 +34,7 @@ namespace PaperManagementApplication
         }
         
         /// <summary>
-        /// Expects text like "A4 (210x297mm)": the name before the first space or parenthesis, then
+        /// Expects text like "A4 (210x297mm)": the name before " (" (or before the parenthesis), then
         /// width, "x", length and a unit symbol inside the parentheses.
         /// </summary>
         public PaperSize(string s)      // constructor that constructs a paper size, for a given string of size name (width x length + units)
@@ -57,10 +57,9 @@ namespace PaperManagementApplication
             else
                 sName = teststr;
 
-            // Only the first word is kept, so "US Letter (8.5x11\")" gives the name "US".
-            paperNameEndIndex = sName.IndexOf(" ");
-            if (paperNameEndIndex > 0)
-                sName = sName.Substring(0, paperNameEndIndex);
+            // The space before "(" is dropped, so "US Letter (8.5x11\")" gives the name "US Letter".
+            if (sName.EndsWith(" "))
+                sName = sName.Substring(0, sName.Length - 1);
             this.Name = sName;
             teststr = teststr.Substring(startOfNumPart, s.Length - startOfNumPart);
             

@@ -296,6 +296,13 @@ public class MainTests
             tree.SelectedNode = tree.Nodes[0].Nodes[0];
             Edit(main, "tsmiCopy");
             Assert.Equal(tree.Nodes[0].Nodes[0].Text, Clipboard.GetText());
+            // The catalog path box is read-only: Paste is neither offered nor done there.
+            TextBox path = UI.Field<TextBox>(pcu, "textBoxCatalogFileName");
+            string opened = path.Text;
+            path.Focus();
+            Assert.False(Offered(main, "tsmiPaste"), "paste into the read-only path");
+            CutCopyPaste.TryPaste(path);
+            Assert.Equal(opened, path.Text);
 
             DataGrid grid = UI.Field<DataGrid>(pcu, "dataGridPaperCatalog");
             // A click on the first row's header selects the row.

@@ -10,7 +10,7 @@ using Win_PMA_Utils;
 
 /// <summary>
 /// The merge tool as FormMain builds it: the installed catalog opens at start, and the PPD tool
-/// opens a fresh copy of tests/data/sample.ppd as its last opened file.
+/// opens a fresh copy of tests/data/sample.ppd, with JIS B4 added, as its last opened file.
 /// </summary>
 public class MergeTests
 {
@@ -19,6 +19,7 @@ public class MergeTests
         string ppd = Path.Combine(UI.Home, "merge-" + Guid.NewGuid().ToString("N") + ".ppd");
         Directory.CreateDirectory(UI.Home);
         File.Copy(Path.Combine(Path.GetDirectoryName(typeof(MergeTests).Assembly.Location), "..", "..", "tests", "data", "sample.ppd"), ppd);
+        File.AppendAllText(ppd, "*PageSize B4/JIS B4: \"<</PageSize[729 1032]/ImagingBBox null>>setpagedevice\"\n*PaperDimension B4/JIS B4: \"729 1032\"\n");
         // The PPD tool opens it as its last opened file.
         PaperManagementApplication.Properties.Preferences.Default.Monochrome_Startup_PsuStartupMode = PSU_Startup_Mode.LastOpenedFile;
         PaperManagementApplication.Properties.Settings.Default.PsuLastOpenedFile = ppd;
@@ -123,6 +124,23 @@ public class MergeTests
         Assert.Equal(new[] { Prompt }, seen);
         Assert.DoesNotContain(toPpd, PpdSizes(main));
         Assert.IsType<FormPCU>(main.ActiveMdiChild);
+
+        // A size whose name has a space, merged in and deleted again, leaves the engine's definitions.
+        UI.Tool<FormMERGETOOL>(main);
+        Pick(merge, "dgvPpdSizes", "JIS B4");
+        Press(merge, "buttonAddToCat");
+        Press(merge, "buttonApply");
+        Pick(merge, "dgvCatSizes", "JIS B4");
+        Press(merge, "buttonDeleteCat");
+        Press(merge, "buttonApply");
+        JSEmanaged.JSE jse = UI.Field<JSEmanaged.JSE>(UI.Field<FormPCU>(main, "formPcu"), "mvarJm");
+        string width = "", length = "", alias = "";
+        int units = 0;
+        for (int i = 0; i < jse.GetNumberOfDefinitions(); i++)
+        {
+            jse.GetPaperDisplaySizeFromDefFile(i, ref width, ref length, ref units, ref alias);
+            Assert.NotEqual("JIS B4", alias);
+        }
         main.Dispose();
     }
 

@@ -44,9 +44,9 @@ public class UnitTests
         Assert.Equal(297m, back.Length.ToDecimal());
         Assert.Equal(297m, new PaperSize("A4 (210x297mm)").Length.ToDecimal());
 
-        // Only the first word of the name is kept, and a length without "mm" is inches.
+        // The whole name before " (" is kept, and a length without "mm" is inches.
         PaperSize letter = new PaperSize("US Letter (8.50 x 11.00\")");
-        Assert.Equal("US", letter.Name);
+        Assert.Equal("US Letter", letter.Name);
         Assert.Equal(typeof(Inch), letter.TypeOfUnit);
         Assert.Equal(8.5m, letter.Width.ToDecimal());
     }
