@@ -2129,7 +2129,7 @@ namespace PaperManagementApplication
 
 								foreach (PaperSize spapsize in lpapsizeCat)
 								{
-									if (spapsize.Equals(paperSize))
+									if (spapsize.IsEqualTo(paperSize, PMA_SizeCheckType.SizeAndName))
 									{
 										// The break right after Remove is required. Carrying on
 										// with the foreach after changing the list would throw.

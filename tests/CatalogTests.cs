@@ -382,6 +382,8 @@ public class CatalogTests : IDisposable
         Click(pcu, "buttonAddPaper");
         Node(pcu, 0, "SRA3 (320.00 x 450.00mm)");
         Click(pcu, "buttonDeletePaper");
+        // The catalog's sizes that the merge tool shows lose it too.
+        Assert.DoesNotContain("SRA3", UI.Field<System.Collections.Generic.List<PaperSize>>(pcu, "lpapsizeCat").Select(s => s.Name));
         string[][] expected =
         {
             new[] { "A3 (297.00 x 420.00mm)", A4, "B4 (250.00 x 353.00mm)", "Exec (7.25 x 10.50\")", "Ledger (11.00 x 17.00\")", "Legal (8.50 x 14.00\")", Letter },
